@@ -1,0 +1,9 @@
+namespace L2.CommonControls.Grids
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class DepthAggregationGroup
+    {
+    }
+}

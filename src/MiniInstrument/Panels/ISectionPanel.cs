@@ -1,0 +1,10 @@
+namespace L2.CommonControls.MiniInstrument.Panels
+{
+	/// <summary>
+	/// An expanding, sizeable panel with a section control as its header.
+	/// </summary>
+	public interface ISectionPanel : IExpansionPanel, ISizeablePanel
+	{
+		QuickBar.SectionControl PanelHeader { get; }
+	}
+}

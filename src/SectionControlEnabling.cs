@@ -1,0 +1,28 @@
+using L2.GeneralFunctionLibrary;
+using L2.GeneralFunctionLibrary.Exceptions;
+using L2.Dealing.GUIGenerator.CommonControls;
+using Graphic = L2.GeneralFunctionLibrary.GraphicsManager;
+
+namespace L2.CommonControls
+{
+    public class SectionControlEnabling : OrderReportSectionCtrl
+    {
+        private bool _expansionAllowed;
+
+        /// <summary>
+        /// Expansion is always allowed in the designer, so the section can be laid out there
+        /// whatever the runtime setting.
+        /// </summary>
+        public override bool ExpansionAllowed
+        {
+            get
+            {
+                return DesignMode || _expansionAllowed;
+            }
+            set
+            {
+                _expansionAllowed = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,337 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace L2.CommonControls
+{
+    #region Tab
+    /// <summary>
+    /// Wraps a tab strip tab together with the control it hosts; the name is kept unique within its
+    /// collection.
+    /// </summary>
+    public sealed class Tab
+    {
+        private readonly Xceed.SmartUI.Controls.TabStrip.Tab _innerTab;
+        private readonly Control _hostedControl;
+        private readonly TabCollection _parentCollection;
+        private object _tag;
+
+        internal Tab(Xceed.SmartUI.Controls.TabStrip.Tab tabInStrip, Control controlToHost, TabCollection parentCollection)
+        {
+            _innerTab = tabInStrip;
+            _hostedControl = controlToHost;
+            _parentCollection = parentCollection;
+        }
+
+        internal Tab(Xceed.SmartUI.Controls.TabStrip.Tab tabInStrip, TabCollection parentCollection, object tag)
+        {
+            _innerTab = tabInStrip;
+            _hostedControl = null;
+            _parentCollection = parentCollection;
+            _tag = tag;
+        }
+
+        public int Index
+        {
+            get { return _innerTab.Index; }
+        }
+
+        public bool Visible
+        {
+            get { return _innerTab.Visible; }
+        }
+
+        public Control Control
+        {
+            get { return _hostedControl; }
+        }
+
+        public string Name
+        {
+            get { return _innerTab.Text; }
+            // A rename that clashes with another tab gets a numeric suffix.
+            set { _innerTab.Text = _parentCollection.GenerateUniqueName(value); }
+        }
+
+        public object Tag
+        {
+            get { return _tag; }
+            set { _tag = value; }
+        }
+
+
+        public void Select()
+        {
+            _innerTab.Select();
+        }
+    }
+    #endregion
+
+    #region EventArgs
+
+    public class SelectionChangedEventArgs : System.EventArgs
+    {
+        private int m_OldIndex;
+        private int m_NewIndex;
+        public int OldIndex
+        {
+            set { m_OldIndex = value; }
+            get { return m_OldIndex; }
+        }
+        public int NewIndex
+        {
+            set { m_NewIndex = value; }
+            get { return m_NewIndex; }
+        }
+        public SelectionChangedEventArgs(int iOldIndex , int iNewIndex)
+        {
+            m_OldIndex = iOldIndex;
+            m_NewIndex = iNewIndex;
+        }
+    }
+
+    public class TabAddingEventArgs : System.EventArgs
+    {
+        private string m_Name;
+        private Control m_Control;
+        private object m_Key;
+        public object Key
+        {
+            get { return m_Key; }
+            set { m_Key = value; }
+        }
+        public string Name
+        {
+            get { return m_Name; }
+            set { m_Name = value; }
+        }
+        public Control Control
+        {
+            get { return m_Control; }
+            set { m_Control = value; }
+        }
+        public TabAddingEventArgs(object key, string name)
+        {
+            m_Key = key;
+            m_Name = name;
+        }
+    }
+
+    public class TabRemovingEventArgs : System.EventArgs
+    {
+        private int m_TabIndex;
+        private bool m_Cancel;
+        public int TabIndex
+        {
+            get { return m_TabIndex; }
+            set { m_TabIndex = value; }
+        }
+        public bool Cancel
+        {
+            get { return m_Cancel; }
+            set { m_Cancel = value; }
+        }
+        public TabRemovingEventArgs(int TabIndex)
+        {
+            m_TabIndex = TabIndex;
+            m_Cancel = false;
+        }
+    }
+
+    public class TabRenamingEventArgs : System.EventArgs 
+    {
+        private int m_TabIndex;
+        private string m_NewName;
+        private string m_OldName;
+        public int TabIndex
+        {
+            get { return m_TabIndex; }
+            set { m_TabIndex = value; }
+        }
+
+        public string NewName
+        {
+            get { return m_NewName; }
+            set { m_NewName = value; }
+        }
+        public string OldName
+        {
+            get { return m_OldName; }
+            set { m_OldName = value; }
+        }
+        public TabRenamingEventArgs(int index, string oldName, string newName)
+        {
+            m_TabIndex = index;
+            m_OldName = oldName;
+            m_NewName = newName;
+        }
+    }
+    #endregion
+
+    #region TabCollection
+    public sealed class TabCollection
+    {
+        private readonly List<Tab> _tabs;
+        private readonly TabControl _parentControl;
+
+        internal TabCollection(TabControl parentControl)
+        {
+            _tabs = new List<Tab>();
+            _parentControl = parentControl;
+        }
+
+        public int Count
+        {
+            get { return _tabs.Count; }
+        }
+
+        public int Add(string name, Control controlToHost)
+        {
+            return Add(name, controlToHost, true, -1);
+        }
+
+
+        public int Add(string name, Control controlToHost, bool createSelected, int index)
+        {
+            // Past MaxTabs nothing is added and -1 is returned, which callers must test for before
+            // using it as an index.
+            if (_tabs.Count >= _parentControl.MaxTabs)
+                return -1;
+            name = GenerateUniqueName(name);
+            Xceed.SmartUI.Controls.TabStrip.Tab tabInStrip = _parentControl.AddTab(name, controlToHost, createSelected, index);
+            Tab tab = new Tab(tabInStrip, controlToHost, this);
+            // A negative index appends; otherwise the list is kept in the same order as the strip.
+            _tabs.Insert(index < 0 ? _tabs.Count : index, tab);
+            if ( createSelected )
+            {
+                tab.Select();
+            }
+            return tab.Index;
+        }
+
+        public int Add(string name, Control controlToHost, bool createSelected, bool loadNewTabControl)
+        {
+            int index = Add(name, controlToHost, createSelected, -1);
+            if (loadNewTabControl)
+            {
+                _parentControl.SelectedTabIndex = index;
+            }
+
+            return index;
+        }
+
+        //adds a tab without a control
+        public int Add(string name, bool createSelected, object tag, int index)
+        {
+            if (_tabs.Count >= _parentControl.MaxTabs)
+                return -1;
+            name = GenerateUniqueName(name);
+            Xceed.SmartUI.Controls.TabStrip.Tab tabInStrip = _parentControl.AddTab(name, createSelected, index);
+
+            Tab tab = new Tab(tabInStrip, this, tag);
+            // Whatever index is passed, this insert in practice always appends at the end.
+            _tabs.Insert(index != _tabs.Count && _tabs.Count > -1 ? _tabs.Count : _tabs.Count == -1 ? 0 : index, tab);
+            if (createSelected)
+            {
+                tab.Select();
+            }
+            return tab.Index;
+        }
+
+        /// <summary>
+        /// The last remaining tab is never removed. Removing the final tab moves the selection back
+        /// one place, so it never points past the end.
+        /// </summary>
+        public void Remove(int index)
+        {
+            if (_tabs.Count <= 1)
+                return;
+            int selIndex = index;
+            if (index == _tabs.Count - 1)//last item - change selection backwards
+                selIndex--;
+            // The strip removes the tab before the list does, while _tabs[index] can still supply
+            // the hosted control.
+            _parentControl.RemoveTab(index, _tabs[index].Control);
+            _tabs.RemoveAt(index);
+            _parentControl.SelectedTabIndex = selIndex;
+        }
+
+        public Tab this[int index]
+        {
+            get { return _tabs[index]; }
+        }
+
+        public Tab this[string name]
+        {
+            get
+            {
+                foreach (Tab tab in _tabs)
+                {
+                    if (tab.Name == name)
+                        return tab;
+                }
+                return null;
+            }
+        }
+
+        public void Select(int index)
+        {
+            _tabs[index].Select();
+        }
+
+        public void Select(string name)
+        {
+            foreach (Tab tab in _tabs)
+            {
+                if (tab.Name == name)
+                {
+                    tab.Select();
+                    return;
+                }
+            }
+            // Looking a name up with the indexer gives null when nothing matches, but selecting by
+            // that name throws.
+            throw new System.IndexOutOfRangeException("Tab named '" + name + "' not found.");
+        }
+
+
+        /// <summary>
+        /// "Orders" becomes "Orders 2", then "Orders 3", counting up until no tab has the name.
+        /// </summary>
+        public string GenerateUniqueName(string origName)
+        {
+            if (this[origName] == null)
+                return origName;
+
+            int suffix = 2;
+            string result = origName;
+            while (this[result] != null)
+            {
+                result = origName + " " + suffix++;
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Disposes hosted controls as well as emptying the list; Clear only empties the list.
+        /// </summary>
+        public void Destroy()
+        {
+            foreach (Tab tab in _tabs)
+            {
+                if (tab.Control != null)
+                {
+                    tab.Control.Dispose();
+                }
+            }
+            _tabs.Clear();
+        }
+
+        public void Clear()
+        {
+            _tabs.Clear();
+        }
+    }
+    #endregion
+}
