@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using L2.GeneralFunctionLibrary;
+using EnumTypes = L2.GeneralFunctionLibrary.EnumTypes;
 
 namespace L2.CommonControls
 {

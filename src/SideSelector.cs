@@ -213,7 +213,7 @@ namespace L2.CommonControls
 		private void _buttonBuy_MouseEnter(object sender, EventArgs e)
 		{
 			// Once a side is chosen, hovering leaves the highlight alone.
-			if (this.Side == TradeDirection.None)
+			if (this.Side == TradeDirection.NotSet)
 			{
 				SetHoverLabelColour(TradeDirection.Buy);
 			}
@@ -221,14 +221,14 @@ namespace L2.CommonControls
 
 		private void _buttonBuy_MouseLeave(object sender, EventArgs e)
 		{
-			if (this.Side == TradeDirection.None)
+			if (this.Side == TradeDirection.NotSet)
 			{
-				SetHoverLabelColour(TradeDirection.None);
+				SetHoverLabelColour(TradeDirection.NotSet);
 			}
 		}
 		private void _buttonSell_MouseEnter(object sender, EventArgs e)
 		{
-			if (this.Side == TradeDirection.None)
+			if (this.Side == TradeDirection.NotSet)
 			{
 				SetHoverLabelColour(TradeDirection.Sell);
 			}
@@ -237,9 +237,9 @@ namespace L2.CommonControls
 
 		private void _buttonSell_MouseLeave(object sender, EventArgs e)
 		{
-			if (this.Side == TradeDirection.None)
+			if (this.Side == TradeDirection.NotSet)
 			{
-				SetHoverLabelColour(TradeDirection.None);
+				SetHoverLabelColour(TradeDirection.NotSet);
 			}
 		}
 
@@ -269,7 +269,7 @@ namespace L2.CommonControls
 		public bool IsValid
 		{
 			// Any value other than None counts as valid, including the combined starting value.
-			get { return _side != TradeDirection.None; }
+			get { return _side != TradeDirection.NotSet; }
 		}
 		#endregion
 

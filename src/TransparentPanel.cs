@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 using L2.GeneralFunctionLibrary;
-using L2.GeneralFunctionLibrary.Exceptions;
 
 namespace L2.CommonControls
 {

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using L2.GeneralFunctionLibrary.EnumTypes;
-using L2.GeneralFunctionLibrary.Exceptions;
 
 namespace L2.CommonControls.Algos.AlgoDirectionSelector
 {

@@ -23,7 +23,7 @@ namespace L2.CommonControls.Portfolio.Controls
             this.lblAccountId = new System.Windows.Forms.Label();
             this.lblCurrentBookCostValue = new System.Windows.Forms.Label();
             this.lblCurrentBookCost = new System.Windows.Forms.Label();
-            this.numBookCost = new L2.CommonControls.Portfolio.PriceSelector(false);
+            this.numBookCost = new L2.CommonControls.PriceSelector(false);
             this.lblNewBookCost = new System.Windows.Forms.Label();
             this.panelButtons = new System.Windows.Forms.Panel();
             this.portfolioUpdateStatus = new L2.CommonControls.Portfolio.PortfolioUpdateStatus();

@@ -1,0 +1,109 @@
+// The launcher's part, no more: Launcher.exe [--data FILE] PluginClass [argument]
+// It creates the plug-in, hands it what the real launcher would, shows it and ends on PluginClosed.
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autofac;
+using L2.Business.Positions.Portfolio;
+using L2.Business.Positions.Updates;
+using L2.CommonControls;
+using L2.GeneralFunctionLibrary;
+using L2.GeneralFunctionLibrary.Interfaces;
+using L2.GeneralFunctionLibrary.Launcher;
+using L2.GeneralFunctionLibrary.RemoteConfigSystem;
+using L2.StandIn;
+
+namespace Launcher
+{
+    public static class Program
+    {
+        [STAThread]
+        public static int Main(string[] args)
+        {
+            int first = 0;
+            if (args.Length >= 2 && args[0] == "--data")
+            {
+                StandInData.Load(args[1]);
+                first = 2;
+            }
+            if (args.Length <= first)
+            {
+                Console.Error.WriteLine("usage: Launcher.exe [--data FILE] PluginClass [argument]");
+                return 2;
+            }
+            string pluginClass = args[first];
+            string argument = args.Length > first + 1 ? args[first + 1] : null;
+
+            Application.EnableVisualStyles();
+            Directory.CreateDirectory(Path.Combine("Config", RemoteConfigService.Instance.GetUserAccount()));
+            CrashCheck crashCheck = CrashCheck.Instance;
+
+            var builder = new ContainerBuilder();
+            builder.RegisterModule(new CommonControlDependencyLoader());
+            IContainer container = builder.Build();
+
+            try
+            {
+                IL2DotNetLauncherPlugin plugin = CreatePlugin(pluginClass, argument);
+                Form form = plugin as Form ?? new Form { Text = pluginClass, Controls = { (Control)plugin } };
+                plugin.PluginClosed += (sender, e) => form.BeginInvoke(new MethodInvoker(Application.Exit));
+                form.Show();
+                Application.Run();
+                return 0;
+            }
+            catch (Exception ex)
+            {
+                Console.Error.WriteLine(ex);
+                container.Resolve<IMessageBox_Handler>().ShowMessage(ex.Message, "Launcher");
+                return 1;
+            }
+            finally
+            {
+                crashCheck.ShutDown();
+            }
+        }
+
+        /// <summary>
+        /// Creates the plug-in class of the library by name and hands it its parameters: the object
+        /// the launcher gets from the business layer for an IL2DotNetLauncherPlugin2, or the
+        /// argument string as its PluginParam.
+        /// </summary>
+        public static IL2DotNetLauncherPlugin CreatePlugin(string pluginClass, string argument)
+        {
+            Type type = typeof(SnapableForm).Assembly.GetTypes().FirstOrDefault(t =>
+                (t.Name == pluginClass || t.FullName == pluginClass) && typeof(IL2DotNetLauncherPlugin).IsAssignableFrom(t));
+            if (type == null) throw new ArgumentException("No plug-in class " + pluginClass);
+
+            var plugin = (IL2DotNetLauncherPlugin)Activator.CreateInstance(type);
+            plugin.UniqueID = Guid.NewGuid().ToString();
+            var plugin2 = plugin as IL2DotNetLauncherPlugin2;
+            object launchObject = plugin2 == null ? null : LookUp(type, argument);
+            if (launchObject != null)
+                plugin.PluginParam = plugin2.CreatePluginParams(launchObject, string.Empty);
+            else if (argument != null)
+                plugin.PluginParam = new PluginParameters(argument);
+            return plugin;
+        }
+
+        /// <summary>The object of the business layer the launcher would hand the plug-in, looked up in the store by the argument.</summary>
+        private static object LookUp(Type pluginType, string argument)
+        {
+            if (argument == null) return null;
+            if (pluginType == typeof(L2.CommonControls.Portfolio.EditPortfolio))
+            {
+                // ACCOUNT:STOCK names a holding
+                string[] parts = argument.Split(new[] { ':' }, 2);
+                var holding = parts.Length == 2 ? AmendPortfolioRequester.Instance.FindHolding(parts[0], parts[1]) : null;
+                if (holding == null) throw new ArgumentException("No holding " + argument);
+                return new BookCostUpdate
+                {
+                    Account = parts[0],
+                    StockDescription = parts[1],
+                    PreviousBookCost = StandInData.Attribute(holding, "bookCost")
+                };
+            }
+            return null;
+        }
+    }
+}

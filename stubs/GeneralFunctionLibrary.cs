@@ -1,0 +1,242 @@
+// Stand-in for the maker's L2.GeneralFunctionLibrary (drawing helpers, logging, translation,
+// enums, delegates and small interfaces), which can't be had. Only the members the tree calls.
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+using L2.StandIn;
+
+namespace L2.GeneralFunctionLibrary
+{
+    /// <summary>Shared drawing helpers: gradient backgrounds, pens, strings and fonts.</summary>
+    public class GraphicsManager
+    {
+        private static readonly GraphicsManager _instance = new GraphicsManager();
+
+        public static GraphicsManager Instance
+        {
+            get { return _instance; }
+        }
+
+        public Font SmallFont { get; } = new Font("Arial", 8.25F);
+
+        public Font LargeFont { get; } = new Font("Arial", 9.75F);
+
+        /// <summary>The brush CreatePenWithBrush makes its pen from.</summary>
+        public SolidBrush GfxSolidBrush { get; set; }
+
+        public Pen CreatePen(Color color, float width)
+        {
+            return new Pen(color, width);
+        }
+
+        public Pen CreatePenWithBrush()
+        {
+            return new Pen(GfxSolidBrush ?? Brushes.Black);
+        }
+
+        /// <summary>Fills the rectangle from colour1 to colour2 at the angle, or with colour1 only.</summary>
+        public void RenderBackground(Graphics g, Rectangle rect, Color colour1, Color colour2, float angle, bool gradient)
+        {
+            if (rect.Width <= 0 || rect.Height <= 0) return;
+            if (gradient)
+            {
+                using (var brush = new LinearGradientBrush(rect, colour1, colour2, angle + 90f))
+                    g.FillRectangle(brush, rect);
+            }
+            else
+            {
+                using (var brush = new SolidBrush(colour1))
+                    g.FillRectangle(brush, rect);
+            }
+        }
+
+        public void RenderBackground(Graphics g, Brush brush, Rectangle rect)
+        {
+            if (rect.Width <= 0 || rect.Height <= 0) return;
+            g.FillRectangle(brush, rect);
+        }
+
+        /// <summary>Paints the tool strip area, tiling the image over it when there is one.</summary>
+        public void ClearBackGround(Graphics g, Rectangle clip, Image image, Rectangle grip, int width, int height)
+        {
+            g.FillRectangle(Brushes.Black, clip);
+            if (image != null && width > 0 && height > 0)
+                g.DrawImage(image, new Rectangle(0, 0, width, height));
+        }
+
+        public void DrawString(Graphics g, string text, Font font, Color colour, float x, float y)
+        {
+            using (var brush = new SolidBrush(colour))
+                g.DrawString(text, font, brush, x, y);
+        }
+
+        public void DrawRectangle(Graphics g, Color colour, Rectangle rect)
+        {
+            using (var brush = new SolidBrush(colour))
+                g.FillRectangle(brush, rect);
+        }
+    }
+
+    /// <summary>A field that reports whether its value is valid, and each change of that.</summary>
+    public interface IValidatable
+    {
+        bool IsValid { get; }
+        event Delegates.TwoParamsDelegate<IValidatable, bool> ValidationChanged;
+    }
+
+    /// <summary>Records window events (Opened, Closing, Minimized, Restored) for the usage metrics.</summary>
+    public class L2WindowMetricHelper
+    {
+        private static readonly L2WindowMetricHelper _instance = new L2WindowMetricHelper();
+
+        public static L2WindowMetricHelper Instance
+        {
+            get { return _instance; }
+        }
+
+        public void LogMessage(string handle, string formType, string message)
+        {
+            StandInData.Print("WindowMetrics", "{0} {1} {2}", formType, handle, message);
+        }
+    }
+}
+
+namespace L2.GeneralFunctionLibrary.Logger
+{
+    public enum LogLevel
+    {
+        Debug,
+        Information,
+        Error,
+        Critical
+    }
+
+    /// <summary>Writes log lines to standard error.</summary>
+    public static class Logger
+    {
+        public static void Log(LogLevel level, string message)
+        {
+            Console.Error.WriteLine("{0}: {1}", level, message);
+        }
+
+        public static void LogError(string message)
+        {
+            Log(LogLevel.Error, message);
+        }
+
+        public static void LogInfo(string message)
+        {
+            Log(LogLevel.Information, message);
+        }
+
+        public static void LogDebug(string message)
+        {
+            Log(LogLevel.Debug, message);
+        }
+
+        public static void LogCritical(string message)
+        {
+            Log(LogLevel.Critical, message);
+        }
+
+        public static bool IsDebugEnabled()
+        {
+            return false;
+        }
+    }
+}
+
+namespace L2.GeneralFunctionLibrary.Translator
+{
+    /// <summary>Translates a text key for the user's language; the stand-in speaks English, the key itself.</summary>
+    public class Translator
+    {
+        private static readonly Translator _instance = new Translator();
+
+        public static Translator Instance
+        {
+            get { return _instance; }
+        }
+
+        public string GetWord(string key)
+        {
+            return key;
+        }
+    }
+}
+
+namespace L2.GeneralFunctionLibrary.EnumTypes
+{
+    public enum TradeDirection
+    {
+        NotSet,
+        Buy,
+        Sell,
+        CloseTotalPosition
+    }
+
+    public enum TickDirection
+    {
+        Unknown,
+        Up,
+        Down,
+        Stationary
+    }
+}
+
+namespace L2.GeneralFunctionLibrary.Delegates
+{
+    public delegate void SingleParamDelegate<T>(T param);
+
+    public delegate void TwoParamsDelegate<T1, T2>(T1 param1, T2 param2);
+
+    public delegate void ThreeParamsDelegate<T1, T2, T3>(T1 param1, T2 param2, T3 param3);
+
+    public delegate void ObjectEventHandler(object sender, object value);
+}
+
+namespace L2.GeneralFunctionLibrary.Extension
+{
+    public static class NumberExtensions
+    {
+        public static decimal ToDecimal(this double value)
+        {
+            return Convert.ToDecimal(value);
+        }
+    }
+}
+
+namespace L2.GeneralFunctionLibrary.Interfaces
+{
+    /// <summary>A window that reports its own component type for the usage metrics.</summary>
+    public interface IL2ComponentType
+    {
+        string ComponentType { get; }
+    }
+
+    public interface IMessageBox_Handler
+    {
+        void ShowMessage(string message, string caption);
+    }
+}
+
+namespace L2.GeneralFunctionLibrary.RemoteConfigSystem
+{
+    /// <summary>The user's remote settings; the user account comes from the stand-in data.</summary>
+    public class RemoteConfigService
+    {
+        private static readonly RemoteConfigService _instance = new RemoteConfigService();
+
+        public static RemoteConfigService Instance
+        {
+            get { return _instance; }
+        }
+
+        public string GetUserAccount()
+        {
+            var user = StandInData.Document.Root.Element("User");
+            return user == null ? string.Empty : StandInData.Attribute(user, "account");
+        }
+    }
+}
