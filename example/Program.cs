@@ -75,13 +75,15 @@ namespace Launcher
                 (t.Name == pluginClass || t.FullName == pluginClass) && typeof(IL2DotNetLauncherPlugin).IsAssignableFrom(t));
             if (type == null) throw new ArgumentException("No plug-in class " + pluginClass);
 
-            var plugin = (IL2DotNetLauncherPlugin)Activator.CreateInstance(type);
+            // A plug-in that takes a string when it is made (the page of PreferencesForm) gets the argument there.
+            bool takesArgument = argument != null && type.GetConstructor(new[] { typeof(string) }) != null;
+            var plugin = (IL2DotNetLauncherPlugin)(takesArgument ? Activator.CreateInstance(type, argument) : Activator.CreateInstance(type));
             plugin.UniqueID = Guid.NewGuid().ToString();
             var plugin2 = plugin as IL2DotNetLauncherPlugin2;
             object launchObject = plugin2 == null ? null : LookUp(type, argument);
             if (launchObject != null)
                 plugin.PluginParam = plugin2.CreatePluginParams(launchObject, string.Empty);
-            else if (argument != null)
+            else if (argument != null && !takesArgument)
                 plugin.PluginParam = new PluginParameters(argument);
             return plugin;
         }

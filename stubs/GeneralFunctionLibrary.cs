@@ -3,6 +3,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Linq;
 using System.Windows.Forms;
 using L2.StandIn;
 
@@ -149,7 +150,10 @@ namespace L2.GeneralFunctionLibrary.Logger
 
 namespace L2.GeneralFunctionLibrary.Translator
 {
-    /// <summary>Translates a text key for the user's language; the stand-in speaks English, the key itself.</summary>
+    /// <summary>
+    /// Translates a text key into the user's language: the words of the stand-in data (English);
+    /// a key it has no word for is shown as it is.
+    /// </summary>
     public class Translator
     {
         private static readonly Translator _instance = new Translator();
@@ -161,7 +165,9 @@ namespace L2.GeneralFunctionLibrary.Translator
 
         public string GetWord(string key)
         {
-            return key;
+            var words = StandInData.Document.Root.Element("Words");
+            var word = words == null ? null : words.Elements("Word").FirstOrDefault(w => StandInData.Attribute(w, "key") == key);
+            return word == null ? key : word.Value;
         }
     }
 }

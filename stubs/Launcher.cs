@@ -52,8 +52,8 @@ namespace L2.GeneralFunctionLibrary.Launcher
     /// </summary>
     public class PluginConfigOptions : IL2LocalConfigRepositoryPluginHandle, IDisposable
     {
-        private static readonly object _lock = new object();
-        private static readonly Dictionary<string, string> _values = new Dictionary<string, string>();
+        private static readonly object _lock = CentralConfigOptionRepository.Lock;
+        private static readonly Dictionary<string, string> _values = CentralConfigOptionRepository.Values;
         private static readonly List<PluginConfigOptions> _registered = new List<PluginConfigOptions>();
 
         private readonly Dictionary<string, string> _defaults = new Dictionary<string, string>();
@@ -82,6 +82,12 @@ namespace L2.GeneralFunctionLibrary.Launcher
                 if (_values.TryGetValue(optionName, out value)) return value;
                 return _defaults.TryGetValue(optionName, out value) ? value : null;
             }
+        }
+
+        /// <summary>Whether the value differs from the one the store holds for the option.</summary>
+        public bool HasSettingChanged(string optionName, string optionValue)
+        {
+            return GetOption(optionName) != optionValue;
         }
 
         public void InformLauncherOfConfigChange(string optionName, string optionValue)
@@ -138,6 +144,30 @@ namespace L2.GeneralFunctionLibrary
         }
 
         public string Parameters { get; protected set; }
+    }
+
+    /// <summary>The launcher's option store: one value per option name for the run.</summary>
+    public class CentralConfigOptionRepository
+    {
+        internal static readonly object Lock = new object();
+        internal static readonly Dictionary<string, string> Values = new Dictionary<string, string>();
+        private static readonly CentralConfigOptionRepository _instance = new CentralConfigOptionRepository();
+
+        public static CentralConfigOptionRepository Instance
+        {
+            get { return _instance; }
+        }
+
+        public string GetOption(string optionName)
+        {
+            string value;
+            lock (Lock) return Values.TryGetValue(optionName, out value) ? value : null;
+        }
+
+        public void AddOption(string optionName, string optionValue)
+        {
+            lock (Lock) Values[optionName] = optionValue;
+        }
     }
 
     /// <summary>The launcher's application object as the plug-ins call it.</summary>

@@ -17,7 +17,7 @@ namespace L2.StandIn
 
         public static string DefaultPath
         {
-            get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SampleData.xml"); }
+            get { return Path.Combine(Path.GetDirectoryName(typeof(StandInData).Assembly.Location), "SampleData.xml"); }
         }
 
         /// <summary>The file the data came from; the services write their changes back to it.</summary>

@@ -220,8 +220,8 @@ namespace L2.CommonControls.Preferences
             soundPathTextBox.Text = _pluginConfigOptions.GetOption("TradebookCustomSoundOrders");
             soundTradeReportPathTextBox.Text = _pluginConfigOptions.GetOption("TradebookCustomSoundTradeReport");
             blinkTimeoutNumericUpDown.Value = Decimal.Parse(_pluginConfigOptions.GetOption("TradebookBlinkInterval"));
-            heatmapCheckBox.Checked = _pluginConfigOptions.GetOption("TradebookDiffFromTouch") == "true";
-            checkBoxHideHFT.Checked = _pluginConfigOptions.GetOption("TradebookHideHFT") == "true";
+            heatmapCheckBox.Checked = _pluginConfigOptions.GetOption("TradebookDiffFromTouch") == "True";
+            checkBoxHideHFT.Checked = _pluginConfigOptions.GetOption("TradebookHideHFT") == "True";
         }
 
         // <summary>
@@ -229,6 +229,7 @@ namespace L2.CommonControls.Preferences
         // </summary>
         protected override void Dispose(bool disposing)
         {
+            LocalDispose();
             if (disposing && components != null)
             {
                 components.Dispose();

@@ -1,0 +1,85 @@
+// Stand-in for the account side of L2.Business (AccountManager and AccountDefinition) and of its
+// session (MainSessionView), whose servers can't be had: the user's accounts and flags come from
+// the stand-in data.
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using L2.StandIn;
+
+namespace L2.Business
+{
+    public class AccountDefinition
+    {
+        public AccountDefinition(string account)
+        {
+            Account = account;
+        }
+
+        public string Account { get; private set; }
+
+        public override string ToString()
+        {
+            return Account;
+        }
+    }
+
+    /// <summary>The user's master account and its sub-accounts.</summary>
+    public class AccountManager
+    {
+        private static readonly AccountManager _instance = new AccountManager();
+
+        public static AccountManager Instance
+        {
+            get { return _instance; }
+        }
+
+        private static XElement User
+        {
+            get { return StandInData.Document.Root.Element("User"); }
+        }
+
+        /// <summary>The user works for the firm (an internal user).</summary>
+        public bool IGUser
+        {
+            get { return User != null && StandInData.Attribute(User, "igUser") == "true"; }
+        }
+
+        public AccountDefinition MasterAccount
+        {
+            get { return User == null ? null : new AccountDefinition(StandInData.Attribute(User, "account")); }
+        }
+
+        public List<AccountDefinition> SubAccounts
+        {
+            get
+            {
+                XElement accounts = StandInData.Document.Root.Element("Accounts");
+                if (accounts == null) return new List<AccountDefinition>();
+                return accounts.Elements("Account").Select(a => new AccountDefinition(StandInData.Attribute(a, "id"))).ToList();
+            }
+        }
+    }
+}
+
+namespace L2.Business.Rest.Session
+{
+    /// <summary>The user's session: its regulatory flags.</summary>
+    public class MainSessionView
+    {
+        private static readonly MainSessionView _instance = new MainSessionView();
+
+        public static MainSessionView Instance
+        {
+            get { return _instance; }
+        }
+
+        public bool IsMifid2Compliant
+        {
+            get
+            {
+                XElement user = StandInData.Document.Root.Element("User");
+                return user != null && StandInData.Attribute(user, "mifid2Compliant") == "true";
+            }
+        }
+    }
+}
