@@ -1,21 +1,52 @@
-// Stand-in for the account side of L2.Business (AccountManager and AccountDefinition) and of its
-// session (MainSessionView), whose servers can't be had: the user's accounts and flags come from
-// the stand-in data.
+// Stand-in for the account side of L2.Business (AccountManager, AccountDefinition,
+// AccountSiteType) and of its session (MainSessionView), whose servers can't be had: the user's
+// accounts and flags come from the stand-in data.
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
+using L2.Business.AccountManagement;
 using L2.StandIn;
+
+namespace L2.Business.AccountManagement
+{
+    /// <summary>The kinds of account (site types): full names and their abbreviations.</summary>
+    public static class AccountSiteType
+    {
+        public const string SiteTypeCfd = "CFD";
+        public const string SiteTypeCfdAbr = "C";
+        public const string SiteTypePhysical = "Physical";
+        public const string SiteTypePhysicalAbr = "P";
+        public const string SiteTypeBetting = "Spread Betting";
+        public const string SiteTypeBettingAbr = "M";
+
+        /// <summary>The full name of an abbreviated site type, or the text itself.</summary>
+        public static string FullText(string siteType)
+        {
+            switch (siteType)
+            {
+                case SiteTypeCfdAbr: return SiteTypeCfd;
+                case SiteTypePhysicalAbr: return SiteTypePhysical;
+                case SiteTypeBettingAbr: return SiteTypeBetting;
+                default: return siteType;
+            }
+        }
+    }
+}
 
 namespace L2.Business
 {
     public class AccountDefinition
     {
-        public AccountDefinition(string account)
+        public AccountDefinition(string account, string siteType)
         {
             Account = account;
+            SiteType = siteType;
         }
 
         public string Account { get; private set; }
+
+        /// <summary>The abbreviated site type (AccountSiteType).</summary>
+        public string SiteType { get; private set; }
 
         public override string ToString()
         {
@@ -46,7 +77,17 @@ namespace L2.Business
 
         public AccountDefinition MasterAccount
         {
-            get { return User == null ? null : new AccountDefinition(StandInData.Attribute(User, "account")); }
+            get { return User == null ? null : new AccountDefinition(StandInData.Attribute(User, "account"), null); }
+        }
+
+        public bool HasCFDSubAccounts
+        {
+            get { return SubAccounts.Any(a => a.SiteType == AccountSiteType.SiteTypeCfdAbr); }
+        }
+
+        public bool HasPhysicalSubAccounts
+        {
+            get { return SubAccounts.Any(a => a.SiteType == AccountSiteType.SiteTypePhysicalAbr); }
         }
 
         public List<AccountDefinition> SubAccounts
@@ -55,7 +96,7 @@ namespace L2.Business
             {
                 XElement accounts = StandInData.Document.Root.Element("Accounts");
                 if (accounts == null) return new List<AccountDefinition>();
-                return accounts.Elements("Account").Select(a => new AccountDefinition(StandInData.Attribute(a, "id"))).ToList();
+                return accounts.Elements("Account").Select(a => new AccountDefinition(StandInData.Attribute(a, "id"), StandInData.Attribute(a, "siteType"))).ToList();
             }
         }
     }

@@ -593,9 +593,9 @@ namespace L2.CommonControls.Profiles
             this.contextMenuProfiles = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.renameProfileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.deleteProfileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this._buttonNewProfile = new L2.CommonControls.Profiles.GraphicsButton();
-            this._buttonDelete = new L2.CommonControls.Profiles.GraphicsButton();
-            this._buttonRenameProfile = new L2.CommonControls.Profiles.GraphicsButton();
+            this._buttonNewProfile = new L2.CommonControls.GraphicsButton();
+            this._buttonDelete = new L2.CommonControls.GraphicsButton();
+            this._buttonRenameProfile = new L2.CommonControls.GraphicsButton();
             this._panelLeft = new System.Windows.Forms.Panel();
             this.section1 = new L2.CommonControls.Profiles.TopSection();
             this._PanelMain = new System.Windows.Forms.Panel();
