@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using Syncfusion.Windows.Forms.Grid.Grouping;
+using L2.CommonControls.Algos.AlgoSectionControl;
 
 namespace L2.CommonControls
 {

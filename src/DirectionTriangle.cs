@@ -73,11 +73,12 @@ namespace L2.CommonControls
 
         private void refresh_gui()
         {
-            // The first value ever set has nothing to compare with, so it is only recorded as seen
-            // and no arrow is drawn; note that _previous_value is not updated here.
+            // The first value ever set has nothing to compare with, so it is only recorded as the
+            // previous value and no arrow is drawn.
             if (!_previous_value_set)
             { // should at least be called the second time value set
                 _previous_value_set = true;
+                _previous_value = _current_value;
                 return;
             }
             // Math.Sign on a decimal returns only -1, 0 or 1, so the default branch is never

@@ -3,6 +3,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using System;
 
+using L2.CommonControls.Algos.AlgoSectionControl;
+
 namespace L2.CommonControls
 {
 	[Designer("System.Windows.Forms.Design.ParentControlDesigner,System.Design", typeof(System.ComponentModel.Design.IDesigner))]

@@ -10,12 +10,6 @@ using System.Drawing;
 
 namespace L2.CommonControls
 {
-	public delegate void MouseEnterBuyDelegate();
-	public delegate void MouseEnterSellDelegate();
-	public delegate void MouseLeaveBuyDelegate();
-	public delegate void MouseLeaveSellDelegate();
-	public delegate void TransactionDelegate();
-
 	/// <summary>
 	/// Price bar made of a sell side on the left and a buy side on the right. Clicks, double clicks
 	/// and hovers on each side are raised as parameterless events.

@@ -820,7 +820,7 @@ namespace L2.CommonControls
 				}
 				catch (ArgumentOutOfRangeException)
 				{
-					Logger.Log(LogLevel.ERROR, string.Format("Invalid FX price/format! Value:{0}, Denominator:{1}", m_amountText, FXDenominator));
+					Logger.Log(LogLevel.Error, string.Format("Invalid FX price/format! Value:{0}, Denominator:{1}", m_amountText, FXDenominator));
 				}
 			}
 		}

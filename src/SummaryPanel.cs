@@ -102,6 +102,23 @@ namespace L2.CommonControls
             {
                 return _instrument;
             }
+            set
+            {
+                // The interest in the previous instrument is released before the new one is
+                // subscribed; the new instrument's prices start from a fresh snapshot.
+                if (_priceHandler == null) _priceHandler = new PriceHandlerL1(L1PriceUpdateCallback);
+                if (_instrument != null) _priceHandler.RemoveInterest(_instrument.Symbol);
+
+                _instrument = value;
+                ReceivedSnapshot = false;
+                _isSets = value != null && value.Exchange != null && value.Exchange.ExchangeID == "SETS";
+                _priceLabelNet.OnColourChanged -= _priceLabelNet_OnColourChanged;
+                _priceLabelNet.OnColourChanged += _priceLabelNet_OnColourChanged;
+
+                // AddInterest answers the current prices, which are shown like a live update.
+                if (value != null)
+                    L1PriceUpdateCallback(new List<IPriceUpdateL1> { _priceHandler.AddInterest(value.Symbol, value.SymbolSfx) });
+            }
         }
 
         private void _priceLabelNet_OnColourChanged(Color colour)

@@ -64,20 +64,15 @@ namespace L2.Business
             get { return _instance; }
         }
 
-        private static XElement User
-        {
-            get { return StandInData.Document.Root.Element("User"); }
-        }
-
         /// <summary>The user works for the firm (an internal user).</summary>
         public bool IGUser
         {
-            get { return User != null && StandInData.Attribute(User, "igUser") == "true"; }
+            get { return StandInData.UserAttribute("igUser") == "true"; }
         }
 
         public AccountDefinition MasterAccount
         {
-            get { return User == null ? null : new AccountDefinition(StandInData.Attribute(User, "account"), null); }
+            get { return new AccountDefinition(StandInData.UserAttribute("account"), null); }
         }
 
         public bool HasCFDSubAccounts
@@ -116,11 +111,7 @@ namespace L2.Business.Rest.Session
 
         public bool IsMifid2Compliant
         {
-            get
-            {
-                XElement user = StandInData.Document.Root.Element("User");
-                return user != null && StandInData.Attribute(user, "mifid2Compliant") == "true";
-            }
+            get { return StandInData.UserAttribute("mifid2Compliant") == "true"; }
         }
     }
 }

@@ -52,7 +52,7 @@ namespace L2.GeneralFunctionLibrary
             }
         }
 
-        public void RenderBackground(Graphics g, Brush brush, Rectangle rect)
+        public void RenderBackground(Graphics g, Brush brush, RectangleF rect)
         {
             if (rect.Width <= 0 || rect.Height <= 0) return;
             g.FillRectangle(brush, rect);
@@ -76,6 +76,25 @@ namespace L2.GeneralFunctionLibrary
         {
             using (var brush = new SolidBrush(colour))
                 g.FillRectangle(brush, rect);
+        }
+    }
+
+    /// <summary>An update that a business service reports to its listeners.</summary>
+    public interface IUpdate
+    {
+    }
+
+    /// <summary>The window messages and hit-test areas used to move a borderless window.</summary>
+    public static class MouseEvents
+    {
+        public enum WindowsMessages
+        {
+            WM_NCLBUTTONDOWN = 0xA1
+        }
+
+        public enum WindowsLocations
+        {
+            HTCAPTION = 2
         }
     }
 
@@ -241,8 +260,7 @@ namespace L2.GeneralFunctionLibrary.RemoteConfigSystem
 
         public string GetUserAccount()
         {
-            var user = StandInData.Document.Root.Element("User");
-            return user == null ? string.Empty : StandInData.Attribute(user, "account");
+            return StandInData.UserAttribute("account") ?? string.Empty;
         }
     }
 }

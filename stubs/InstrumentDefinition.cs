@@ -1,10 +1,18 @@
-// Stand-in for the instrument definitions of L2.Business (the instrument service can't be had):
-// an instrument's tick matrix, decimal places and OTC scale factor, computed from its data.
+// Stand-in for the instrument service of L2.Business (InstrumentDefinitionService,
+// InstrumentDefinition_Handler and the instrument definitions), which can't be had: the
+// instruments come from the stand-in data, and their tick matrix, decimal places and price
+// formats are computed from it.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Xml.Linq;
+using L2.Business.InstrumentDefinition;
+using L2.Business.InstrumentDefinition.InstrumentTypes;
+using L2.GeneralFunctionLibrary;
+using L2.StandIn;
 
-namespace L2.Business
+namespace L2.Business.InstrumentDefinition
 {
     /// <summary>Tick sizes by price band: each band starts at FromPrice and steps by its tick size.</summary>
     public class TickMatrix
@@ -46,8 +54,54 @@ namespace L2.Business
         }
     }
 
+    /// <summary>The exchange an instrument trades on.</summary>
+    public class ExchangeDefinition
+    {
+        public string ExchangeID { get; set; }
+        public string Name { get; set; }
+
+        public override string ToString()
+        {
+            return string.IsNullOrEmpty(Name) ? ExchangeID : ExchangeID + " - " + Name;
+        }
+    }
+}
+
+namespace L2.Business.InstrumentDefinition.InstrumentTypes
+{
+    /// <summary>An instrument of the London Stock Exchange.</summary>
+    public class InstrumentDefinitionLSE : L2.Business.InstrumentDefinitionClass
+    {
+    }
+}
+
+namespace L2.Business
+{
+    public enum InstrumentDefinitionType
+    {
+        L2,
+        OTC
+    }
+
     public class InstrumentDefinitionClass
     {
+        public string Symbol { get; set; }
+        public string SymbolSfx { get; set; }
+        public string Name { get; set; }
+        public InstrumentDefinitionType Type { get; set; }
+        public InstrumentDefinitionClass AltInstrument { get; set; }
+        public string MTFTicker { get; set; }
+        public string SecurityDescription { get; set; }
+        public string Currency { get; set; }
+        public string Isin { get; set; }
+        public ExchangeDefinition Exchange { get; set; }
+        public string Country { get; set; }
+        public string Segment { get; set; }
+        public string Sector { get; set; }
+        public string Crest { get; set; }
+        public string MinimumReserveOrderValue { get; set; }
+        public string ExchangeMarketSize { get; set; }
+        public string AverageDailyTurnover { get; set; }
         public TickMatrix TickMatrix { get; set; }
 
         /// <summary>The decimal places of the tick size at that price.</summary>
@@ -57,10 +111,147 @@ namespace L2.Business
             decimal tickSize = TickMatrix.GetTickSize(Convert.ToDecimal(price));
             return BitConverter.GetBytes(decimal.GetBits(tickSize / 1.000000000000000000000000000000000m)[3])[2];
         }
+
+        /// <summary>The price with the decimal places of its tick size.</summary>
+        public string FormatPriceAsString(double price)
+        {
+            return price.ToString("N" + DecimalPlaces(price), CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>The price as FormatPriceAsString shows it; the base definition applies no scale factor.</summary>
+        public string FormatPriceAsStringNoScaling(double price)
+        {
+            return FormatPriceAsString(price);
+        }
+
+        public override string ToString()
+        {
+            return Symbol;
+        }
     }
 
     public class InstrumentDefinitionOTC : InstrumentDefinitionClass
     {
         public decimal ScaleFactor { get; set; }
+    }
+
+    public class InstrumentDefinitionFuture : InstrumentDefinitionClass
+    {
+    }
+
+    public class InstrumentDefinitionIGMTF : InstrumentDefinitionClass
+    {
+    }
+
+    /// <summary>An instrument that the service has found, changed or deleted.</summary>
+    public class InstrumentDefinitionUpdate : IUpdate
+    {
+        public InstrumentDefinitionClass Instrument { get; set; }
+        public bool Deleted { get; set; }
+    }
+
+    /// <summary>The instrument service: the instruments of the stand-in data, by symbol.</summary>
+    public class InstrumentDefinitionService
+    {
+        private static readonly InstrumentDefinitionService _instance = new InstrumentDefinitionService();
+        private Dictionary<string, InstrumentDefinitionClass> _instruments;
+
+        private InstrumentDefinitionService()
+        {
+            StandInData.Loaded += (sender, e) => _instruments = null;
+        }
+
+        public static InstrumentDefinitionService Instance
+        {
+            get { return _instance; }
+        }
+
+        private Dictionary<string, InstrumentDefinitionClass> Instruments
+        {
+            get { return _instruments ?? (_instruments = Read()); }
+        }
+
+        /// <summary>The instrument with the symbol, or null.</summary>
+        public InstrumentDefinitionClass GetInstrument(string symbol)
+        {
+            InstrumentDefinitionClass instrument;
+            return symbol != null && Instruments.TryGetValue(symbol, out instrument) ? instrument : null;
+        }
+
+        private static Dictionary<string, InstrumentDefinitionClass> Read()
+        {
+            var instruments = new Dictionary<string, InstrumentDefinitionClass>();
+            XElement list = StandInData.Document.Root.Element("Instruments");
+            if (list == null) return instruments;
+
+            foreach (XElement element in list.Elements("Instrument"))
+            {
+                string kind = StandInData.Attribute(element, "kind");
+                InstrumentDefinitionClass instrument =
+                    kind == "OTC" ? new InstrumentDefinitionOTC { Type = InstrumentDefinitionType.OTC, ScaleFactor = Number(element, "scaleFactor") }
+                    : kind == "Future" ? new InstrumentDefinitionFuture()
+                    : kind == "MTF" ? new InstrumentDefinitionIGMTF()
+                    : kind == "LSE" ? new InstrumentDefinitionLSE()
+                    : new InstrumentDefinitionClass();
+                instrument.Symbol = StandInData.Attribute(element, "symbol");
+                instrument.SymbolSfx = StandInData.Attribute(element, "suffix");
+                instrument.Name = StandInData.Attribute(element, "name");
+                instrument.MTFTicker = StandInData.Attribute(element, "mtfTicker");
+                instrument.SecurityDescription = StandInData.Attribute(element, "description");
+                instrument.Currency = StandInData.Attribute(element, "currency");
+                instrument.Isin = StandInData.Attribute(element, "isin");
+                instrument.Exchange = new ExchangeDefinition { ExchangeID = StandInData.Attribute(element, "exchange"), Name = StandInData.Attribute(element, "exchangeName") };
+                instrument.Country = StandInData.Attribute(element, "country");
+                instrument.Segment = StandInData.Attribute(element, "segment");
+                instrument.Sector = StandInData.Attribute(element, "sector");
+                instrument.Crest = StandInData.Attribute(element, "crest");
+                instrument.MinimumReserveOrderValue = StandInData.Attribute(element, "reserve");
+                instrument.ExchangeMarketSize = StandInData.Attribute(element, "ems");
+                instrument.AverageDailyTurnover = StandInData.Attribute(element, "adt");
+                instrument.TickMatrix = new TickMatrix();
+                foreach (XElement tick in element.Elements("Tick"))
+                    instrument.TickMatrix.AddBand(Number(tick, "from"), Number(tick, "size"));
+                instruments[instrument.Symbol] = instrument;
+            }
+
+            // The alternative instrument is another instrument of the data, named by its symbol.
+            foreach (XElement element in list.Elements("Instrument"))
+            {
+                InstrumentDefinitionClass alt;
+                if (instruments.TryGetValue(StandInData.Attribute(element, "alt") ?? string.Empty, out alt))
+                    instruments[StandInData.Attribute(element, "symbol")].AltInstrument = alt;
+            }
+            return instruments;
+        }
+
+        private static decimal Number(XElement element, string name)
+        {
+            return decimal.Parse(StandInData.Attribute(element, name) ?? "0", CultureInfo.InvariantCulture);
+        }
+    }
+
+    /// <summary>Asks the instrument service for instruments and reports each one found through InstrumentUpdateEvent.</summary>
+    public class InstrumentDefinition_Handler
+    {
+        public delegate void InstrumentUpdateDelegate(IUpdate update);
+
+        private readonly InstrumentDefinitionService _service;
+
+        public InstrumentDefinition_Handler(InstrumentDefinitionService service)
+        {
+            _service = service;
+        }
+
+        public event InstrumentUpdateDelegate InstrumentUpdateEvent;
+
+        /// <summary>The instrument with the symbol, or null when the service has none.</summary>
+        public InstrumentDefinitionClass AddInstrument(string symbol)
+        {
+            InstrumentDefinitionClass instrument = _service.GetInstrument(symbol);
+            StandInData.Print("Instruments", "lookup {0}: {1}", symbol, instrument == null ? "not found" : instrument.Name);
+            if (instrument != null && InstrumentUpdateEvent != null)
+                InstrumentUpdateEvent(new InstrumentDefinitionUpdate { Instrument = instrument });
+            return instrument;
+        }
     }
 }

@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using L2.GeneralFunctionLibrary.Launcher;
 using L2.StandIn;
 
@@ -37,6 +38,7 @@ namespace L2.GeneralFunctionLibrary.Launcher
         void AddConfigOption(string optionName, string defaultValue, PluginConfigChangeEventDelegate callback);
         string GetOption(string optionName);
         void InformLauncherOfConfigChange(string optionName, string optionValue);
+        void SubscribeToGlobalConfigOption(string optionName, PluginConfigChangeEventDelegate callback);
     }
 
     /// <summary>A plug-in or helper that declares options in the launcher's option store.</summary>
@@ -55,6 +57,7 @@ namespace L2.GeneralFunctionLibrary.Launcher
         private static readonly object _lock = CentralConfigOptionRepository.Lock;
         private static readonly Dictionary<string, string> _values = CentralConfigOptionRepository.Values;
         private static readonly List<PluginConfigOptions> _registered = new List<PluginConfigOptions>();
+        private static readonly List<KeyValuePair<string, PluginConfigChangeEventDelegate>> _global = new List<KeyValuePair<string, PluginConfigChangeEventDelegate>>();
 
         private readonly Dictionary<string, string> _defaults = new Dictionary<string, string>();
         private readonly Dictionary<string, PluginConfigChangeEventDelegate> _callbacks = new Dictionary<string, PluginConfigChangeEventDelegate>();
@@ -101,9 +104,16 @@ namespace L2.GeneralFunctionLibrary.Launcher
                     PluginConfigChangeEventDelegate callback;
                     if (handle._callbacks.TryGetValue(optionName, out callback)) callbacks.Add(callback);
                 }
+                callbacks.AddRange(_global.Where(g => g.Key == optionName).Select(g => g.Value));
             }
             StandInData.Print("OptionStore", "{0} = {1} ({2} windows told)", optionName, optionValue, callbacks.Count);
             foreach (PluginConfigChangeEventDelegate callback in callbacks) callback(optionName, optionValue);
+        }
+
+        /// <summary>Calls back on every change of a global option, whether or not this handle declared it.</summary>
+        public void SubscribeToGlobalConfigOption(string optionName, PluginConfigChangeEventDelegate callback)
+        {
+            lock (_lock) _global.Add(new KeyValuePair<string, PluginConfigChangeEventDelegate>(optionName, callback));
         }
 
         internal void Register()
@@ -171,7 +181,7 @@ namespace L2.GeneralFunctionLibrary
     }
 
     /// <summary>The launcher's application object as the plug-ins call it.</summary>
-    public static class L2Application
+    public static partial class L2Application
     {
         /// <summary>Registers the plug-in's options; it is called back with each stored value it declared.</summary>
         public static void RegisterPluginDirect(IL2PluginConfig plugin)

@@ -55,6 +55,13 @@ namespace L2.StandIn
             return attribute == null ? null : attribute.Value;
         }
 
+        /// <summary>An attribute of the data's User element (the logged-in user), or null.</summary>
+        public static string UserAttribute(string name)
+        {
+            var user = Document.Root.Element("User");
+            return user == null ? null : Attribute(user, name);
+        }
+
         /// <summary>One line on standard output for each request and answer a stand-in server sees.</summary>
         public static void Print(string service, string format, params object[] args)
         {

@@ -25,6 +25,11 @@ namespace L2.CommonControls.Grids
         public static string BID_AMEND_COL_NAME = "BidAmend";
         public static string ASK_AMEND_COL_NAME = "AskAmend";
         public static string DELETE_COL_NAME = "Delete";
+        /// <summary>
+        /// The side keys that Render passes for the bid and the ask.
+        /// </summary>
+        public const string BID = "Bid";
+        public const string ASK = "Ask";
 
         /// <summary>
         /// Default colours for Depth panels.

@@ -370,7 +370,7 @@ namespace L2.CommonControls.MiniPositions
             this.gridControl1.LookAndFeel.UseDefaultLookAndFeel = false;
             this.gridControl1.LookAndFeel.SetSkinStyle("Metropolis Dark");
 
-            this.gridView1.ApplyTheme(DarkGray.DarkGreyTheme());
+            this.gridView1.ApplyTheme(new ThemeFactory.Themes.DarkGray.DarkGreyTheme());
 
             base.OnLoad(e);
         }

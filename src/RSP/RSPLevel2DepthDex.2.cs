@@ -141,7 +141,7 @@ namespace L2.CommonControls.RSP
             {
                 // The theme is applied first so the settings below override it, and RowHeight 15
                 // is later replaced by ApplyCompactAppearance.
-                gridView.ApplyTheme(Themes.DarkGray.DarkGreyTheme());
+                gridView.ApplyTheme(new ThemeFactory.Themes.DarkGray.DarkGreyTheme());
                 gridView.Appearance.HeaderPanel.BackColor = Color.Black;
                 gridView.Appearance.HeaderPanel.ForeColor = Color.White;
                 gridView.Appearance.Empty.BackColor = Color.Black;

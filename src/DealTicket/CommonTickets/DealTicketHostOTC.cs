@@ -422,7 +422,7 @@ namespace L2.CommonControls.DealTicket.CommonTickets
                this.sectionControlStopsAndLimits.ColourOfTopHalfBottomGradient = System.Drawing.Color.FromArgb(((int)(((byte)(78)))), ((int)(((byte)(78)))), ((int)(((byte)(78)))));
                this.sectionControlStopsAndLimits.ColourOfTopHalfTopGradient = System.Drawing.Color.FromArgb(((int)(((byte)(34)))), ((int)(((byte)(34)))), ((int)(((byte)(34)))));
                this.sectionControlStopsAndLimits.Dock = System.Windows.Forms.DockStyle.Top;
-               this.sectionControlStopsAndLimits.ExpandState = L2.CommonControls.DealTicket.SectionControl.State.Expanded;
+               this.sectionControlStopsAndLimits.ExpandState = L2.CommonControls.SectionControl.State.Expanded;
                this.sectionControlStopsAndLimits.ExpansionAllowed = true;
                this.sectionControlStopsAndLimits.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                this.sectionControlStopsAndLimits.ForeColor = System.Drawing.Color.White;
@@ -441,8 +441,8 @@ namespace L2.CommonControls.DealTicket.CommonTickets
                this.sectionControlStopsAndLimits.TitleColour = System.Drawing.Color.White;
                this.sectionControlStopsAndLimits.TitleFont = new System.Drawing.Font("Arial", 8.75F, System.Drawing.FontStyle.Bold);
                this.sectionControlStopsAndLimits.TitleImage = null;
-               this.sectionControlStopsAndLimits.TitleImagePlacement = L2.CommonControls.DealTicket.SectionControl.ETitleImagePlacement.AFTER_TITLE;
-               this.sectionControlStopsAndLimits.ExpansionChanged += new L2.CommonControls.DealTicket.SectionClickedDelegate(this.sectionControlStopsAndLimits_ExpansionChanged);
+               this.sectionControlStopsAndLimits.TitleImagePlacement = L2.CommonControls.SectionControl.ETitleImagePlacement.AFTER_TITLE;
+               this.sectionControlStopsAndLimits.ExpansionChanged += new L2.CommonControls.SectionClickedDelegate(this.sectionControlStopsAndLimits_ExpansionChanged);
                // 
                // stopsAndLimitsPanelOTC
                // 

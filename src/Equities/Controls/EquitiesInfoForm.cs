@@ -18,6 +18,7 @@ namespace L2.CommonControls.Equities.Controls
         public EquitiesInfoForm()
         {
             InitializeComponent();
+            PerformTranslations();
         }
 
         private void PerformTranslations()
@@ -53,8 +54,33 @@ namespace L2.CommonControls.Equities.Controls
                 else
                 {
                     m_instrumentDefinition = value;
+                    ShowInstrument(value);
                 }
             }
+        }
+
+        /// <summary>
+        /// Fills the fields from the instrument; a field the instrument has no value for shows
+        /// "No Data".
+        /// </summary>
+        private void ShowInstrument(InstrumentDefinitionClass instrument)
+        {
+            sectionControlDealTicket.TitleCenter = instrument.Name;
+            lblCurrency.Text = ValueOrNoData(instrument.Currency);
+            lblCountry.Text = ValueOrNoData(instrument.Country);
+            lblSegment.Text = ValueOrNoData(instrument.Segment);
+            lblSector.Text = ValueOrNoData(instrument.Sector);
+            lblISIN.Text = ValueOrNoData(instrument.Isin);
+            lblCrest.Text = ValueOrNoData(instrument.Crest);
+            lblExchange.Text = ValueOrNoData(instrument.Exchange == null ? null : instrument.Exchange.ToString());
+            lblReserve.Text = ValueOrNoData(instrument.MinimumReserveOrderValue);
+            lblEMS.Text = ValueOrNoData(instrument.ExchangeMarketSize);
+            lblADT.Text = ValueOrNoData(instrument.AverageDailyTurnover);
+        }
+
+        private static string ValueOrNoData(string value)
+        {
+            return string.IsNullOrEmpty(value) ? "No Data" : value;
         }
 
         //*** Code snippet for dragging a form

@@ -95,7 +95,7 @@ namespace L2.CommonControls.Grids.WatchlistProGrid
             LookAndFeel.SetSkinStyle("Metropolis Dark");
             // The row theme is applied last, after the skin, so its even and odd row colours take
             // precedence over the skin's.
-            MasterView.ApplyTheme(DarkGray.DarkGreyTheme());
+            MasterView.ApplyTheme(new ThemeFactory.Themes.DarkGray.DarkGreyTheme());
 
         }
 

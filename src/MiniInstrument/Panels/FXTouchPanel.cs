@@ -18,7 +18,7 @@ using L2.Business.Pricing;
 using L2.Business.Pricing.L1;
 using L2.Business.TradeBook.DataModel;
 using L2.CommonControls.MiniInstrument.ContextMenu;
-using SectionControl=L2.CommonControls.MiniInstrument.Panels.SectionControl;
+using SectionControl=L2.CommonControls.SectionControl;
 using L2.Business.InstrumentDefinition;
 using L2.CommonControls.MiniInstrument.PricingWrappers;
 

@@ -477,7 +477,7 @@ namespace L2.CommonControls.MiniInstrument.Panels
             this.Direction = new L2.CommonControls.MiniInstrument.Panels.DirectionTriangle();
             this.Definition = new System.Windows.Forms.Label();
             this.Status = new System.Windows.Forms.PictureBox();
-            this.Title = new L2.CommonControls.MiniInstrument.Panels.SectionControl();
+            this.Title = new L2.CommonControls.SectionControl();
             this.label1 = new System.Windows.Forms.Label();
             this.LastUpdateTime = new System.Windows.Forms.Label();
             ((System.ComponentModel.ISupportInitialize)(this.Status)).BeginInit();
@@ -529,7 +529,7 @@ namespace L2.CommonControls.MiniInstrument.Panels
             this.Title.ColourOfBottomHalf = System.Drawing.Color.FromArgb(((int)(((byte)(34)))), ((int)(((byte)(34)))), ((int)(((byte)(34)))));
             this.Title.ColourOfTopHalfBottomGradient = System.Drawing.Color.FromArgb(((int)(((byte)(78)))), ((int)(((byte)(78)))), ((int)(((byte)(78)))));
             this.Title.ColourOfTopHalfTopGradient = System.Drawing.Color.FromArgb(((int)(((byte)(34)))), ((int)(((byte)(34)))), ((int)(((byte)(34)))));
-            this.Title.ExpandState = L2.CommonControls.MiniInstrument.Panels.SectionControl.State.Expanded;
+            this.Title.ExpandState = L2.CommonControls.SectionControl.State.Expanded;
             this.Title.ExpansionAllowed = true;
             this.Title.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Title.ForeColor = System.Drawing.Color.White;
@@ -546,7 +546,7 @@ namespace L2.CommonControls.MiniInstrument.Panels
             this.Title.TitleColour = System.Drawing.Color.White;
             this.Title.TitleFont = new System.Drawing.Font("Arial", 8.75F, System.Drawing.FontStyle.Bold);
             this.Title.TitleImage = null;
-            this.Title.TitleImagePlacement = L2.CommonControls.MiniInstrument.Panels.SectionControl.ETitleImagePlacement.AFTER_TITLE;
+            this.Title.TitleImagePlacement = L2.CommonControls.SectionControl.ETitleImagePlacement.AFTER_TITLE;
             this.Title.MouseMove += new System.Windows.Forms.MouseEventHandler(this.Title_MouseMove);
             this.Title.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Title_MouseDown);
             // 

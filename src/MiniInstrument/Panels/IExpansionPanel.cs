@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using SectionControl = L2.CommonControls.QuickBar.SectionControl;
+using SectionControl = L2.CommonControls.SectionControl;
 
 namespace L2.CommonControls.MiniInstrument.Panels
 {

@@ -5,6 +5,6 @@ namespace L2.CommonControls.MiniInstrument.Panels
 	/// </summary>
 	public interface ISectionPanel : IExpansionPanel, ISizeablePanel
 	{
-		QuickBar.SectionControl PanelHeader { get; }
+		SectionControl PanelHeader { get; }
 	}
 }

@@ -1,0 +1,97 @@
+// Stand-in for the launcher commands the controls call (CommonCommands, UniversalLauncher,
+// L2Application.Commands) and for the user service (UserManager): the commands record and print
+// what was asked and open nothing; the user's flags come from the stand-in data.
+using System.Collections.Generic;
+using System.Drawing;
+using L2.StandIn;
+
+namespace L2.GeneralFunctionLibrary
+{
+    /// <summary>The launcher's named actions.</summary>
+    public interface IL2Commands
+    {
+        void Action(string command, string parameter);
+    }
+
+    public static partial class L2Application
+    {
+        private static readonly LauncherCommands _commands = new LauncherCommands();
+
+        public static IL2Commands Commands
+        {
+            get { return _commands; }
+        }
+    }
+}
+
+namespace L2.StandIn
+{
+    /// <summary>Records each command the launcher is asked to run.</summary>
+    public class LauncherCommands : L2.GeneralFunctionLibrary.IL2Commands
+    {
+        private static readonly List<string> _asked = new List<string>();
+
+        /// <summary>What the launcher was asked, one entry per command.</summary>
+        public static IList<string> Asked
+        {
+            get { lock (_asked) return _asked.ToArray(); }
+        }
+
+        internal static void Record(string command, string parameter)
+        {
+            lock (_asked) _asked.Add(command + " " + parameter);
+            StandInData.Print("Launcher", "{0} {1}", command, parameter);
+        }
+
+        public void Action(string command, string parameter)
+        {
+            Record(command, parameter);
+        }
+    }
+}
+
+namespace L2.Business
+{
+    /// <summary>Commands the controls send the launcher to open its other windows.</summary>
+    public static class CommonCommands
+    {
+        public static void ShowTickChart(string symbol)
+        {
+            LauncherCommands.Record("TickChart", symbol);
+        }
+
+        public static void ShowReutersNews(InstrumentDefinitionClass instrument)
+        {
+            LauncherCommands.Record("NewsForm", "<SYMBOL>" + instrument.Symbol + "</SYMBOL>");
+        }
+    }
+
+    public static class UniversalLauncher
+    {
+        public static void LaunchTickChartAttachedMode(string parameters, InstrumentDefinitionClass instrument, Point location, Size size)
+        {
+            LauncherCommands.Record("LinkedTickChart", instrument.Symbol);
+        }
+    }
+
+    public interface IUserManager
+    {
+        bool IsBetInputUser { get; }
+    }
+
+    /// <summary>The logged-in user, from the stand-in data.</summary>
+    public class UserManager : IUserManager
+    {
+        private static readonly UserManager _instance = new UserManager();
+
+        public static UserManager Instance
+        {
+            get { return _instance; }
+        }
+
+        public bool IsBetInputUser
+        {
+            get { return StandInData.UserAttribute("betInputUser") == "true"; }
+        }
+    }
+}

@@ -1,0 +1,221 @@
+// Stand-in for the level-one price feed of L2.Business.Pricing and its price server, which can't
+// be had: the prices of the stand-in data's instruments, which SetPrice changes; every handler
+// with an interest in a symbol is told of each change.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Xml.Linq;
+using L2.Business.Pricing.Common;
+using L2.Business.Pricing.L1;
+using L2.StandIn;
+
+namespace L2.Business.Pricing.Common
+{
+    public enum SubscriptionStatus
+    {
+        SnapshotReceived,
+        MidOrderNotReceived
+    }
+
+    public interface ISubscriptionDetails
+    {
+        string Symbol { get; }
+        SubscriptionStatus Status { get; }
+        string StatusMessage { get; }
+    }
+}
+
+namespace L2.Business.Pricing.L1
+{
+    /// <summary>An instrument's level-one prices.</summary>
+    public interface IPriceDataL1
+    {
+        double BestBid { get; }
+        double BestAsk { get; }
+        double MidPrice { get; }
+        double ClosingPrice { get; }
+        double AdjustedClose { get; }
+        double LastPriceNetChangeOnDay { get; }
+        double PercentageNetChange { get; }
+        double TradeHigh { get; }
+        double TradeLow { get; }
+        double SETSTradeHigh { get; }
+        double SETSTradeLow { get; }
+        double HiNetchange(double close, bool isSets);
+        double LoNetchange(double close, bool isSets);
+    }
+
+    public interface IPriceUpdateL1
+    {
+        ISubscriptionDetails SubscriptionDetails { get; }
+        IPriceDataL1 L1 { get; }
+    }
+
+    public delegate void L1PriceUpdateDelegate(List<IPriceUpdateL1> prices);
+
+    public interface IPriceHandlerL1 : IDisposable
+    {
+        IPriceUpdateL1 AddInterest(string symbol, string symbolSfx);
+        void RemoveInterest(string symbol);
+    }
+
+    /// <summary>A client of the price feed: AddInterest answers the current prices, then each change is pushed to the callback until RemoveInterest.</summary>
+    public class PriceHandlerL1 : IPriceHandlerL1
+    {
+        private readonly L1PriceUpdateDelegate _callback;
+        private readonly List<string> _symbols = new List<string>();
+
+        public PriceHandlerL1(L1PriceUpdateDelegate callback)
+        {
+            _callback = callback;
+        }
+
+        public IPriceUpdateL1 AddInterest(string symbol, string symbolSfx)
+        {
+            lock (_symbols) if (!_symbols.Contains(symbol)) _symbols.Add(symbol);
+            PriceFeed.Subscribe(this);
+            IPriceUpdateL1 snapshot = PriceFeed.Snapshot(symbol);
+            StandInData.Print("PriceFeed", "interest in {0}: {1}", symbol, snapshot.SubscriptionDetails.Status);
+            return snapshot;
+        }
+
+        public void RemoveInterest(string symbol)
+        {
+            lock (_symbols) _symbols.Remove(symbol);
+        }
+
+        internal bool IsInterestedIn(string symbol)
+        {
+            lock (_symbols) return _symbols.Contains(symbol);
+        }
+
+        internal void Push(IPriceUpdateL1 update)
+        {
+            if (_callback != null) _callback(new List<IPriceUpdateL1> { update });
+        }
+
+        public void Dispose()
+        {
+            lock (_symbols) _symbols.Clear();
+            PriceFeed.Unsubscribe(this);
+        }
+    }
+}
+
+namespace L2.StandIn
+{
+    /// <summary>The price server: current prices by symbol, from the stand-in data.</summary>
+    public static class PriceFeed
+    {
+        private class Prices : IPriceDataL1
+        {
+            public double BestBid { get; set; }
+            public double BestAsk { get; set; }
+            public double ClosingPrice { get; set; }
+            public double TradeHigh { get; set; }
+            public double TradeLow { get; set; }
+            public double MidPrice { get { return (BestBid + BestAsk) / 2; } }
+            public double AdjustedClose { get { return double.NaN; } }
+            public double LastPriceNetChangeOnDay { get { return MidPrice - ClosingPrice; } }
+            public double PercentageNetChange { get { return ClosingPrice == 0 ? 0 : LastPriceNetChangeOnDay / ClosingPrice * 100; } }
+            public double SETSTradeHigh { get { return TradeHigh; } }
+            public double SETSTradeLow { get { return TradeLow; } }
+            public double HiNetchange(double close, bool isSets) { return TradeHigh - close; }
+            public double LoNetchange(double close, bool isSets) { return TradeLow - close; }
+            public Prices Copy() { return (Prices)MemberwiseClone(); }
+        }
+
+        private class Details : ISubscriptionDetails
+        {
+            public string Symbol { get; set; }
+            public SubscriptionStatus Status { get; set; }
+            public string StatusMessage { get; set; }
+        }
+
+        private class Update : IPriceUpdateL1
+        {
+            public ISubscriptionDetails SubscriptionDetails { get; set; }
+            public IPriceDataL1 L1 { get; set; }
+        }
+
+        private static readonly object _lock = new object();
+        private static readonly List<PriceHandlerL1> _handlers = new List<PriceHandlerL1>();
+        private static Dictionary<string, Prices> _prices;
+
+        static PriceFeed()
+        {
+            StandInData.Loaded += (sender, e) => { lock (_lock) _prices = null; };
+        }
+
+        private static Dictionary<string, Prices> All
+        {
+            get
+            {
+                if (_prices != null) return _prices;
+                _prices = new Dictionary<string, Prices>();
+                XElement list = StandInData.Document.Root.Element("Instruments");
+                if (list != null)
+                {
+                    foreach (XElement element in list.Elements("Instrument").Where(e => e.Attribute("bid") != null))
+                    {
+                        _prices[StandInData.Attribute(element, "symbol")] = new Prices
+                        {
+                            BestBid = Number(element, "bid"),
+                            BestAsk = Number(element, "ask"),
+                            ClosingPrice = Number(element, "close"),
+                            TradeHigh = Number(element, "high"),
+                            TradeLow = Number(element, "low")
+                        };
+                    }
+                }
+                return _prices;
+            }
+        }
+
+        internal static void Subscribe(PriceHandlerL1 handler)
+        {
+            lock (_lock) if (!_handlers.Contains(handler)) _handlers.Add(handler);
+        }
+
+        internal static void Unsubscribe(PriceHandlerL1 handler)
+        {
+            lock (_lock) _handlers.Remove(handler);
+        }
+
+        internal static IPriceUpdateL1 Snapshot(string symbol)
+        {
+            lock (_lock)
+            {
+                Prices prices;
+                if (symbol != null && All.TryGetValue(symbol, out prices))
+                    return new Update { SubscriptionDetails = new Details { Symbol = symbol, Status = SubscriptionStatus.SnapshotReceived }, L1 = prices.Copy() };
+                return new Update { SubscriptionDetails = new Details { Symbol = symbol, Status = SubscriptionStatus.MidOrderNotReceived, StatusMessage = "No prices for " + symbol } };
+            }
+        }
+
+        /// <summary>Sets the instrument's bid and ask (the day's high and low follow the mid) and pushes the change to every handler with an interest in it.</summary>
+        public static void SetPrice(string symbol, double bid, double ask)
+        {
+            List<PriceHandlerL1> handlers;
+            lock (_lock)
+            {
+                Prices prices;
+                if (!All.TryGetValue(symbol, out prices)) All[symbol] = prices = new Prices { ClosingPrice = (bid + ask) / 2, TradeHigh = (bid + ask) / 2, TradeLow = (bid + ask) / 2 };
+                prices.BestBid = bid;
+                prices.BestAsk = ask;
+                prices.TradeHigh = Math.Max(prices.TradeHigh, prices.MidPrice);
+                prices.TradeLow = Math.Min(prices.TradeLow, prices.MidPrice);
+                handlers = _handlers.Where(h => h.IsInterestedIn(symbol)).ToList();
+            }
+            StandInData.Print("PriceFeed", "{0} bid {1} ask {2} ({3} subscribers)", symbol, bid, ask, handlers.Count);
+            IPriceUpdateL1 update = Snapshot(symbol);
+            foreach (PriceHandlerL1 handler in handlers) handler.Push(update);
+        }
+
+        private static double Number(XElement element, string name)
+        {
+            return double.Parse(StandInData.Attribute(element, name) ?? "0", CultureInfo.InvariantCulture);
+        }
+    }
+}
