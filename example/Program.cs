@@ -47,7 +47,15 @@ namespace Launcher
             {
                 IL2DotNetLauncherPlugin plugin = CreatePlugin(pluginClass, argument);
                 Form form = plugin as Form ?? new Form { Text = pluginClass, Controls = { (Control)plugin } };
-                plugin.PluginClosed += (sender, e) => form.BeginInvoke(new MethodInvoker(Application.Exit));
+                // The launcher disposes a closed plug-in's window; a window may cancel its own close
+                // and leave that to the launcher.
+                bool closed = false;
+                plugin.PluginClosed += (sender, e) =>
+                {
+                    if (closed) return;
+                    closed = true;
+                    form.BeginInvoke(new MethodInvoker(() => { form.Dispose(); Application.ExitThread(); }));
+                };
                 form.Show();
                 Application.Run();
                 return 0;

@@ -5,16 +5,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace DevExpress.Utils
-{
-    public enum DefaultBoolean
-    {
-        Default,
-        True,
-        False
-    }
-}
-
 namespace DevExpress.LookAndFeel
 {
     public enum SkinStyle
@@ -22,7 +12,7 @@ namespace DevExpress.LookAndFeel
         Office2019Black
     }
 
-    public class UserLookAndFeel
+    public partial class UserLookAndFeel
     {
         public UserLookAndFeel(object owner)
         {

@@ -145,6 +145,11 @@ namespace L2.GeneralFunctionLibrary.Logger
             Log(LogLevel.Error, message);
         }
 
+        public static void LogError(string message, Exception exception)
+        {
+            Log(LogLevel.Error, message + ": " + exception.Message);
+        }
+
         public static void LogInfo(string message)
         {
             Log(LogLevel.Information, message);

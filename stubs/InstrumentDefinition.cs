@@ -9,6 +9,7 @@ using System.Linq;
 using System.Xml.Linq;
 using L2.Business.InstrumentDefinition;
 using L2.Business.InstrumentDefinition.InstrumentTypes;
+using L2.Business.Instruments;
 using L2.GeneralFunctionLibrary;
 using L2.StandIn;
 
@@ -75,6 +76,40 @@ namespace L2.Business.InstrumentDefinition.InstrumentTypes
     }
 }
 
+namespace L2.Business.Instruments
+{
+    /// <summary>One instrument found by a symbol search.</summary>
+    public class SymbolSearchResultElement
+    {
+        public SymbolSearchResultElement(L2.Business.InstrumentDefinitionClass instrument)
+        {
+            Instrument = instrument;
+        }
+
+        public L2.Business.InstrumentDefinitionClass Instrument { get; private set; }
+
+        public string Symbol
+        {
+            get { return Instrument.Symbol; }
+        }
+
+        public string Name
+        {
+            get { return Instrument.Name; }
+        }
+
+        public bool IsOTC
+        {
+            get { return Instrument is L2.Business.InstrumentDefinitionOTC; }
+        }
+
+        public bool IsEquity
+        {
+            get { return Instrument is InstrumentDefinitionLSE; }
+        }
+    }
+}
+
 namespace L2.Business
 {
     public enum InstrumentDefinitionType
@@ -102,6 +137,10 @@ namespace L2.Business
         public string MinimumReserveOrderValue { get; set; }
         public string ExchangeMarketSize { get; set; }
         public string AverageDailyTurnover { get; set; }
+        /// <summary>The smart order routing group: the instruments of one stock on its venues share it.</summary>
+        public string SOR_Value { get; set; }
+        /// <summary>Traded on several venues at once.</summary>
+        public bool Hybrid { get; set; }
         public TickMatrix TickMatrix { get; set; }
 
         /// <summary>The decimal places of the tick size at that price.</summary>
@@ -178,6 +217,26 @@ namespace L2.Business
             return symbol != null && Instruments.TryGetValue(symbol, out instrument) ? instrument : null;
         }
 
+        /// <summary>The instruments whose symbol starts with the text, or whose name contains it.</summary>
+        public IList<SymbolSearchResultElement> SearchForSymbolBegining(string text)
+        {
+            text = text ?? string.Empty;
+            List<SymbolSearchResultElement> found = Instruments.Values
+                .Where(i => i.Symbol.StartsWith(text, StringComparison.OrdinalIgnoreCase)
+                            || (i.Name ?? string.Empty).IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0)
+                .OrderBy(i => i.Symbol)
+                .Select(i => new SymbolSearchResultElement(i))
+                .ToList();
+            StandInData.Print("Instruments", "search '{0}': {1} found", text, found.Count);
+            return found;
+        }
+
+        /// <summary>The instruments of one smart order routing group, one per venue.</summary>
+        public IList<InstrumentDefinitionClass> GetSORVenues(string sorValue)
+        {
+            return Instruments.Values.Where(i => !string.IsNullOrEmpty(sorValue) && i.SOR_Value == sorValue).OrderBy(i => i.Symbol).ToList();
+        }
+
         private static Dictionary<string, InstrumentDefinitionClass> Read()
         {
             var instruments = new Dictionary<string, InstrumentDefinitionClass>();
@@ -208,6 +267,8 @@ namespace L2.Business
                 instrument.MinimumReserveOrderValue = StandInData.Attribute(element, "reserve");
                 instrument.ExchangeMarketSize = StandInData.Attribute(element, "ems");
                 instrument.AverageDailyTurnover = StandInData.Attribute(element, "adt");
+                instrument.SOR_Value = StandInData.Attribute(element, "sor");
+                instrument.Hybrid = StandInData.Attribute(element, "hybrid") == "true";
                 instrument.TickMatrix = new TickMatrix();
                 foreach (XElement tick in element.Elements("Tick"))
                     instrument.TickMatrix.AddBand(Number(tick, "from"), Number(tick, "size"));
@@ -227,6 +288,31 @@ namespace L2.Business
         private static decimal Number(XElement element, string name)
         {
             return decimal.Parse(StandInData.Attribute(element, name) ?? "0", CultureInfo.InvariantCulture);
+        }
+    }
+
+    public class DictionaryEntryRetrieverEventArgs : EventArgs
+    {
+        public DictionaryEntryRetrieverEventArgs(InstrumentDefinitionClass data)
+        {
+            Data = data;
+        }
+
+        public InstrumentDefinitionClass Data { get; private set; }
+    }
+
+    /// <summary>Fetches the dictionary entry (the instrument's details) of a symbol and reports it to the handler.</summary>
+    public class DictionaryEntryRetriever : IDisposable
+    {
+        public DictionaryEntryRetriever(string symbol, EventHandler<DictionaryEntryRetrieverEventArgs> handler)
+        {
+            InstrumentDefinitionClass instrument = InstrumentDefinitionService.Instance.GetInstrument(symbol);
+            StandInData.Print("Instruments", "dictionary entry {0}: {1}", symbol, instrument == null ? "not found" : instrument.Name);
+            if (instrument != null && handler != null) handler(this, new DictionaryEntryRetrieverEventArgs(instrument));
+        }
+
+        public void Dispose()
+        {
         }
     }
 

@@ -41,6 +41,12 @@ namespace L2.GeneralFunctionLibrary.Launcher
         void SubscribeToGlobalConfigOption(string optionName, PluginConfigChangeEventDelegate callback);
     }
 
+    /// <summary>A plug-in that the launcher can hand new parameters while it is open.</summary>
+    public interface IUpdateParams
+    {
+        PluginParameters UpdateParams { set; }
+    }
+
     /// <summary>A plug-in or helper that declares options in the launcher's option store.</summary>
     public interface IL2PluginConfig
     {

@@ -105,6 +105,14 @@ namespace L2.Business.Pricing.L1
 
 namespace L2.StandIn
 {
+    /// <summary>The state of a subscription to a feed.</summary>
+    internal class SubscriptionDetails : ISubscriptionDetails
+    {
+        public string Symbol { get; set; }
+        public SubscriptionStatus Status { get; set; }
+        public string StatusMessage { get; set; }
+    }
+
     /// <summary>The price server: current prices by symbol, from the stand-in data.</summary>
     public static class PriceFeed
     {
@@ -124,13 +132,6 @@ namespace L2.StandIn
             public double HiNetchange(double close, bool isSets) { return TradeHigh - close; }
             public double LoNetchange(double close, bool isSets) { return TradeLow - close; }
             public Prices Copy() { return (Prices)MemberwiseClone(); }
-        }
-
-        private class Details : ISubscriptionDetails
-        {
-            public string Symbol { get; set; }
-            public SubscriptionStatus Status { get; set; }
-            public string StatusMessage { get; set; }
         }
 
         private class Update : IPriceUpdateL1
@@ -189,8 +190,8 @@ namespace L2.StandIn
             {
                 Prices prices;
                 if (symbol != null && All.TryGetValue(symbol, out prices))
-                    return new Update { SubscriptionDetails = new Details { Symbol = symbol, Status = SubscriptionStatus.SnapshotReceived }, L1 = prices.Copy() };
-                return new Update { SubscriptionDetails = new Details { Symbol = symbol, Status = SubscriptionStatus.MidOrderNotReceived, StatusMessage = "No prices for " + symbol } };
+                    return new Update { SubscriptionDetails = new SubscriptionDetails { Symbol = symbol, Status = SubscriptionStatus.SnapshotReceived }, L1 = prices.Copy() };
+                return new Update { SubscriptionDetails = new SubscriptionDetails { Symbol = symbol, Status = SubscriptionStatus.MidOrderNotReceived, StatusMessage = "No prices for " + symbol } };
             }
         }
 

@@ -823,7 +823,7 @@ namespace L2.CommonControls.TabControls
         private System.Windows.Forms.ToolStripSeparator miBlankTabSeparator;
         private System.Windows.Forms.ToolStripMenuItem miRenameTab;
         private System.Windows.Forms.ToolStripMenuItem miRemoveTab;
-        private L2.CommonControls.TabControls.PanelWithBorder panelTabStrip;
+        private L2.CommonControls.PanelWithBorder panelTabStrip;
         public DevExpress.XtraTab.XtraTabControl tabStrip;
         private L2.CommonControls.DealTicket.ResetButton resetButton;
 
@@ -839,7 +839,7 @@ namespace L2.CommonControls.TabControls
             this.miBlankTabSeparator = new System.Windows.Forms.ToolStripSeparator();
             this.miRenameTab = new System.Windows.Forms.ToolStripMenuItem();
             this.miRemoveTab = new System.Windows.Forms.ToolStripMenuItem();
-            this.panelTabStrip = new L2.CommonControls.TabControls.PanelWithBorder();
+            this.panelTabStrip = new L2.CommonControls.PanelWithBorder();
             this.tabStrip = new DevExpress.XtraTab.XtraTabControl();
             this.resetButton = new L2.CommonControls.DealTicket.ResetButton();
             this.panelHost.SuspendLayout();
@@ -940,7 +940,7 @@ namespace L2.CommonControls.TabControls
             this.panelTabStrip.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.panelTabStrip.BackColor = System.Drawing.Color.Transparent;
             this.panelTabStrip.BorderColor = System.Drawing.Color.Gray;
-            this.panelTabStrip.BordersToPaint = L2.CommonControls.TabControls.PanelWithBorder.EBorders.RIGHT_SIDE_ONLY;
+            this.panelTabStrip.BordersToPaint = L2.CommonControls.PanelWithBorder.EBorders.RIGHT_SIDE_ONLY;
             this.panelTabStrip.BorderThickness = ((uint)(0u));
             this.panelTabStrip.Controls.Add(this.resetButton);
             this.panelTabStrip.Controls.Add(this.tabStrip);
@@ -998,15 +998,15 @@ namespace L2.CommonControls.TabControls
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackColor = System.Drawing.Color.Black;
-            this.BordersToPaint = L2.CommonControls.TabControls.BaseControl.EBorders.BOTTOM_AND_LEFT_AND_RIGHT;
+            this.BordersToPaint = L2.CommonControls.BaseControl.EBorders.BOTTOM_AND_LEFT_AND_RIGHT;
             this.BorderThickness = ((uint)(1u));
             this.Controls.Add(this.panelHost);
             this.Controls.Add(this.panelTabStrip);
             this.Margin = new System.Windows.Forms.Padding(1);
             this.Name = "TabControl";
             this.Size = new System.Drawing.Size(249, 186);
-            this.SpecificBordersToPaint = ((L2.CommonControls.TabControls.BaseControl.EBordersSpecific)(((L2.CommonControls.TabControls.BaseControl.EBordersSpecific.BOTTOM | L2.CommonControls.TabControls.BaseControl.EBordersSpecific.LEFT)
-            | L2.CommonControls.TabControls.BaseControl.EBordersSpecific.RIGHT)));
+            this.SpecificBordersToPaint = ((L2.CommonControls.BaseControl.EBordersSpecific)(((L2.CommonControls.BaseControl.EBordersSpecific.BOTTOM | L2.CommonControls.BaseControl.EBordersSpecific.LEFT)
+            | L2.CommonControls.BaseControl.EBordersSpecific.RIGHT)));
             this.Paint += new System.Windows.Forms.PaintEventHandler(this.TabControlOnPaint);
             this.Resize += new System.EventHandler(this.OnTabControlResize);
             this.panelHost.ResumeLayout(false);

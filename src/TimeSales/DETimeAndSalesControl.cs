@@ -8,14 +8,12 @@ using System.Xml;
 
 using L2.Business;
 using L2.Business.Instruments;
-using L2.Business.InstrumentDefinition.Report;
 using L2.Business.InstrumentDefinition.InstrumentTypes;
 using L2.Business.Pricing;
 using L2.Business.Pricing.Common;
 using L2.Business.Pricing.Trades;
 
 using L2.CommonControls.GraphicsHelper;
-using L2.CommonControls.InstrumentControls;
 using L2.CommonControls.ThemeFactory.Themes.DarkGray;
 
 using L2.GeneralFunctionLibrary;
@@ -251,9 +249,9 @@ namespace L2.CommonControls.TimeSales
 				// only sees trades that arrived after this call.
 				L2.Business.Pricing.Trades.TradeUpdate update = timeAndSalesDataFeed.GetUpdateandClearUpdateCache();
 
-				// New rows go into a copy that is handed to the grid afterwards. timeAndSalesData
-				// itself is never changed here, so priordr below always comes from the original
-				// table and not from trades added earlier in this batch.
+				// New rows go into a copy that then replaces timeAndSalesData and is handed to the
+				// grid, so earlier trades stay. priordr below comes from the table as it was before
+				// this batch, not from trades added earlier in this batch.
 				System.Data.DataTable dsnew = timeAndSalesData.Copy();
 
 				// Each trade is inserted at row 0, so within one batch the last trade in
@@ -351,6 +349,8 @@ namespace L2.CommonControls.TimeSales
 					dsnew.Rows.InsertAt(dr, 0);
 				}
 
+				timeAndSalesData = dsnew;
+
 				// The feed event can arrive off the UI thread, so the new table is bound through
 				// BeginInvoke. The IsHandleCreated check above is what allows BeginInvoke to be
 				// called here.
@@ -393,8 +393,9 @@ namespace L2.CommonControls.TimeSales
 		/// </summary>
 		public void SymbolDeetsGot(object sender, DictionaryEntryRetrieverEventArgs e)
 		{	
-			// Now that we have the symbol details, request the data.
-			SubscribeTAndS();
+			// Now that we have the symbol details, request the data again, dropping the feed the
+			// instrument already subscribed.
+			RerequestData();
 
 			// Set the instrument search object too.
 			instrumentSearch1.Instrument = e.Data;
