@@ -75,7 +75,7 @@ namespace Launcher
         /// <summary>
         /// Creates the plug-in class of the library by name and hands it its parameters: the object
         /// the launcher gets from the business layer for an IL2DotNetLauncherPlugin2, or the
-        /// argument string as its PluginParam.
+        /// argument string (or an empty one) as its PluginParam.
         /// </summary>
         public static IL2DotNetLauncherPlugin CreatePlugin(string pluginClass, string argument)
         {
@@ -91,8 +91,8 @@ namespace Launcher
             object launchObject = plugin2 == null ? null : LookUp(type, argument);
             if (launchObject != null)
                 plugin.PluginParam = plugin2.CreatePluginParams(launchObject, string.Empty);
-            else if (argument != null && !takesArgument)
-                plugin.PluginParam = new PluginParameters(argument);
+            else if (!takesArgument)
+                plugin.PluginParam = new PluginParameters(argument ?? string.Empty);
             return plugin;
         }
 

@@ -132,9 +132,27 @@ namespace L2.GeneralFunctionLibrary.Logger
         Critical
     }
 
-    /// <summary>Writes log lines to standard error.</summary>
-    public static class Logger
+    /// <summary>A logger for one part of the program.</summary>
+    public interface ILogger
     {
+        void Error(string message);
+    }
+
+    /// <summary>Writes log lines to standard error; an instance logs under the type it is made for.</summary>
+    public class Logger : ILogger
+    {
+        private readonly Type _type;
+
+        public Logger(Type type)
+        {
+            _type = type;
+        }
+
+        public void Error(string message)
+        {
+            Log(LogLevel.Error, _type.Name + ": " + message);
+        }
+
         public static void Log(LogLevel level, string message)
         {
             Console.Error.WriteLine("{0}: {1}", level, message);

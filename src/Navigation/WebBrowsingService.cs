@@ -42,6 +42,7 @@ namespace L2.CommonControls.Navigation
             public const string ReutersNewsFundamental = "ReutersNewsFundamental";
             public const string AustralianNews = "AustralianNews";
             public const string AutoChartist = "AutoChartist";
+            public const string Charts = "Charts";
         }
 
         /// <summary>
@@ -54,12 +55,36 @@ namespace L2.CommonControls.Navigation
             return NavigateToUrl(url);
         }
 
+        public bool NavigateToReutersNewsFundamental()
+        {
+            string url = GetUrl(ExternalSite.ReutersNewsFundamental);
+            return NavigateToUrl(url);
+        }
+
+        public bool NavigateToAustralianNews()
+        {
+            string url = GetUrl(ExternalSite.AustralianNews);
+            return NavigateToUrl(url);
+        }
+
+        public bool NavigateToAutoChartist()
+        {
+            string url = GetUrl(ExternalSite.AutoChartist);
+            return NavigateToUrl(url);
+        }
+
+        public bool NavigateToCharts()
+        {
+            string url = GetUrl(ExternalSite.Charts);
+            return NavigateToUrl(url);
+        }
+
         /// <summary>
         /// Returns the URL of the first entry whose TYPE equals siteType and whose URL is
         /// non-empty. Returns an empty string when no path is configured, nothing matches or
         /// reading fails. Failures are logged, not thrown.
         /// </summary>
-        private string GetUrl(string siteType)
+        internal string GetUrl(string siteType)
         {
             string iEControlConfigPath = _configFileLocator.GetIEControlConfigPath(InstrumentDatabase.InstrumentDatabase.Instance.Environment);
             string url = String.Empty;

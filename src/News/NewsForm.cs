@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using L2.CommonControls.Properties;
 using L2.GeneralFunctionLibrary;
-using L2.GeneralFunctionLibrary.DebugHelper;
 using L2.GeneralFunctionLibrary.Interfaces;
 using L2.GeneralFunctionLibrary.Launcher;
 using L2.GeneralFunctionLibrary.Logger;
