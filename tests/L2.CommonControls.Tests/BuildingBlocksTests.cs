@@ -11,13 +11,11 @@ using Xunit;
 
 namespace L2.CommonControls.Tests
 {
+    using static Ui;
+
     /// <summary>The shared building blocks: price summary, section header and instrument header.</summary>
     public class BuildingBlocksTests
     {
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true).Single();
-        }
 
         /// <summary>Raises a protected On... method of the control, as a user's click would.</summary>
         private static void Raise(Control control, string method, EventArgs e)

@@ -9,6 +9,8 @@ using Xunit;
 
 namespace L2.CommonControls.Tests
 {
+    using static Ui;
+
     /// <summary>The first job: amend a holding's book cost through the EditPortfolio plug-in.</summary>
     public class EditPortfolioTests
     {
@@ -20,10 +22,6 @@ namespace L2.CommonControls.Tests
             return form;
         }
 
-        private static T Find<T>(Control form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true).Single();
-        }
 
         [Fact]
         public void ProceedStoresTheNewCostAndShowsIt()

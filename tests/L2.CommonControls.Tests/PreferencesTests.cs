@@ -7,6 +7,8 @@ using Xunit;
 
 namespace L2.CommonControls.Tests
 {
+    using static Ui;
+
     /// <summary>The Preferences window: pages send their options to the launcher's store on Apply.</summary>
     public class PreferencesTests
     {
@@ -18,10 +20,6 @@ namespace L2.CommonControls.Tests
             return form;
         }
 
-        private static T Find<T>(Control form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true).Single();
-        }
 
         [Fact]
         public void ApplyOnGeneralChangesSnappingOfAnOpenWindow()

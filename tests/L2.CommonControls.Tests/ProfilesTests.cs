@@ -12,6 +12,8 @@ using Xunit;
 
 namespace L2.CommonControls.Tests
 {
+    using static Ui;
+
     /// <summary>The profile manager: profiles are created, edited and stored through ProfileManager.</summary>
     public class ProfilesTests : IDisposable
     {
@@ -29,10 +31,6 @@ namespace L2.CommonControls.Tests
             File.Delete(_dataFile);
         }
 
-        private static T Find<T>(Control form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true).Single();
-        }
 
         /// <summary>Clicks the button while the timer answers each dialog it opens, as a user would.</summary>
         private static List<string> ClickAnswering(GraphicsButton button, Action<Form> answer)
