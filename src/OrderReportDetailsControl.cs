@@ -163,6 +163,10 @@ namespace L2.CommonControls
                 {
                     BeginInvoke(new MethodInvoker(() => levelDataLbl.Text = price));
                 }
+                else
+                {
+                    levelDataLbl.Text = price;
+                }
             }
         }
 

@@ -1,6 +1,4 @@
 using L2.GeneralFunctionLibrary;
-using L2.GeneralFunctionLibrary.Exceptions;
-using L2.Dealing.GUIGenerator.CommonControls;
 using Graphic = L2.GeneralFunctionLibrary.GraphicsManager;
 
 namespace L2.CommonControls

@@ -9,6 +9,12 @@ using L2.StandIn;
 
 namespace L2.Business.AccountManagement
 {
+    /// <summary>What an order is dealt on: an account, or a profile that splits it across accounts.</summary>
+    public interface IAllocationIdentifier
+    {
+        string Account { get; }
+    }
+
     /// <summary>The kinds of account (site types): full names and their abbreviations.</summary>
     public static class AccountSiteType
     {
@@ -35,7 +41,7 @@ namespace L2.Business.AccountManagement
 
 namespace L2.Business
 {
-    public class AccountDefinition
+    public class AccountDefinition : IAllocationIdentifier
     {
         public AccountDefinition(string account, string siteType)
         {

@@ -190,6 +190,21 @@ namespace L2.GeneralFunctionLibrary.Logger
     }
 }
 
+namespace L2.GeneralFunctionLibrary
+{
+    /// <summary>Formats an instrument's period for display: a dated period "yyyyMM" as "MMM-yy"; anything else (DFB, a name) as it is.</summary>
+    public static class PeriodFormatter
+    {
+        public static string ParseAndFormatPeriod(string period)
+        {
+            DateTime date;
+            if (DateTime.TryParseExact(period, "yyyyMM", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out date))
+                return date.ToString("MMM-yy", System.Globalization.CultureInfo.InvariantCulture);
+            return period;
+        }
+    }
+}
+
 namespace L2.GeneralFunctionLibrary.Translator
 {
     /// <summary>
@@ -242,6 +257,17 @@ namespace L2.GeneralFunctionLibrary.Delegates
     public delegate void ThreeParamsDelegate<T1, T2, T3>(T1 param1, T2 param2, T3 param3);
 
     public delegate void ObjectEventHandler(object sender, object value);
+
+    /// <summary>Event data that carries one value.</summary>
+    public class EventArgs<T> : EventArgs
+    {
+        public EventArgs(T value)
+        {
+            Value = value;
+        }
+
+        public T Value { get; private set; }
+    }
 }
 
 namespace L2.GeneralFunctionLibrary.Extension

@@ -9,6 +9,7 @@ using System.Linq;
 using System.Xml.Linq;
 using L2.Business.InstrumentDefinition;
 using L2.Business.InstrumentDefinition.InstrumentTypes;
+using L2.Business.AccountManagement;
 using L2.Business.Instruments;
 using L2.GeneralFunctionLibrary;
 using L2.StandIn;
@@ -118,11 +119,16 @@ namespace L2.Business
         OTC
     }
 
-    public class InstrumentDefinitionClass
+    /// <summary>The identifying fields of an instrument.</summary>
+    public class InstrumentDefinitionFields
     {
         public string Symbol { get; set; }
         public string SymbolSfx { get; set; }
         public string Name { get; set; }
+    }
+
+    public class InstrumentDefinitionClass : InstrumentDefinitionFields
+    {
         public InstrumentDefinitionType Type { get; set; }
         public InstrumentDefinitionClass AltInstrument { get; set; }
         public string MTFTicker { get; set; }
@@ -142,6 +148,25 @@ namespace L2.Business
         /// <summary>Traded on several venues at once.</summary>
         public bool Hybrid { get; set; }
         public TickMatrix TickMatrix { get; set; }
+        /// <summary>The dealing period of an OTC instrument (DFB or a month "yyyyMM").</summary>
+        public string Period { get; set; }
+        /// <summary>The site types (AccountSiteType abbreviations) the instrument is dealt on.</summary>
+        public string SiteTypes { get; set; }
+
+        public bool IsCFD
+        {
+            get { return (SiteTypes ?? string.Empty).Contains(AccountSiteType.SiteTypeCfdAbr); }
+        }
+
+        public bool IsBetting
+        {
+            get { return (SiteTypes ?? string.Empty).Contains(AccountSiteType.SiteTypeBettingAbr); }
+        }
+
+        public bool IsPhysical
+        {
+            get { return (SiteTypes ?? string.Empty).Contains(AccountSiteType.SiteTypePhysicalAbr); }
+        }
 
         /// <summary>The decimal places of the tick size at that price.</summary>
         public int DecimalPlaces(double price)
@@ -172,6 +197,10 @@ namespace L2.Business
     public class InstrumentDefinitionOTC : InstrumentDefinitionClass
     {
         public decimal ScaleFactor { get; set; }
+    }
+
+    public class InstrumentDefinitionOTCBinary : InstrumentDefinitionOTC
+    {
     }
 
     public class InstrumentDefinitionFuture : InstrumentDefinitionClass
@@ -248,6 +277,7 @@ namespace L2.Business
                 string kind = StandInData.Attribute(element, "kind");
                 InstrumentDefinitionClass instrument =
                     kind == "OTC" ? new InstrumentDefinitionOTC { Type = InstrumentDefinitionType.OTC, ScaleFactor = Number(element, "scaleFactor") }
+                    : kind == "OTCBinary" ? new InstrumentDefinitionOTCBinary { Type = InstrumentDefinitionType.OTC, ScaleFactor = Number(element, "scaleFactor") }
                     : kind == "Future" ? new InstrumentDefinitionFuture()
                     : kind == "MTF" ? new InstrumentDefinitionIGMTF()
                     : kind == "LSE" ? new InstrumentDefinitionLSE()
@@ -269,6 +299,8 @@ namespace L2.Business
                 instrument.AverageDailyTurnover = StandInData.Attribute(element, "adt");
                 instrument.SOR_Value = StandInData.Attribute(element, "sor");
                 instrument.Hybrid = StandInData.Attribute(element, "hybrid") == "true";
+                instrument.Period = StandInData.Attribute(element, "period");
+                instrument.SiteTypes = StandInData.Attribute(element, "siteTypes");
                 instrument.TickMatrix = new TickMatrix();
                 foreach (XElement tick in element.Elements("Tick"))
                     instrument.TickMatrix.AddBand(Number(tick, "from"), Number(tick, "size"));

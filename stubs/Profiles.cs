@@ -24,7 +24,7 @@ namespace L2.Business
     }
 
     /// <summary>A named split of a deal across several of the user's accounts of one site type.</summary>
-    public class ProfileDefinition
+    public class ProfileDefinition : IAllocationIdentifier
     {
         public enum ProfileStatus
         {

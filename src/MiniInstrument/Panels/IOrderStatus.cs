@@ -1,5 +1,3 @@
-using L2.CommonControls.OrderCards;
-
 namespace L2.CommonControls.MiniInstrument.Panels
 {
     /// <summary>

@@ -1,0 +1,674 @@
+// Stand-in for the order layer of L2.Business (L2OrderManager, the L2Order family, BaseOrder,
+// MultipleOrder, the order types, EOrderState, the trade book of working orders) and for the
+// order server behind it, which can't be had. The server checks each order against the stand-in
+// data, assigns an order id and answers on its own thread with a FIX-style execution report:
+// accepted (a working order, kept in TradeBook.Instance), dealt at the current price (an at-quote
+// order) or rejected with the reason. It prints one line per request and answer.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Threading;
+using System.Xml.Linq;
+using L2.Business;
+using L2.Business.AccountManagement;
+using L2.Business.OrderManager;
+using L2.Business.OrderManager.Orders;
+using L2.Business.TradeBook.DataModel;
+using L2.GeneralFunctionLibrary.Delegates;
+using L2.GeneralFunctionLibrary.EnumTypes;
+using L2.GeneralFunctionLibrary.Fix;
+using L2.StandIn;
+
+namespace L2.GeneralFunctionLibrary.Fix
+{
+    /// <summary>The FIX tags the order messages carry (freeTextL2 is the firm's own).</summary>
+    public enum FixTag
+    {
+        account = 1,
+        clOrdID = 11,
+        msgType = 35,
+        orderID = 37,
+        ordStatus = 39,
+        price = 44,
+        side = 54,
+        symbol = 55,
+        text = 58,
+        execType = 150,
+        freeTextL2 = 22000
+    }
+
+    /// <summary>A FIX message: tag=value fields, separated by SOH or spaces.</summary>
+    public class FixMessage
+    {
+        private readonly Dictionary<int, string> _fields = new Dictionary<int, string>();
+
+        public FixMessage()
+        {
+        }
+
+        public FixMessage(string message)
+        {
+            foreach (string field in (message ?? string.Empty).Split(new[] { '\x01', ' ' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                int equals = field.IndexOf('=');
+                int tag;
+                if (equals > 0 && int.TryParse(field.Substring(0, equals), out tag)) _fields[tag] = field.Substring(equals + 1);
+            }
+        }
+
+        public void Set(FixTag tag, string value)
+        {
+            if (value != null) _fields[(int)tag] = value;
+        }
+
+        public bool TryGet(FixTag tag, out string value)
+        {
+            return _fields.TryGetValue((int)tag, out value);
+        }
+
+        public override string ToString()
+        {
+            return string.Join("|", _fields.Select(f => f.Key + "=" + f.Value));
+        }
+    }
+}
+
+namespace L2.Business.OrderManager.Orders
+{
+    public enum EOrderState
+    {
+        Idle,
+        NoReport,
+        Sent,
+        LocallyPending,
+        AuthWaiting,
+        Accepted,
+        Dealt,
+        Filled,
+        OrderRejected,
+        Rejected,
+        Cancelled
+    }
+
+    /// <summary>Several orders placed together (one per account); each reports on its own.</summary>
+    public class MultipleOrder : L2Order_Fix
+    {
+        public MultipleOrder(IEnumerable<L2Order_Fix> orders) : base(orders.First().Instrument)
+        {
+            Orders = orders.ToList();
+            foreach (L2Order_Fix order in Orders) order.BaseOrderUpdateEvent += child => RaiseBaseOrderUpdate();
+        }
+
+        public List<L2Order_Fix> Orders { get; private set; }
+
+        public List<L2Order_Fix> AcceptedOrders
+        {
+            get { return Orders.Where(o => o.GetStatusFromOrder() == EOrderState.Accepted || o.GetStatusFromOrder() == EOrderState.Dealt).ToList(); }
+        }
+
+        public List<L2Order_Fix> RejectedOrders
+        {
+            get { return Orders.Where(o => o.GetStatusFromOrder() == EOrderState.OrderRejected).ToList(); }
+        }
+
+        public override void PlaceOrderWithOptionalOrderId(string orderId)
+        {
+            foreach (L2Order_Fix order in Orders) order.PlaceOrderWithOptionalOrderId(null);
+        }
+    }
+}
+
+namespace L2.Business.OrderManager
+{
+    /// <summary>An order as the trade book and the plug-ins that open one see it.</summary>
+    public interface IOrder
+    {
+        string OrderId { get; }
+        string Account { get; }
+        string Symbol { get; }
+    }
+
+    public interface IOrderType_LimitPrice
+    {
+        double LimitPrice { get; set; }
+    }
+
+    public interface IOrderType_StopPrice
+    {
+        double StopPrice { get; set; }
+    }
+
+    /// <summary>How an order is dealt; ID is the identifier the order server knows it by.</summary>
+    public abstract class OrderType
+    {
+        protected OrderType(InstrumentDefinitionClass instrument, string id, string name)
+        {
+            Instrument = instrument;
+            ID = id;
+            Name = name;
+        }
+
+        public InstrumentDefinitionClass Instrument { get; private set; }
+        public string ID { get; private set; }
+        public string Name { get; private set; }
+
+        /// <summary>The order type of that identifier, or null.</summary>
+        public static OrderType Create(string id, InstrumentDefinitionClass instrument, double price)
+        {
+            switch (id)
+            {
+                case OrderType_AtQuote.Type: return new OrderType_AtQuote(instrument);
+                case OrderType_Limit.Type: return new OrderType_Limit(instrument) { LimitPrice = price };
+                case OrderType_LimitOTC.Type: return new OrderType_LimitOTC(instrument) { LimitPrice = price };
+                default: return null;
+            }
+        }
+
+        public override string ToString()
+        {
+            return Name;
+        }
+    }
+
+    /// <summary>Dealt at once at the current quote.</summary>
+    public class OrderType_AtQuote : OrderType
+    {
+        public const string Type = "D";
+
+        public OrderType_AtQuote(InstrumentDefinitionClass instrument) : base(instrument, Type, "At Quote")
+        {
+        }
+    }
+
+    /// <summary>An exchange limit order.</summary>
+    public class OrderType_Limit : OrderType, IOrderType_LimitPrice
+    {
+        public const string Type = "2";
+
+        public OrderType_Limit(InstrumentDefinitionClass instrument) : base(instrument, Type, "Limit")
+        {
+        }
+
+        public double LimitPrice { get; set; }
+    }
+
+    /// <summary>A working OTC order dealt when the quote reaches the level.</summary>
+    public class OrderType_LimitOTC : OrderType, IOrderType_LimitPrice
+    {
+        public const string Type = "OL";
+
+        public OrderType_LimitOTC(InstrumentDefinitionClass instrument) : base(instrument, Type, "Limit")
+        {
+        }
+
+        public double LimitPrice { get; set; }
+    }
+
+    /// <summary>Creates the order object that fits an instrument, or an amend of a working order.</summary>
+    public class L2OrderManager
+    {
+        private static readonly L2OrderManager _instance = new L2OrderManager();
+
+        public static L2OrderManager GetInstance(bool create)
+        {
+            return _instance;
+        }
+
+        public L2Order NewOrder(InstrumentDefinitionClass instrument)
+        {
+            return instrument is InstrumentDefinitionOTC ? new L2Order_OTC(instrument) : new L2Order_Fix(instrument);
+        }
+
+        /// <summary>An amend of the working order: placing it replaces the order, DeleteOrder cancels it.</summary>
+        public L2Order NewOrder(BaseOrder workingOrder)
+        {
+            InstrumentDefinitionClass instrument = InstrumentDefinitionService.Instance.GetInstrument(workingOrder.Symbol);
+            L2Order_Fix order = instrument is InstrumentDefinitionOTC ? new L2Order_OTC(instrument) : new L2Order_Fix(instrument);
+            order.LoadWorkingOrder(workingOrder);
+            return order;
+        }
+    }
+}
+
+namespace L2.Business.TradeBook.DataModel
+{
+    /// <summary>The working orders of the trade book.</summary>
+    public class TradeBookRepository
+    {
+        private readonly List<BaseOrder> _orders = new List<BaseOrder>();
+
+        public List<BaseOrder> OrderPredicateGetList(string symbol, Predicate<BaseOrder> predicate)
+        {
+            lock (_orders) return _orders.Where(o => o.Symbol == symbol && (predicate == null || predicate(o))).ToList();
+        }
+
+        public BaseOrder GetOrder(string orderId)
+        {
+            lock (_orders) return _orders.FirstOrDefault(o => o.OrderId == orderId);
+        }
+
+        internal void Store(BaseOrder order)
+        {
+            lock (_orders)
+            {
+                _orders.RemoveAll(o => o.OrderId == order.OrderId);
+                _orders.Add(order);
+            }
+        }
+
+        internal void Remove(string orderId)
+        {
+            lock (_orders) _orders.RemoveAll(o => o.OrderId == orderId);
+        }
+
+        internal void Clear()
+        {
+            lock (_orders) _orders.Clear();
+        }
+    }
+}
+
+namespace L2.Business.TradeBook
+{
+    /// <summary>The user's working orders, as the order server reports them; the data's Orders to start with.</summary>
+    public class TradeBook
+    {
+        private static readonly TradeBook _instance = new TradeBook();
+        private bool _loaded;
+
+        private TradeBook()
+        {
+            Repository = new TradeBookRepository();
+            StandInData.Loaded += (sender, e) => _loaded = false;
+        }
+
+        public static TradeBook Instance
+        {
+            get
+            {
+                if (!_instance._loaded) _instance.Load();
+                return _instance;
+            }
+        }
+
+        public TradeBookRepository Repository { get; private set; }
+
+        private void Load()
+        {
+            _loaded = true;
+            Repository.Clear();
+            XElement orders = StandInData.Document.Root.Element("Orders");
+            if (orders == null) return;
+            foreach (XElement element in orders.Elements("Order"))
+            {
+                var order = new BaseOrder
+                {
+                    OrderId = StandInData.Attribute(element, "id"),
+                    Account = StandInData.Attribute(element, "account"),
+                    Symbol = StandInData.Attribute(element, "symbol"),
+                    Side = new OrderSide { Direction = (TradeDirection)Enum.Parse(typeof(TradeDirection), StandInData.Attribute(element, "side")) },
+                    Quantity = decimal.Parse(StandInData.Attribute(element, "quantity"), CultureInfo.InvariantCulture),
+                    OrderTypeId = StandInData.Attribute(element, "type"),
+                    Price = double.Parse(StandInData.Attribute(element, "price"), CultureInfo.InvariantCulture),
+                    currentOrderStatus = "0",
+                    StatusCode = "0"
+                };
+                InstrumentDefinitionClass instrument = InstrumentDefinitionService.Instance.GetInstrument(order.Symbol);
+                order.Currency = instrument == null ? null : instrument.Currency;
+                order.Period = instrument == null ? null : instrument.Period;
+                Repository.Store(order);
+            }
+        }
+    }
+}
+
+namespace L2.Business
+{
+    /// <summary>The side of an order.</summary>
+    public class OrderSide
+    {
+        public TradeDirection Direction { get; set; }
+    }
+
+    /// <summary>One order as sent to or reported by the order server.</summary>
+    public class BaseOrder : IOrder
+    {
+        public string OrderId { get; set; }
+        public string ClientOrderId { get; set; }
+        public string Account { get; set; }
+        public string Symbol { get; set; }
+        public OrderSide Side { get; set; }
+        public decimal Quantity { get; set; }
+        public string OrderTypeId { get; set; }
+        public string OrderTypeFriendly { get; set; }
+        /// <summary>The limit or stop level, or the dealt price.</summary>
+        public double Price { get; set; }
+        public string Currency { get; set; }
+        public string Period { get; set; }
+        public string TransactionTime { get; set; }
+        /// <summary>The FIX order status (tag 39) of the last report.</summary>
+        public string currentOrderStatus { get; set; }
+        /// <summary>The FIX execution type (tag 150) of the last report.</summary>
+        public string StatusCode { get; set; }
+        public string RejectionReason { get; set; }
+        public string CurrentOrderStatusRejectReason { get; set; }
+        public string StopLevel { get; set; }
+        public string StopType { get; set; }
+
+        public string SizeAsString
+        {
+            get { return Quantity.ToString(CultureInfo.InvariantCulture); }
+        }
+
+        public string LimitLevel
+        {
+            get { return OrderTypeId == OrderType_AtQuote.Type ? null : Price.ToString(CultureInfo.InvariantCulture); }
+        }
+
+        public BaseOrder Copy()
+        {
+            var copy = (BaseOrder)MemberwiseClone();
+            copy.Side = new OrderSide { Direction = Side.Direction };
+            return copy;
+        }
+    }
+
+    /// <summary>
+    /// An order of the user's: it is placed with the order server, and every report the server
+    /// sends back is passed on through OnBusinessEvent and BaseOrderUpdateEvent.
+    /// </summary>
+    public abstract class L2Order : IDisposable
+    {
+        public InstrumentDefinitionClass Instrument { get; protected set; }
+
+        /// <summary>The order as the server last reported it (null before the first report).</summary>
+        public IOrder BaseOrder { get; protected set; }
+
+        /// <summary>The order as last sent to the server.</summary>
+        public BaseOrder LastOrder { get; protected set; }
+
+        public event SingleParamDelegate<L2Order> BaseOrderUpdateEvent;
+        public event SingleParamDelegate<FixMessage> OnBusinessEvent;
+        /// <summary>Raised with the client order id of each order sent.</summary>
+        public event EventHandler<EventArgs<string>> PlaceOrderEvent;
+
+        /// <summary>The state of the order from the server's last report.</summary>
+        public EOrderState GetStatusFromOrder()
+        {
+            var order = BaseOrder as BaseOrder;
+            if (order == null) return LastOrder == null ? EOrderState.Idle : EOrderState.Sent;
+            switch (order.currentOrderStatus)
+            {
+                case "A":
+                case "E":
+                case "6": return EOrderState.LocallyPending;
+                case "0":
+                case "5": return EOrderState.Accepted;
+                case "1":
+                case "2": return EOrderState.Dealt;
+                case "4": return EOrderState.Cancelled;
+                case "8": return EOrderState.OrderRejected;
+                default: return EOrderState.NoReport;
+            }
+        }
+
+        protected void RaisePlaced(string clientOrderId)
+        {
+            if (PlaceOrderEvent != null) PlaceOrderEvent(this, new EventArgs<string>(clientOrderId));
+        }
+
+        protected void RaiseBaseOrderUpdate()
+        {
+            if (BaseOrderUpdateEvent != null) BaseOrderUpdateEvent(this);
+        }
+
+        /// <summary>An execution report from the order server.</summary>
+        internal void Receive(FixMessage report)
+        {
+            BaseOrder order = LastOrder.Copy();
+            string value;
+            if (report.TryGet(FixTag.orderID, out value)) order.OrderId = value;
+            if (report.TryGet(FixTag.ordStatus, out value)) order.currentOrderStatus = value;
+            if (report.TryGet(FixTag.execType, out value)) order.StatusCode = value;
+            if (report.TryGet(FixTag.price, out value)) order.Price = double.Parse(value, CultureInfo.InvariantCulture);
+            if (order.currentOrderStatus == "8" && report.TryGet(FixTag.text, out value)) order.RejectionReason = value;
+            order.TransactionTime = DateTime.Now.ToString("HH:mm:ss", CultureInfo.InvariantCulture);
+            BaseOrder = order;
+            if (OnBusinessEvent != null) OnBusinessEvent(report);
+            RaiseBaseOrderUpdate();
+        }
+
+        public virtual void Dispose()
+        {
+        }
+    }
+
+    /// <summary>A new order, or an amend of a working order (IsAmend), as the tickets fill it in.</summary>
+    public class L2Order_Fix : L2Order
+    {
+        private string _workingOrderId;
+
+        public L2Order_Fix(InstrumentDefinitionClass instrument)
+        {
+            Instrument = instrument;
+            Side = new OrderSide();
+        }
+
+        public OrderType Type { get; set; }
+        public OrderSide Side { get; private set; }
+        public decimal Quantity { get; set; }
+        public IAllocationIdentifier AccountProfile { get; set; }
+
+        /// <summary>An amend of the working order it was made from.</summary>
+        public bool IsAmend
+        {
+            get { return _workingOrderId != null; }
+        }
+
+        public bool IsValid
+        {
+            get
+            {
+                return Instrument != null && Type != null && AccountProfile != null && Quantity > 0
+                       && (Side.Direction == TradeDirection.Buy || Side.Direction == TradeDirection.Sell);
+            }
+        }
+
+        internal void LoadWorkingOrder(BaseOrder workingOrder)
+        {
+            _workingOrderId = workingOrder.OrderId;
+            Side.Direction = workingOrder.Side.Direction;
+            Quantity = workingOrder.Quantity;
+            Type = OrderType.Create(workingOrder.OrderTypeId, Instrument, workingOrder.Price);
+            AccountProfile = AccountManager.Instance.SubAccounts.FirstOrDefault(a => a.Account == workingOrder.Account)
+                             ?? new AccountDefinition(workingOrder.Account, null);
+            BaseOrder = workingOrder;
+        }
+
+        /// <summary>Sends the order (or the amend) to the order server; the answer comes as a report.</summary>
+        public virtual void PlaceOrderWithOptionalOrderId(string orderId)
+        {
+            double price = Type is IOrderType_LimitPrice ? ((IOrderType_LimitPrice)Type).LimitPrice
+                           : Type is IOrderType_StopPrice ? ((IOrderType_StopPrice)Type).StopPrice : 0;
+            LastOrder = new BaseOrder
+            {
+                OrderId = orderId ?? _workingOrderId,
+                ClientOrderId = OrderServer.NextClientOrderId(),
+                Account = AccountProfile == null ? null : AccountProfile.Account,
+                Symbol = Instrument == null ? null : Instrument.Symbol,
+                Side = new OrderSide { Direction = Side.Direction },
+                Quantity = Quantity,
+                OrderTypeId = Type == null ? null : Type.ID,
+                OrderTypeFriendly = Type == null ? null : Type.Name,
+                Price = price,
+                Currency = Instrument == null ? null : Instrument.Currency,
+                Period = Instrument == null ? null : Instrument.Period
+            };
+            RaisePlaced(LastOrder.ClientOrderId);
+            OrderServer.Send(this, LastOrder, IsAmend ? "amend" : "new");
+        }
+
+        /// <summary>Asks the order server to cancel the working order.</summary>
+        public void DeleteOrder()
+        {
+            LastOrder = (BaseOrder is BaseOrder ? ((BaseOrder)BaseOrder).Copy() : new BaseOrder { OrderId = _workingOrderId, Side = new OrderSide() });
+            LastOrder.ClientOrderId = OrderServer.NextClientOrderId();
+            RaisePlaced(LastOrder.ClientOrderId);
+            OrderServer.Send(this, LastOrder, "delete");
+        }
+
+        /// <summary>Forgets the last report, so the order can be sent afresh.</summary>
+        public void Reset()
+        {
+            BaseOrder = null;
+            LastOrder = null;
+        }
+    }
+
+    public class L2Order_OTC : L2Order_Fix
+    {
+        public L2Order_OTC(InstrumentDefinitionClass instrument) : base(instrument)
+        {
+        }
+    }
+
+    /// <summary>An order booked for a client's account (bet input).</summary>
+    public class L2Order_BetInput : L2Order_Fix
+    {
+        public L2Order_BetInput(InstrumentDefinitionClass instrument) : base(instrument)
+        {
+        }
+
+        /// <summary>The abbreviated site type of the account dealt on.</summary>
+        public string AccountSiteType
+        {
+            get { return AccountProfile is AccountDefinition ? ((AccountDefinition)AccountProfile).SiteType : null; }
+        }
+    }
+
+    /// <summary>Currencies by ISO code.</summary>
+    public class CurrencyMappingFactory
+    {
+        private static readonly CurrencyMappingFactory _instance = new CurrencyMappingFactory();
+
+        public static CurrencyMappingFactory Instance
+        {
+            get { return _instance; }
+        }
+
+        public Currency GetCurrency(string isoCode)
+        {
+            return new Currency { IsoCode = isoCode };
+        }
+    }
+
+    public class Currency
+    {
+        public string IsoCode { get; set; }
+    }
+}
+
+namespace L2.StandIn
+{
+    /// <summary>The order server: checks each request against the stand-in data and answers it on its own thread.</summary>
+    public static class OrderServer
+    {
+        private const double PriceBand = 0.5;
+        private static int _lastClientOrderId;
+        private static int _lastOrderId = 1000;
+
+        internal static string NextClientOrderId()
+        {
+            return "C" + Interlocked.Increment(ref _lastClientOrderId).ToString(CultureInfo.InvariantCulture);
+        }
+
+        internal static void Send(L2Order order, BaseOrder request, string action)
+        {
+            ThreadPool.QueueUserWorkItem(state => order.Receive(Answer(request, action)));
+        }
+
+        /// <summary>The execution report for a new order, an amend or a delete.</summary>
+        public static FixMessage Answer(BaseOrder request, string action)
+        {
+            StandInData.Print("Orders", "request: {0} {1} {2} {3} {4} {5} at {6} ({7})", action, request.Account, request.Side.Direction,
+                request.Quantity, request.Symbol, request.OrderTypeFriendly, request.Price, request.ClientOrderId);
+            var report = new FixMessage();
+            report.Set(FixTag.msgType, "8");
+            report.Set(FixTag.clOrdID, request.ClientOrderId);
+            report.Set(FixTag.account, request.Account);
+            report.Set(FixTag.symbol, request.Symbol);
+
+            L2.Business.TradeBook.TradeBook tradeBook = L2.Business.TradeBook.TradeBook.Instance;
+            BaseOrder working = request.OrderId == null ? null : tradeBook.Repository.GetOrder(request.OrderId);
+            string reason = action != "new" && working == null ? "Unknown order " + request.OrderId
+                            : action == "delete" ? null : Check(request);
+            if (reason != null)
+            {
+                report.Set(FixTag.ordStatus, "8");
+                report.Set(FixTag.execType, "8");
+                report.Set(FixTag.text, reason);
+                StandInData.Print("Orders", "answer: rejected ({0}): {1}", request.ClientOrderId, reason);
+                return report;
+            }
+
+            string orderId = request.OrderId ?? "ORD" + Interlocked.Increment(ref _lastOrderId).ToString(CultureInfo.InvariantCulture);
+            report.Set(FixTag.orderID, orderId);
+            if (action == "delete")
+            {
+                tradeBook.Repository.Remove(orderId);
+                report.Set(FixTag.ordStatus, "4");
+                report.Set(FixTag.execType, "4");
+                StandInData.Print("Orders", "answer: cancelled {0} ({1})", orderId, request.ClientOrderId);
+                return report;
+            }
+
+            double price = request.Price;
+            if (request.OrderTypeId == OrderType_AtQuote.Type)
+            {
+                price = CurrentPrice(request.Symbol, request.Side.Direction);
+                report.Set(FixTag.ordStatus, "2");
+                report.Set(FixTag.execType, "F");
+                StandInData.Print("Orders", "answer: dealt {0} at {1} ({2})", orderId, price, request.ClientOrderId);
+            }
+            else
+            {
+                BaseOrder stored = request.Copy();
+                stored.OrderId = orderId;
+                stored.currentOrderStatus = action == "amend" ? "5" : "0";
+                stored.StatusCode = stored.currentOrderStatus;
+                tradeBook.Repository.Store(stored);
+                report.Set(FixTag.ordStatus, stored.currentOrderStatus);
+                report.Set(FixTag.execType, stored.StatusCode);
+                StandInData.Print("Orders", "answer: {0} {1} ({2})", action == "amend" ? "amended" : "accepted", orderId, request.ClientOrderId);
+            }
+            report.Set(FixTag.price, price.ToString(CultureInfo.InvariantCulture));
+            return report;
+        }
+
+        /// <summary>Why the server refuses the order, or null.</summary>
+        private static string Check(BaseOrder request)
+        {
+            if (InstrumentDefinitionService.Instance.GetInstrument(request.Symbol) == null) return "Unknown instrument " + request.Symbol;
+            if (request.Account == null
+                || (!AccountManager.Instance.SubAccounts.Any(a => a.Account == request.Account) && !ProfileManager.Instance.HasProfile(request.Account)))
+                return "Unknown account " + request.Account;
+            if (request.Side.Direction != TradeDirection.Buy && request.Side.Direction != TradeDirection.Sell) return "No side";
+            if (request.Quantity <= 0) return "The quantity must be above zero";
+            double current = CurrentPrice(request.Symbol, request.Side.Direction);
+            if (double.IsNaN(current)) return "No price for " + request.Symbol;
+            if (OrderType.Create(request.OrderTypeId, null, 0) == null) return "Unknown order type " + request.OrderTypeId;
+            if (request.OrderTypeId != OrderType_AtQuote.Type && (request.Price <= 0 || Math.Abs(request.Price - current) > current * PriceBand))
+                return "The level " + request.Price.ToString(CultureInfo.InvariantCulture) + " is outside the instrument's limits";
+            return null;
+        }
+
+        /// <summary>The price a deal is done at now: the offer to a buyer, the bid to a seller.</summary>
+        private static double CurrentPrice(string symbol, TradeDirection direction)
+        {
+            var prices = PriceFeed.Snapshot(symbol).L1;
+            if (prices == null) return double.NaN;
+            return direction == TradeDirection.Buy ? prices.BestAsk : prices.BestBid;
+        }
+    }
+}
