@@ -24,17 +24,109 @@ namespace DevExpress.Utils
         Far
     }
 
+    public enum VertAlignment
+    {
+        Default,
+        Top,
+        Center,
+        Bottom
+    }
+
+    public enum Trimming
+    {
+        Default,
+        None,
+        Character,
+        EllipsisCharacter
+    }
+
+    public enum WordWrap
+    {
+        Default,
+        Wrap,
+        NoWrap
+    }
+
+    public enum DefaultBoolean
+    {
+        Default,
+        True,
+        False
+    }
+
     public class TextOptions
     {
         public HorzAlignment HAlignment { get; set; }
+        public VertAlignment VAlignment { get; set; }
+        public Trimming Trimming { get; set; }
+        public WordWrap WordWrap { get; set; }
+    }
+
+    public class AppearanceOptions
+    {
+        public bool UseTextOptions { get; set; }
+        public bool UseBackColor { get; set; }
     }
 
     public class AppearanceObject
     {
         public Color BackColor { get; set; }
         public Color ForeColor { get; set; }
-        public Font Font { get; set; }
+        public Color BorderColor { get; set; }
+        public Font Font { get; set; } = Control.DefaultFont;
         public TextOptions TextOptions { get; } = new TextOptions();
+        public AppearanceOptions Options { get; } = new AppearanceOptions();
+
+        public void DrawBackground(Drawing.GraphicsCache cache, Rectangle bounds)
+        {
+            using (var brush = new SolidBrush(BackColor == Color.Empty ? Color.Black : BackColor))
+                cache.Graphics.FillRectangle(brush, bounds);
+        }
+
+        public void DrawString(Drawing.GraphicsCache cache, string text, Rectangle bounds)
+        {
+            TextFormatFlags flags = TextFormatFlags.VerticalCenter
+                | (TextOptions.HAlignment == HorzAlignment.Center ? TextFormatFlags.HorizontalCenter : TextOptions.HAlignment == HorzAlignment.Far ? TextFormatFlags.Right : TextFormatFlags.Left)
+                | (TextOptions.WordWrap == WordWrap.Wrap ? TextFormatFlags.WordBreak : TextFormatFlags.SingleLine);
+            TextRenderer.DrawText(cache.Graphics, text, Font, bounds, ForeColor == Color.Empty ? Color.White : ForeColor, flags);
+        }
+    }
+
+    /// <summary>Mouse data of a view's mouse event.</summary>
+    public class DXMouseEventArgs : MouseEventArgs
+    {
+        public DXMouseEventArgs(MouseButtons button, int clicks, int x, int y, int delta) : base(button, clicks, x, y, delta)
+        {
+        }
+    }
+}
+
+namespace DevExpress.Utils.Drawing
+{
+    /// <summary>The graphics a custom draw paints on.</summary>
+    public class GraphicsCache
+    {
+        public GraphicsCache(Graphics graphics)
+        {
+            Graphics = graphics;
+        }
+
+        public Graphics Graphics { get; private set; }
+
+        public void DrawRectangle(Pen pen, Rectangle bounds)
+        {
+            Graphics.DrawRectangle(pen, bounds);
+        }
+    }
+}
+
+namespace DevExpress.XtraEditors.Controls
+{
+    public enum BorderStyles
+    {
+        Default,
+        NoBorder,
+        Simple
     }
 }
 
@@ -45,6 +137,9 @@ namespace DevExpress.LookAndFeel
         public UserLookAndFeel()
         {
         }
+
+        /// <summary>The look of the whole application.</summary>
+        public static UserLookAndFeel Default { get; } = new UserLookAndFeel();
 
         public bool UseDefaultLookAndFeel { get; set; } = true;
 
@@ -59,11 +154,19 @@ namespace DevExpress.LookAndFeel
 
 namespace DevExpress.XtraGrid.Columns
 {
+    public class OptionsColumn
+    {
+        public bool FixedWidth { get; set; }
+    }
+
     public class GridColumn
     {
         public string Name { get; set; }
         public string FieldName { get; set; }
         public bool Visible { get; set; } = true;
+        public int Width { get; set; } = 75;
+        public string ToolTip { get; set; }
+        public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
         public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
         public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
     }
@@ -82,6 +185,13 @@ namespace DevExpress.XtraGrid.Views.Base
     public enum ShowFilterPanelMode
     {
         Default,
+        Never
+    }
+
+    public enum ScrollVisibility
+    {
+        Auto,
+        Always,
         Never
     }
 
@@ -110,6 +220,31 @@ namespace DevExpress.XtraGrid.Views.Grid
         RowFocus
     }
 
+    /// <summary>A click on a cell of a data row; Clicks is 2 for a double-click.</summary>
+    public class RowCellClickEventArgs : EventArgs
+    {
+        public MouseButtons Button { get; internal set; }
+        public int Clicks { get; internal set; }
+        public int RowHandle { get; internal set; }
+        public GridColumn Column { get; internal set; }
+    }
+
+    public delegate void RowCellClickEventHandler(object sender, RowCellClickEventArgs e);
+
+    /// <summary>A cell about to be painted: a handler that paints it itself sets Handled.</summary>
+    public class RowCellCustomDrawEventArgs : EventArgs
+    {
+        public int RowHandle { get; internal set; }
+        public GridColumn Column { get; internal set; }
+        public Rectangle Bounds { get; internal set; }
+        public string DisplayText { get; internal set; }
+        public AppearanceObject Appearance { get; internal set; }
+        public DevExpress.Utils.Drawing.GraphicsCache Cache { get; internal set; }
+        public bool Handled { get; set; }
+    }
+
+    public delegate void RowCellCustomDrawEventHandler(object sender, RowCellCustomDrawEventArgs e);
+
     public class GridViewInfoOptions
     {
         public bool AllowColoring { get; set; }
@@ -132,6 +267,15 @@ namespace DevExpress.XtraGrid.Views.Grid
         public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
         public bool EnableAppearanceEvenRow { get; set; }
         public bool EnableAppearanceOddRow { get; set; }
+        public DefaultBoolean ShowVerticalLines { get; set; }
+        public DefaultBoolean ShowHorizontalLines { get; set; }
+        public bool ShowColumnHeaders { get; set; } = true;
+        public bool RowAutoHeight { get; set; }
+    }
+
+    public class GridOptionsCustomization
+    {
+        public bool AllowSort { get; set; } = true;
     }
 
     public class GridOptionsSelection
@@ -150,6 +294,8 @@ namespace DevExpress.XtraGrid.Views.Grid
     public class GridViewAppearances
     {
         public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
+        public AppearanceObject Row { get; } = new AppearanceObject();
+        public AppearanceObject Empty { get; } = new AppearanceObject();
         public AppearanceObject EvenRow { get; } = new AppearanceObject();
         public AppearanceObject OddRow { get; } = new AppearanceObject();
         public AppearanceObject SelectedRow { get; } = new AppearanceObject();
@@ -165,6 +311,76 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridOptionsBehavior OptionsBehavior { get; } = new GridOptionsBehavior();
         public GridViewAppearances Appearance { get; } = new GridViewAppearances();
         public DrawFocusRectStyle FocusRectStyle { get; set; }
+        public GridOptionsCustomization OptionsCustomization { get; } = new GridOptionsCustomization();
+        public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
+        public ScrollVisibility HorzScrollVisibility { get; set; }
+        public ScrollVisibility VertScrollVisibility { get; set; }
+        public int FixedLineWidth { get; set; }
+        public int RowHeight { get; set; } = -1;
+        public int ColumnPanelRowHeight { get; set; } = -1;
+        public int FocusedRowHandle { get; set; }
+        public GridColumn FocusedColumn { get; set; }
+
+        /// <summary>The view is read-only: it never edits a cell.</summary>
+        public bool IsEditing
+        {
+            get { return false; }
+        }
+
+        public int DataRowCount
+        {
+            get { return List == null ? 0 : List.Count; }
+        }
+
+        private System.Collections.IList List
+        {
+            get { return GridControl == null ? null : ListBindingHelper.GetList(GridControl.DataSource) as System.Collections.IList; }
+        }
+
+        public event EventHandler Layout;
+        public event MouseEventHandler MouseWheel;
+        public event EventHandler DoubleClick;
+        public event RowCellClickEventHandler RowCellClick;
+        public event RowCellCustomDrawEventHandler CustomDrawCell;
+
+        /// <summary>The row's object of the data source, or null.</summary>
+        public object GetRow(int rowHandle)
+        {
+            return List != null && rowHandle >= 0 && rowHandle < List.Count ? List[rowHandle] : null;
+        }
+
+        /// <summary>What lies at the point of the grid: the row and the column.</summary>
+        public ViewInfo.GridHitInfo CalcHitInfo(Point point)
+        {
+            return GridControl == null ? new ViewInfo.GridHitInfo { RowHandle = -1 } : GridControl.HitInfo(point);
+        }
+
+        internal void RaiseLayout()
+        {
+            if (Layout != null) Layout(this, EventArgs.Empty);
+        }
+
+        internal void RaiseMouseWheel(MouseEventArgs e)
+        {
+            if (MouseWheel != null) MouseWheel(this, e);
+        }
+
+        internal void RaiseDoubleClick(MouseEventArgs e)
+        {
+            if (DoubleClick != null) DoubleClick(this, new DXMouseEventArgs(e.Button, 2, e.X, e.Y, e.Delta));
+        }
+
+        internal void RaiseRowCellClick(RowCellClickEventArgs e)
+        {
+            if (RowCellClick != null) RowCellClick(this, e);
+        }
+
+        internal bool RaiseCustomDrawCell(RowCellCustomDrawEventArgs e)
+        {
+            if (CustomDrawCell == null) return false;
+            CustomDrawCell(this, e);
+            return e.Handled;
+        }
 
         public List<GridColumn> VisibleColumns
         {
@@ -182,13 +398,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
         }
 
-        /// <summary>Adds a column for each field of the data source that has none.</summary>
-        internal void PopulateColumns(DataTable table)
+        /// <summary>Adds a column for each field (each browsable property of a list's items) of the data source that has none.</summary>
+        internal void PopulateColumns(object dataSource)
         {
-            foreach (DataColumn field in table.Columns)
+            foreach (PropertyDescriptor field in ListBindingHelper.GetListItemProperties(dataSource))
             {
-                if (Columns[field.ColumnName] == null)
-                    Columns.Add(new GridColumn { FieldName = field.ColumnName, Name = "col" + field.ColumnName });
+                if (field.IsBrowsable && Columns[field.Name] == null)
+                    Columns.Add(new GridColumn { FieldName = field.Name, Name = "col" + field.Name });
             }
         }
 
@@ -206,6 +422,18 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (CustomDrawColumnHeader != null) CustomDrawColumnHeader(this, e);
             return e.Appearance;
         }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
+{
+    /// <summary>What lies at a point of a grid.</summary>
+    public class GridHitInfo
+    {
+        public bool InRow { get; internal set; }
+        public bool InRowCell { get; internal set; }
+        public int RowHandle { get; internal set; }
+        public GridColumn Column { get; internal set; }
     }
 }
 
@@ -233,7 +461,16 @@ namespace DevExpress.XtraGrid
         {
             Controls.Add(_grid);
             _grid.CellFormatting += GridCellFormatting;
-            _grid.DataBindingComplete += (sender, e) => ApplyColumns();
+            _grid.CellPainting += GridCellPainting;
+            _grid.CellMouseClick += (sender, e) => RowCellClicked(e, 1);
+            _grid.CellMouseDoubleClick += (sender, e) => RowCellClicked(e, 2);
+            _grid.MouseDoubleClick += (sender, e) => { if (MainView is GridView) ((GridView)MainView).RaiseDoubleClick(e); };
+            _grid.MouseWheel += (sender, e) => { if (MainView is GridView) ((GridView)MainView).RaiseMouseWheel(e); };
+            _grid.DataBindingComplete += (sender, e) =>
+            {
+                ApplyColumns();
+                if (MainView is GridView) ((GridView)MainView).RaiseLayout();
+            };
         }
 
         public BaseView MainView { get; set; }
@@ -247,8 +484,7 @@ namespace DevExpress.XtraGrid
             {
                 _dataSource = value;
                 var view = MainView as GridView;
-                var table = value as DataTable;
-                if (view != null && table != null) view.PopulateColumns(table);
+                if (view != null && value != null) view.PopulateColumns(value);
                 _grid.DataSource = value;
                 ApplyColumns();
             }
@@ -267,15 +503,65 @@ namespace DevExpress.XtraGrid
         {
             var view = MainView as GridView;
             if (view == null) return;
+            _grid.ColumnHeadersVisible = view.OptionsView.ShowColumnHeaders;
             foreach (DataGridViewColumn shown in _grid.Columns)
             {
                 GridColumn column = view.Columns[shown.DataPropertyName];
                 if (column == null) continue;
                 shown.Visible = column.Visible;
+                shown.FillWeight = Math.Max(column.Width, 1);
+                shown.ToolTipText = column.ToolTip;
                 AppearanceObject header = view.HeaderAppearance(column);
                 if (header.ForeColor != Color.Empty) shown.HeaderCell.Style.ForeColor = header.ForeColor;
                 if (header.BackColor != Color.Empty) shown.HeaderCell.Style.BackColor = header.BackColor;
             }
+        }
+
+        /// <summary>What lies at the point: the row and the column of the data.</summary>
+        internal Views.Grid.ViewInfo.GridHitInfo HitInfo(Point point)
+        {
+            DataGridView.HitTestInfo hit = _grid.HitTest(point.X, point.Y);
+            var view = MainView as GridView;
+            GridColumn column = view == null || hit.ColumnIndex < 0 ? null : view.Columns[_grid.Columns[hit.ColumnIndex].DataPropertyName];
+            return new Views.Grid.ViewInfo.GridHitInfo
+            {
+                RowHandle = hit.RowIndex,
+                Column = column,
+                InRow = hit.RowIndex >= 0,
+                InRowCell = hit.Type == DataGridViewHitTestType.Cell
+            };
+        }
+
+        private void RowCellClicked(DataGridViewCellMouseEventArgs e, int clicks)
+        {
+            var view = MainView as GridView;
+            if (view == null || e.RowIndex < 0 || e.ColumnIndex < 0) return;
+            view.RaiseRowCellClick(new RowCellClickEventArgs
+            {
+                Button = e.Button,
+                Clicks = clicks,
+                RowHandle = e.RowIndex,
+                Column = view.Columns[_grid.Columns[e.ColumnIndex].DataPropertyName]
+            });
+        }
+
+        /// <summary>A cell the view's CustomDrawCell handlers paint themselves is not painted again.</summary>
+        private void GridCellPainting(object sender, DataGridViewCellPaintingEventArgs e)
+        {
+            var view = MainView as GridView;
+            if (view == null || e.RowIndex < 0 || e.ColumnIndex < 0) return;
+            GridColumn column = view.Columns[_grid.Columns[e.ColumnIndex].DataPropertyName];
+            if (column == null) return;
+            var args = new RowCellCustomDrawEventArgs
+            {
+                RowHandle = e.RowIndex,
+                Column = column,
+                Bounds = e.CellBounds,
+                DisplayText = Convert.ToString(e.FormattedValue),
+                Appearance = new AppearanceObject { BackColor = e.CellStyle.BackColor, ForeColor = e.CellStyle.ForeColor, Font = e.CellStyle.Font },
+                Cache = new DevExpress.Utils.Drawing.GraphicsCache(e.Graphics)
+            };
+            e.Handled = view.RaiseCustomDrawCell(args);
         }
 
         private void GridCellFormatting(object sender, DataGridViewCellFormattingEventArgs e)

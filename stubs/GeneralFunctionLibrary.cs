@@ -127,6 +127,7 @@ namespace L2.GeneralFunctionLibrary.Logger
     public enum LogLevel
     {
         Debug,
+        Diagnostic,
         Information,
         Error,
         Critical
@@ -258,6 +259,11 @@ namespace L2.GeneralFunctionLibrary.Delegates
 
     public delegate void ObjectEventHandler(object sender, object value);
 
+    /// <summary>A price was double-clicked: the price, its volume and the direction to deal in.</summary>
+    public delegate void OnDoubleClickedPriceControl(double price, decimal volume, EnumTypes.TradeDirection direction);
+
+    public delegate void OnDoubleClickedOnlyPriceControl(double price, EnumTypes.TradeDirection direction);
+
     /// <summary>Event data that carries one value.</summary>
     public class EventArgs<T> : EventArgs
     {
@@ -272,11 +278,17 @@ namespace L2.GeneralFunctionLibrary.Delegates
 
 namespace L2.GeneralFunctionLibrary.Extension
 {
-    public static class NumberExtensions
+    public static class ExtensionMethods
     {
         public static decimal ToDecimal(this double value)
         {
             return Convert.ToDecimal(value);
+        }
+
+        /// <summary>decimal.MinValue marks a value that has not been set.</summary>
+        public static bool IsMinValue(this decimal value)
+        {
+            return value == decimal.MinValue;
         }
     }
 }
@@ -287,6 +299,34 @@ namespace L2.GeneralFunctionLibrary.Interfaces
     public interface IL2ComponentType
     {
         string ComponentType { get; }
+    }
+
+    /// <summary>A depth view that may aggregate its levels by price.</summary>
+    public interface IDepthControl
+    {
+        bool CanAggregate { get; }
+        bool Aggregated { get; set; }
+    }
+
+    public interface IInstrumentProperty
+    {
+        L2.Business.InstrumentDefinitionClass Instrument { set; }
+    }
+
+    public interface IInstrumentGetProperty
+    {
+        L2.Business.InstrumentDefinitionClass Instrument { get; }
+    }
+
+    public interface IOrderProperty
+    {
+        L2.Business.L2Order_Fix L2Order { get; set; }
+    }
+
+    /// <summary>A view whose prices fill a ticket when double-clicked.</summary>
+    public interface IDoubleClickablePrice
+    {
+        event Delegates.OnDoubleClickedPriceControl OnDoubleClickedControl;
     }
 
     public interface IMessageBox_Handler

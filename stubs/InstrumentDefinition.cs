@@ -72,7 +72,7 @@ namespace L2.Business.InstrumentDefinition
 namespace L2.Business.InstrumentDefinition.InstrumentTypes
 {
     /// <summary>An instrument of the London Stock Exchange.</summary>
-    public class InstrumentDefinitionLSE : L2.Business.InstrumentDefinitionClass
+    public class InstrumentDefinitionLSE : L2.Business.InstrumentDefinitionDMA
     {
     }
 }
@@ -163,6 +163,11 @@ namespace L2.Business
             get { return (SiteTypes ?? string.Empty).Contains(AccountSiteType.SiteTypeBettingAbr); }
         }
 
+        /// <summary>Retail service providers quote it; its book is an order book or a quote book.</summary>
+        public bool IsEnabledForRSP { get; set; }
+        public bool IsOrderBook { get; set; }
+        public bool IsQuoteBook { get; set; }
+
         public bool IsPhysical
         {
             get { return (SiteTypes ?? string.Empty).Contains(AccountSiteType.SiteTypePhysicalAbr); }
@@ -171,14 +176,15 @@ namespace L2.Business
         /// <summary>The decimal places of the tick size at that price.</summary>
         public int DecimalPlaces(double price)
         {
-            if (TickMatrix == null) return 0;
+            if (TickMatrix == null || double.IsNaN(price) || double.IsInfinity(price)) return 0;
             decimal tickSize = TickMatrix.GetTickSize(Convert.ToDecimal(price));
             return BitConverter.GetBytes(decimal.GetBits(tickSize / 1.000000000000000000000000000000000m)[3])[2];
         }
 
-        /// <summary>The price with the decimal places of its tick size.</summary>
+        /// <summary>The price with the decimal places of its tick size; no price (NaN) shows empty.</summary>
         public string FormatPriceAsString(double price)
         {
+            if (double.IsNaN(price)) return string.Empty;
             return price.ToString("N" + DecimalPlaces(price), CultureInfo.InvariantCulture);
         }
 
@@ -197,6 +203,16 @@ namespace L2.Business
     public class InstrumentDefinitionOTC : InstrumentDefinitionClass
     {
         public decimal ScaleFactor { get; set; }
+    }
+
+    /// <summary>An exchange instrument dealt directly on its order book or quotes.</summary>
+    public class InstrumentDefinitionDMA : InstrumentDefinitionClass
+    {
+    }
+
+    /// <summary>A SETSqx instrument: its book is read from the alternative (quantity) lists.</summary>
+    public class InstrumentDefinitionSetsQX : InstrumentDefinitionLSE
+    {
     }
 
     public class InstrumentDefinitionOTCBinary : InstrumentDefinitionOTC
@@ -281,6 +297,7 @@ namespace L2.Business
                     : kind == "Future" ? new InstrumentDefinitionFuture()
                     : kind == "MTF" ? new InstrumentDefinitionIGMTF()
                     : kind == "LSE" ? new InstrumentDefinitionLSE()
+                    : kind == "SETSqx" ? new InstrumentDefinitionSetsQX()
                     : new InstrumentDefinitionClass();
                 instrument.Symbol = StandInData.Attribute(element, "symbol");
                 instrument.SymbolSfx = StandInData.Attribute(element, "suffix");
@@ -301,6 +318,9 @@ namespace L2.Business
                 instrument.Hybrid = StandInData.Attribute(element, "hybrid") == "true";
                 instrument.Period = StandInData.Attribute(element, "period");
                 instrument.SiteTypes = StandInData.Attribute(element, "siteTypes");
+                instrument.IsEnabledForRSP = StandInData.Attribute(element, "rsp") == "true";
+                instrument.IsOrderBook = StandInData.Attribute(element, "book") == "order";
+                instrument.IsQuoteBook = StandInData.Attribute(element, "book") == "quote";
                 instrument.TickMatrix = new TickMatrix();
                 foreach (XElement tick in element.Elements("Tick"))
                     instrument.TickMatrix.AddBand(Number(tick, "from"), Number(tick, "size"));

@@ -1,10 +1,12 @@
 // Stand-in for the order layer of L2.Business (L2OrderManager, the L2Order family, BaseOrder,
 // MultipleOrder, the order types, EOrderState, the trade book of working orders) and for the
 // order server behind it, which can't be had. The server checks each order against the stand-in
-// data, assigns an order id and answers on its own thread with a FIX-style execution report:
-// accepted (a working order, kept in TradeBook.Instance), dealt at the current price (an at-quote
-// order) or rejected with the reason. It prints one line per request and answer.
+// data, assigns an order id and answers each request in turn, on its own thread, with a
+// FIX-style execution report: accepted (a working order, kept in TradeBook.Instance), dealt at
+// the current price (an at-quote order) or rejected with the reason. It prints one line per
+// request and answer.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -445,7 +447,7 @@ namespace L2.Business
     }
 
     /// <summary>A new order, or an amend of a working order (IsAmend), as the tickets fill it in.</summary>
-    public class L2Order_Fix : L2Order
+    public class L2Order_Fix : L2Order, IL2Order
     {
         private string _workingOrderId;
 
@@ -583,9 +585,17 @@ namespace L2.StandIn
             return "C" + Interlocked.Increment(ref _lastClientOrderId).ToString(CultureInfo.InvariantCulture);
         }
 
+        /// <summary>The requests waiting for the server, answered one at a time in the order they came.</summary>
+        private static readonly BlockingCollection<Action> _requests = new BlockingCollection<Action>();
+
+        static OrderServer()
+        {
+            new Thread(() => { foreach (Action request in _requests.GetConsumingEnumerable()) request(); }) { IsBackground = true, Name = "OrderServer" }.Start();
+        }
+
         internal static void Send(L2Order order, BaseOrder request, string action)
         {
-            ThreadPool.QueueUserWorkItem(state => order.Receive(Answer(request, action)));
+            _requests.Add(() => order.Receive(Answer(request, action)));
         }
 
         /// <summary>The execution report for a new order, an amend or a delete.</summary>

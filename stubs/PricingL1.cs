@@ -15,7 +15,18 @@ namespace L2.Business.Pricing.Common
     public enum SubscriptionStatus
     {
         SnapshotReceived,
-        MidOrderNotReceived
+        MidOrderNotReceived,
+        Pending
+    }
+
+    /// <summary>The trading state of an instrument's market.</summary>
+    public enum MarketStatus
+    {
+        None,
+        Open,
+        Auction,
+        Closed,
+        TRADE_AT_LAST
     }
 
     public interface ISubscriptionDetails
@@ -33,6 +44,11 @@ namespace L2.Business.Pricing.L1
     {
         double BestBid { get; }
         double BestAsk { get; }
+        decimal BestBidVolume { get; }
+        decimal BestAskVolume { get; }
+        MarketStatus MarketStatus { get; }
+        /// <summary>Only trades at the last price are allowed.</summary>
+        bool TradeAtLast { get; }
         double MidPrice { get; }
         double ClosingPrice { get; }
         double AdjustedClose { get; }
@@ -48,6 +64,9 @@ namespace L2.Business.Pricing.L1
 
     public interface IPriceUpdateL1
     {
+        string Symbol { get; }
+        /// <summary>The exchange's dealing slot for the instrument has expired.</summary>
+        bool IsExchangeSlotExpired { get; }
         ISubscriptionDetails SubscriptionDetails { get; }
         IPriceDataL1 L1 { get; }
     }
@@ -77,6 +96,8 @@ namespace L2.Business.Pricing.L1
             PriceFeed.Subscribe(this);
             IPriceUpdateL1 snapshot = PriceFeed.Snapshot(symbol);
             StandInData.Print("PriceFeed", "interest in {0}: {1}", symbol, snapshot.SubscriptionDetails.Status);
+            // The feed also sends the subscribed instrument's image through the callback.
+            Push(snapshot);
             return snapshot;
         }
 
@@ -120,6 +141,10 @@ namespace L2.StandIn
         {
             public double BestBid { get; set; }
             public double BestAsk { get; set; }
+            public decimal BestBidVolume { get; set; }
+            public decimal BestAskVolume { get; set; }
+            public MarketStatus MarketStatus { get; set; }
+            public bool TradeAtLast { get; set; }
             public double ClosingPrice { get; set; }
             public double TradeHigh { get; set; }
             public double TradeLow { get; set; }
@@ -131,11 +156,14 @@ namespace L2.StandIn
             public double SETSTradeLow { get { return TradeLow; } }
             public double HiNetchange(double close, bool isSets) { return TradeHigh - close; }
             public double LoNetchange(double close, bool isSets) { return TradeLow - close; }
+            public bool SlotExpired { get; set; }
             public Prices Copy() { return (Prices)MemberwiseClone(); }
         }
 
         private class Update : IPriceUpdateL1
         {
+            public string Symbol { get { return SubscriptionDetails.Symbol; } }
+            public bool IsExchangeSlotExpired { get; set; }
             public ISubscriptionDetails SubscriptionDetails { get; set; }
             public IPriceDataL1 L1 { get; set; }
         }
@@ -166,7 +194,12 @@ namespace L2.StandIn
                             BestAsk = Number(element, "ask"),
                             ClosingPrice = Number(element, "close"),
                             TradeHigh = Number(element, "high"),
-                            TradeLow = Number(element, "low")
+                            TradeLow = Number(element, "low"),
+                            BestBidVolume = (decimal)Number(element, "bidVol"),
+                            BestAskVolume = (decimal)Number(element, "askVol"),
+                            MarketStatus = (MarketStatus)Enum.Parse(typeof(MarketStatus), StandInData.Attribute(element, "status") ?? "Open"),
+                            TradeAtLast = StandInData.Attribute(element, "tradeAtLast") == "true",
+                            SlotExpired = StandInData.Attribute(element, "slotExpired") == "true"
                         };
                     }
                 }
@@ -190,7 +223,7 @@ namespace L2.StandIn
             {
                 Prices prices;
                 if (symbol != null && All.TryGetValue(symbol, out prices))
-                    return new Update { SubscriptionDetails = new SubscriptionDetails { Symbol = symbol, Status = SubscriptionStatus.SnapshotReceived }, L1 = prices.Copy() };
+                    return new Update { SubscriptionDetails = new SubscriptionDetails { Symbol = symbol, Status = SubscriptionStatus.SnapshotReceived }, L1 = prices.Copy(), IsExchangeSlotExpired = prices.SlotExpired };
                 return new Update { SubscriptionDetails = new SubscriptionDetails { Symbol = symbol, Status = SubscriptionStatus.MidOrderNotReceived, StatusMessage = "No prices for " + symbol } };
             }
         }

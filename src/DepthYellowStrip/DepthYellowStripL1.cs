@@ -68,9 +68,9 @@ public class DepthYellowStripL1 : DepthYellowStripBase
                 continue;
             }
 
-            // Every matching update recomputes the red state, so a later RECEIVING update clears
-            // an earlier ERROR or PENDING.
-            _redStrip = (price.SubscriptionDetails.Status == SubscriptionStatus.ERROR || price.SubscriptionDetails.Status == SubscriptionStatus.PENDING);
+            // Every matching update recomputes the red state, so a later SnapshotReceived update
+            // clears an earlier MidOrderNotReceived or Pending.
+            _redStrip = (price.SubscriptionDetails.Status == SubscriptionStatus.MidOrderNotReceived || price.SubscriptionDetails.Status == SubscriptionStatus.Pending);
 
             // An expired exchange slot forces red regardless of subscription status.
             if (price.IsExchangeSlotExpired)
@@ -78,14 +78,14 @@ public class DepthYellowStripL1 : DepthYellowStripBase
                 _redStrip = true;
             }
 
-            if (price.SubscriptionDetails.Status == SubscriptionStatus.ERROR)
+            if (price.SubscriptionDetails.Status == SubscriptionStatus.MidOrderNotReceived)
             {
                 if (Logger.IsDebugEnabled())
                 {
                     Logger.Log(LogLevel.Diagnostic, "Cannot get L1 prices for " + price.Symbol + ", reason: " + price.SubscriptionDetails.StatusMessage);
                 }
             }
-            else if (price.SubscriptionDetails.Status == SubscriptionStatus.RECEIVING)
+            else if (price.SubscriptionDetails.Status == SubscriptionStatus.SnapshotReceived)
             {
                 // Prices are applied only while the subscription is receiving; error and pending
                 // updates change the red state alone.

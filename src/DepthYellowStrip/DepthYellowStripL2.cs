@@ -2,13 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using L2.Business;
-using L2.Business.IndicationOfInterest;
-using L2.Business.Market;
 using L2.Business.Pricing;
 using L2.Business.Pricing.Level2;
-using L2.CommonControls.Generic;
-using L2.CommonControls.MiniInstrument.Panels.MiniInstrument;
-using L2.CommonControls.MiniInstrument.Panels.PriceGrids;
 using L2.CommonControls.RSP;
 using L2.GeneralFunctionLibrary;
 using L2.GeneralFunctionLibrary.Delegates;
@@ -79,7 +74,7 @@ namespace L2.CommonControls.DepthYellowStrip {
             // The entry is created with the side given here. An order id seen first as an ask and
             // later as a bid reuses the same entry.
             if (entry == null) {
-              var update1 = new Level2Entry(priceDepthItemUpdate.Item, Side.Sell);
+              var update1 = new Level2Entry(priceDepthItemUpdate.Item, RSP.Side.Sell);
               _level2Dictionary.Add(update1.OrderID, update1);
               AddToAskSide(update1);
             } else {
@@ -106,7 +101,7 @@ namespace L2.CommonControls.DepthYellowStrip {
             }
           } else {
             if (entry == null) {
-              var up2 = new Level2Entry(priceDepthItemUpdate.Item, Side.Buy);
+              var up2 = new Level2Entry(priceDepthItemUpdate.Item, RSP.Side.Buy);
               _level2Dictionary.Add(up2.OrderID, up2);
               AddToBidSide(up2);
             } else {

@@ -130,7 +130,7 @@ namespace L2.CommonControls.DepthYellowStrip {
       private set => _orderID = value;
     }
 
-    private DirectionChange _bidDirectionChange = DirectionChange.Unchanged;
+    private DirectionChange _bidDirectionChange = DirectionChange.NoChange;
 
     public DirectionChange BidDirectionChange {
       get => _bidDirectionChange;
@@ -142,7 +142,7 @@ namespace L2.CommonControls.DepthYellowStrip {
       }
     }
 
-    private DirectionChange _askDirectionChange = DirectionChange.Unchanged;
+    private DirectionChange _askDirectionChange = DirectionChange.NoChange;
 
     public DirectionChange AskDirectionChange {
       get => _askDirectionChange;
@@ -154,10 +154,10 @@ namespace L2.CommonControls.DepthYellowStrip {
       }
     }
 
-    public Level2Entry(PriceDepthItem update, Side side) {
+    public Level2Entry(PriceDepthItem update, RSP.Side side) {
       // The id is set first and never changes, because it is the key in the book dictionaries.
       OrderID = update.OrderId;
-      if (side == Side.Sell) {
+      if (side == RSP.Side.Sell) {
         UpdateAskEntries(update);
       } else {
         UpdateBidEntries(update);

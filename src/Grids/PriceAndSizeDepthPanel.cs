@@ -13,7 +13,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using static L2.GeneralFunctionLibrary.Delegates;
+using L2.GeneralFunctionLibrary.Delegates;
 using static L2.GeneralFunctionLibrary.Extension.ExtensionMethods;
 
 namespace L2.CommonControls.Grids
@@ -73,17 +73,17 @@ namespace L2.CommonControls.Grids
                     if (fieldName != "SpreadScaled" && fieldName != "Spread")
                     {
                         double price;
-                        Side side;
+                        RSP.Side side;
                         // A bid cell raises a sell at the bid price and an ask cell a buy at the
                         // ask price.
                         if (fieldName == "BidPriceScaled" || fieldName == "BidSize")
                         {
-                            side = Side.Sell;
+                            side = RSP.Side.Sell;
                             price = model.BidPrice;
                         }
                         else if (fieldName == "AskPriceScaled" || fieldName == "AskSize")
                         {
-                            side = Side.Buy;
+                            side = RSP.Side.Buy;
                             price = model.AskPrice;
                         }
                         else
@@ -221,11 +221,11 @@ namespace L2.CommonControls.Grids
 
         public void Reset() => _viewModel.Clear();
 
-        public void FireDoubleClicked(double price, Side side)
+        public void FireDoubleClicked(double price, RSP.Side side)
         {
             if (OnDoubleClickedControl is null) { return; }
             // Any side other than Sell is raised as a buy.
-            if (side == Side.Sell)
+            if (side == RSP.Side.Sell)
             {
                 this.OnDoubleClickedControl?.Invoke(price, TradeDirection.Sell);
             }

@@ -51,8 +51,8 @@ namespace L2.CommonControls.RSP
         {
             string volStr;
 
-            // Zero or long.MinValue is shown as 0.
-            if (vol == long.MinValue || vol == decimal.Zero)
+            // Zero or an unset volume (decimal.MinValue) is shown as 0.
+            if (vol == decimal.MinValue || vol == decimal.Zero)
             {
                 volStr = "0";
             }

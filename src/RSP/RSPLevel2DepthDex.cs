@@ -4,13 +4,10 @@ using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using DevExpress.Data;
-using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraSplashScreen;
 using L2.Business;
 using L2.Business.Pricing.Level2;
 using L2.CommonControls.GraphicsHelper;
@@ -18,14 +15,10 @@ using L2.CommonControls.RSP.Misc;
 using L2.CommonControls.ThemeFactory;
 using L2.CommonControls.VisualStyle.PreDefinedColours;
 using L2.GeneralFunctionLibrary;
-using L2.GeneralFunctionLibrary.Constants;
 using L2.GeneralFunctionLibrary.Delegates;
 using L2.GeneralFunctionLibrary.EnumTypes;
 using L2.GeneralFunctionLibrary.Interfaces;
-using L2.GeneralFunctionLibrary.Machine;
 using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraTabbedMdi;
-using DevExpress.XtraBars.Docking;
 
 namespace L2.CommonControls.RSP
 {
@@ -228,7 +221,7 @@ namespace L2.CommonControls.RSP
                 // AskPx is clicked, because the event still fires in that case.
                 double price = Double.NaN;
                 decimal vol = decimal.MinValue;
-                TradeDirection direction = TradeDirection.Neutral;
+                TradeDirection direction = TradeDirection.NotSet;
 
                 var entry = view.GetRow(e.RowHandle) as RSPDisplayEntry;
                 if (entry != null)
@@ -280,7 +273,7 @@ namespace L2.CommonControls.RSP
                         case "AskPx":
                             e.Appearance.ForeColor = entry.IsSuspended() ? Color.Red : GetPriceColour(entry.GetAskDirection());
                             break;
-                        case "Time":
+                        case "UpdateTime":
                             e.Appearance.ForeColor = entry.IsSuspended() ? Color.Red : Color.WhiteSmoke;
                             break;
                     }
@@ -309,14 +302,14 @@ namespace L2.CommonControls.RSP
 
         public Color GetPriceColour(DirectionChange direction)
         {
-            // Any direction other than Up, Down or Change is drawn gray.
+            // Any direction other than Up, Down or NoChange is drawn gray.
             switch (direction)
             {
                 case DirectionChange.Up:
-                    return L2TickColours.Down;
-                case DirectionChange.Down:
                     return Color.FromArgb(100, 180, 255);
-                case DirectionChange.Change:
+                case DirectionChange.Down:
+                    return L2TickColours.Down;
+                case DirectionChange.NoChange:
                     return Color.LimeGreen;
                 default:
                     return Color.Gray;
@@ -364,7 +357,7 @@ namespace L2.CommonControls.RSP
                 {
                     // Instruments with no RSP type are ignored and the previous one is kept, and
                     // without an entry assembly the setter does nothing.
-                    if (NewRSPLogic.GetRSPType(value) != NewRSPType.None)
+                    if (NewRSPLogic.GetRSPType(value) != InstrumetRSPType.None)
                     {
                         _level2Manager.Instrument = value;
                     }

@@ -2,7 +2,6 @@ using System;
 using L2.GeneralFunctionLibrary.Extension;
 using L2.Business.Pricing.Level2;
 using L2.GeneralFunctionLibrary.Delegates;
-using L2.Business.Data.AppConfiguration;
 using L2.Business;
 
 namespace L2.CommonControls.RSP

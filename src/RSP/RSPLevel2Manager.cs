@@ -127,7 +127,7 @@ namespace L2.CommonControls.RSP
                 foreach (PriceDepthItemUpdate priceUpdate in isInstrumetSet ? update.AsksAlt : update.Asks)
                 {
                     // Removing an unknown order ID does nothing and does not count as a change.
-                    if (priceUpdate.Action == PriceDepthItemUpdateAction.Remove)
+                    if (priceUpdate.Action == PriceDepthItemUpdateAction.Delete)
                     {
                         if (_level2Dictionary.ContainsKey(priceUpdate.Item.OrderId))
                         {
@@ -159,7 +159,7 @@ namespace L2.CommonControls.RSP
                 // update bid side
                 foreach (PriceDepthItemUpdate priceUpdate in isInstrumetSet ? update.BidsAlt : update.Bids)
                 {
-                    if (priceUpdate.Action == PriceDepthItemUpdateAction.Remove)
+                    if (priceUpdate.Action == PriceDepthItemUpdateAction.Delete)
                     {
                         if (_level2Dictionary.ContainsKey(priceUpdate.Item.OrderId))
                         {

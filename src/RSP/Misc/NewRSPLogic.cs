@@ -1,7 +1,5 @@
 using L2.Business;
 using System.Windows.Forms;
-using Syncfusion.Grid.Windows;
-using Syncfusion.Grid;
 
 namespace L2.CommonControls.RSP.Misc
 {
