@@ -1,10 +1,13 @@
 // The launcher's part, no more: Launcher.exe [--data FILE] PluginClass [argument]
 // It creates the plug-in, hands it what the real launcher would, shows it and ends on PluginClosed.
+// A library control that another program places is shown as that program would: in a plain
+// window, given the store's object for the argument; the run ends when the window closes.
 using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Autofac;
+using L2.Business;
 using L2.Business.Positions.Portfolio;
 using L2.Business.Positions.Updates;
 using L2.CommonControls;
@@ -45,6 +48,16 @@ namespace Launcher
 
             try
             {
+                Control control = CreateControl(pluginClass, argument);
+                if (control != null)
+                {
+                    Form window = control as Form ?? new Form { Text = pluginClass, Width = 440, Controls = { control } };
+                    window.FormClosed += (sender, e) => Application.ExitThread();
+                    window.Show();
+                    Application.Run();
+                    return 0;
+                }
+
                 IL2DotNetLauncherPlugin plugin = CreatePlugin(pluginClass, argument);
                 Form form = plugin as Form ?? new Form { Text = pluginClass, Controls = { (Control)plugin } };
                 // The launcher disposes a closed plug-in's window; a window may cancel its own close
@@ -94,6 +107,24 @@ namespace Launcher
             else if (!takesArgument)
                 plugin.PluginParam = new PluginParameters(argument ?? string.Empty);
             return plugin;
+        }
+
+        /// <summary>
+        /// Creates a library control that is no plug-in by name and gives it the store's object for
+        /// the argument through the property its callers set (an instrument by its symbol); null
+        /// for a plug-in.
+        /// </summary>
+        public static Control CreateControl(string className, string argument)
+        {
+            Type type = typeof(SnapableForm).Assembly.GetTypes().FirstOrDefault(t =>
+                (t.Name == className || t.FullName == className) && typeof(Control).IsAssignableFrom(t) && !typeof(IL2DotNetLauncherPlugin).IsAssignableFrom(t));
+            if (type == null) return null;
+            var control = (Control)Activator.CreateInstance(type);
+            InstrumentDefinitionClass instrument = InstrumentDefinitionService.Instance.GetInstrument(argument);
+            var property = type.GetProperty("Instrument", typeof(InstrumentDefinitionClass));
+            if (instrument != null && property != null)
+                control.HandleCreated += (sender, e) => property.SetValue(control, instrument);
+            return control;
         }
 
         /// <summary>The object of the business layer the launcher would hand the plug-in, looked up in the store by the argument.</summary>

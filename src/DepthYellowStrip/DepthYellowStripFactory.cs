@@ -31,6 +31,7 @@ namespace L2.CommonControls.DepthYellowStrip
         private PriceAndSizeDepthPanel _depthPanel;
         private IL2Order _l2Order;
         private bool _arrowVisible;
+        private InstrumentDefinitionClass _instrument;
 
         public event OnDoubleClickedPriceControl OnDoubleClicked;
 
@@ -49,10 +50,11 @@ namespace L2.CommonControls.DepthYellowStrip
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public InstrumentDefinitionClass Instrument
         {
-            get { return _strip == null ? null : _strip.Instrument; }
+            get { return _instrument; }
             set
             {
                 if (value == null) return;
+                _instrument = value;
                 DepthYellowStripBase strip = CreateStrip(value);
                 if (_strip == null || _strip.GetType() != strip.GetType())
                 {
@@ -62,7 +64,9 @@ namespace L2.CommonControls.DepthYellowStrip
                 {
                     strip.Dispose();
                 }
-                _strip.Instrument = value;
+                // The strips show prices only once their window exists, so a strip without one
+                // gets the instrument when it is created.
+                if (_strip.IsHandleCreated) _strip.Instrument = value;
             }
         }
 
@@ -136,6 +140,7 @@ namespace L2.CommonControls.DepthYellowStrip
             _strip.ArrowVisible = _arrowVisible;
             _strip.L2Order = _l2Order;
             _strip.OnDoubleClicked += StripDoubleClicked;
+            _strip.HandleCreated += (sender, e) => ((DepthYellowStripBase)sender).Instrument = _instrument;
             if (_depthPanel != null)
             {
                 _depthPanel.OnDoubleClickedControl += DepthPanelDoubleClicked;
