@@ -126,8 +126,6 @@ namespace L2.Business.OrderManager
     /// <summary>An order as the trade book and the plug-ins that open one see it.</summary>
     public interface IOrder
     {
-        string OrderId { get; }
-        string Account { get; }
         string Symbol { get; }
     }
 

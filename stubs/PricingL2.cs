@@ -1,6 +1,6 @@
 // Stand-in for the level-two price feed of L2.Business.Pricing.Level2 (PriceHandlerL2 and its
 // updates) and its price server, which can't be had: the order books of the stand-in data's
-// instruments (their Bid and Ask elements), which SetLevel and RemoveLevel change; every handler
+// instruments (their Bid and Ask elements), which SetLevel changes; every handler
 // with an interest in a symbol is sent the whole book when it subscribes, then each change.
 using System;
 using System.Collections.Generic;
@@ -213,21 +213,6 @@ namespace L2.StandIn
                 (isBid ? update.Bids : update.Asks).Add(new PriceDepthItemUpdate { Action = action, Item = item });
             }
             Send(update, "{0} {1} {2} {3} at {4}", symbol, isBid ? "bid" : "ask", orderId, volume, price);
-        }
-
-        /// <summary>Takes an order off the book and sends the deletion to every interested handler.</summary>
-        public static void RemoveLevel(string symbol, string orderId)
-        {
-            var update = new PriceUpdateL2(symbol);
-            lock (_lock)
-            {
-                List<Order> book;
-                Order order = Books.TryGetValue(symbol, out book) ? book.FirstOrDefault(o => o.Item.OrderId == orderId) : null;
-                if (order == null) return;
-                book.Remove(order);
-                (order.IsBid ? update.Bids : update.Asks).Add(new PriceDepthItemUpdate { Action = PriceDepthItemUpdateAction.Delete, Item = order.Item });
-            }
-            Send(update, "{0} {1} removed", symbol, orderId);
         }
 
         private static void Send(PriceUpdateL2 update, string format, params object[] args)

@@ -25,7 +25,7 @@ namespace L2.CommonControls.Tests
             return order;
         }
 
-        /// <summary>Connects the order to a shown report, places it and waits for the report to leave Sent.</summary>
+        /// <summary>Connects the order to a shown report, places it and waits until the report has shown the server's answer.</summary>
         private static Form PlaceAndWait(OrderReportControl report, L2Order_Fix order)
         {
             var form = new Form();
@@ -33,13 +33,11 @@ namespace L2.CommonControls.Tests
             form.Show();
             report.ConnectOrder(order);
             report.SectionControl.ExpandState = SectionControl.State.Expanded;
+            // Subscribed after the report, so once it has run the report's updates are queued.
+            var answered = new System.Threading.ManualResetEventSlim();
+            order.BaseOrderUpdateEvent += o => answered.Set();
             order.PlaceOrderWithOptionalOrderId(null);
-            var clock = Stopwatch.StartNew();
-            while (order.GetStatusFromOrder() == EOrderState.Sent || report.OrderState != order.GetStatusFromOrder())
-            {
-                Assert.True(clock.ElapsedMilliseconds < 5000, "no answer from the order server");
-                Application.DoEvents();
-            }
+            Assert.True(answered.Wait(5000), "no answer from the order server");
             Application.DoEvents();
             return form;
         }
