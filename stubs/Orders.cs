@@ -94,8 +94,13 @@ namespace L2.Business.OrderManager.Orders
     }
 
     /// <summary>Several orders placed together (one per account); each reports on its own.</summary>
-    public class MultipleOrder : L2Order_Fix
+    public class MultipleOrder : L2Order_Fix, IOrder
     {
+        public string Symbol
+        {
+            get { return Instrument == null ? null : Instrument.Symbol; }
+        }
+
         public MultipleOrder(IEnumerable<L2Order_Fix> orders) : base(orders.First().Instrument)
         {
             Orders = orders.ToList();
