@@ -77,6 +77,8 @@ namespace L2.Business
     public interface IUserManager
     {
         bool IsBetInputUser { get; }
+        bool IsDordalixUser { get; }
+        bool IGUser { get; }
     }
 
     /// <summary>The logged-in user, from the stand-in data.</summary>
@@ -92,6 +94,29 @@ namespace L2.Business
         public bool IsBetInputUser
         {
             get { return StandInData.UserAttribute("betInputUser") == "true"; }
+        }
+
+        public bool IsDordalixUser
+        {
+            get { return StandInData.UserAttribute("dordalixUser") == "true"; }
+        }
+
+        /// <summary>The user works for the firm (an internal user).</summary>
+        public bool IGUser
+        {
+            get { return StandInData.UserAttribute("igUser") == "true"; }
+        }
+
+        /// <summary>The user may not force a new position open beside an opposite one.</summary>
+        public static bool HasNoForceOpen
+        {
+            get { return StandInData.UserAttribute("noForceOpen") == "true"; }
+        }
+
+        /// <summary>The user's equity orders go through smart order routing.</summary>
+        public static bool IsSORUser
+        {
+            get { return StandInData.UserAttribute("sorUser") == "true"; }
         }
     }
 }

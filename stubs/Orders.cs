@@ -16,7 +16,9 @@ using L2.Business;
 using L2.Business.AccountManagement;
 using L2.Business.OrderManager;
 using L2.Business.OrderManager.Orders;
+using L2.Business.Pricing.L1;
 using L2.Business.TradeBook.DataModel;
+using L2.GeneralFunctionLibrary;
 using L2.GeneralFunctionLibrary.Delegates;
 using L2.GeneralFunctionLibrary.EnumTypes;
 using L2.GeneralFunctionLibrary.Fix;
@@ -142,6 +144,17 @@ namespace L2.Business.OrderManager
     public interface IOrderType_StopPrice
     {
         double StopPrice { get; set; }
+    }
+
+    /// <summary>What an order's size counts.</summary>
+    public enum SizeUnitType
+    {
+        InvalidValue,
+        Points,
+        AmountPerPointAbbreviated,
+        AmountPerPoint,
+        Contracts,
+        Shares
     }
 
     /// <summary>How an order is dealt; ID is the identifier the order server knows it by.</summary>
@@ -330,10 +343,45 @@ namespace L2.Business.TradeBook
 
 namespace L2.Business
 {
-    /// <summary>The side of an order.</summary>
-    public class OrderSide
+    /// <summary>What a ticket does with its order: place a new one, amend or delete a working one, or only show it.</summary>
+    public enum EActionModes
     {
-        public TradeDirection Direction { get; set; }
+        None,
+        Unknown,
+        New,
+        Insert,
+        Copy,
+        View,
+        Amend,
+        AmendWave,
+        Withdraw,
+        Draft,
+        Cancel,
+        Delete
+    }
+
+    public interface IOrderSide
+    {
+        TradeDirection Direction { get; }
+    }
+
+    /// <summary>The side of an order; a change is reported to the order it belongs to.</summary>
+    public class OrderSide : IOrderSide
+    {
+        private TradeDirection _direction;
+
+        internal Action Changed;
+
+        public TradeDirection Direction
+        {
+            get { return _direction; }
+            set
+            {
+                if (_direction == value) return;
+                _direction = value;
+                if (Changed != null) Changed();
+            }
+        }
     }
 
     /// <summary>One order as sent to or reported by the order server.</summary>
@@ -450,20 +498,110 @@ namespace L2.Business
     }
 
     /// <summary>A new order, or an amend of a working order (IsAmend), as the tickets fill it in.</summary>
-    public class L2Order_Fix : L2Order, IL2Order
+    public class L2Order_Fix : L2Order, IL2Order, IValidatable
     {
         private string _workingOrderId;
+        private OrderType _type;
+        private decimal _quantity;
+        private IAllocationIdentifier _accountProfile;
+        private bool _wasValid;
+        private PriceHandlerL1 _priceHandler;
+        private IPriceUpdateL1 _lastPrice;
+        private SingleParamDelegate<IPriceUpdateL1> _marketPriceUpdate;
 
         public L2Order_Fix(InstrumentDefinitionClass instrument)
         {
             Instrument = instrument;
-            Side = new OrderSide();
+            Side = new OrderSide { Changed = OnOrderChanged };
+            ActionMode = EActionModes.New;
+            ParentQuantity = decimal.MinValue;
         }
 
-        public OrderType Type { get; set; }
+        /// <summary>Raised after a field of the order changes.</summary>
+        public event SingleParamDelegate<L2Order> OrderChangedEvent;
+        /// <summary>Raised when a change makes the order valid or invalid.</summary>
+        public event TwoParamsDelegate<IValidatable, bool> ValidationChanged;
+        public event SingleParamDelegate<IAllocationIdentifier> AccountProfileChanged;
+
+        /// <summary>The instrument's quotes while anyone listens: the first listener subscribes to the price feed.</summary>
+        public event SingleParamDelegate<IPriceUpdateL1> MarketPriceUpdate
+        {
+            add
+            {
+                _marketPriceUpdate += value;
+                if (_priceHandler != null || Instrument == null) return;
+                _priceHandler = new PriceHandlerL1(prices =>
+                {
+                    foreach (IPriceUpdateL1 price in prices)
+                    {
+                        _lastPrice = price;
+                        if (_marketPriceUpdate != null) _marketPriceUpdate(price);
+                    }
+                });
+                _priceHandler.AddInterest(Instrument.Symbol, null);
+            }
+            remove
+            {
+                _marketPriceUpdate -= value;
+                if (_marketPriceUpdate != null || _priceHandler == null) return;
+                _priceHandler.Dispose();
+                _priceHandler = null;
+            }
+        }
+
+        public EActionModes ActionMode { get; set; }
+        public SizeUnitType SizeUnitType { get; set; }
+
+        /// <summary>The whole size of a wave order (decimal.MinValue when there is none).</summary>
+        public decimal ParentQuantity { get; set; }
+
+        /// <summary>A child of a wave order.</summary>
+        public bool WaveChild
+        {
+            get { return false; }
+        }
+
+        /// <summary>The mid of the last quote the order received, or NaN.</summary>
+        public double MidPrice
+        {
+            get { return _lastPrice == null || _lastPrice.L1 == null ? double.NaN : _lastPrice.L1.MidPrice; }
+        }
+
+        public OrderType Type
+        {
+            get { return _type; }
+            set { _type = value; OnOrderChanged(); }
+        }
+
         public OrderSide Side { get; private set; }
-        public decimal Quantity { get; set; }
-        public IAllocationIdentifier AccountProfile { get; set; }
+
+        public decimal Quantity
+        {
+            get { return _quantity; }
+            set { _quantity = value; OnOrderChanged(); }
+        }
+
+        public IAllocationIdentifier AccountProfile
+        {
+            get { return _accountProfile; }
+            set
+            {
+                if (_accountProfile == value) return;
+                _accountProfile = value;
+                if (AccountProfileChanged != null) AccountProfileChanged(value);
+                OnOrderChanged();
+            }
+        }
+
+        /// <summary>Tells the listeners that a field changed, and whether the order became valid or invalid.</summary>
+        public void OnOrderChanged()
+        {
+            if (OrderChangedEvent != null) OrderChangedEvent(this);
+            bool valid = IsValid;
+            if (valid == _wasValid) return;
+            _wasValid = valid;
+            if (ValidationChanged != null) ValidationChanged(this, valid);
+        }
 
         /// <summary>An amend of the working order it was made from.</summary>
         public bool IsAmend
@@ -476,13 +614,16 @@ namespace L2.Business
             get
             {
                 return Instrument != null && Type != null && AccountProfile != null && Quantity > 0
-                       && (Side.Direction == TradeDirection.Buy || Side.Direction == TradeDirection.Sell);
+                       && (Side.Direction == TradeDirection.Buy || Side.Direction == TradeDirection.Sell)
+                       && !(Type is IOrderType_LimitPrice && double.IsNaN(((IOrderType_LimitPrice)Type).LimitPrice))
+                       && !(Type is IOrderType_StopPrice && double.IsNaN(((IOrderType_StopPrice)Type).StopPrice));
             }
         }
 
         internal void LoadWorkingOrder(BaseOrder workingOrder)
         {
             _workingOrderId = workingOrder.OrderId;
+            ActionMode = EActionModes.Amend;
             Side.Direction = workingOrder.Side.Direction;
             Quantity = workingOrder.Quantity;
             Type = OrderType.Create(workingOrder.OrderTypeId, Instrument, workingOrder.Price);
@@ -539,7 +680,7 @@ namespace L2.Business
     }
 
     /// <summary>An order booked for a client's account (bet input).</summary>
-    public class L2Order_BetInput : L2Order_Fix
+    public class L2Order_BetInput : L2Order_OTC
     {
         public L2Order_BetInput(InstrumentDefinitionClass instrument) : base(instrument)
         {

@@ -371,7 +371,7 @@ namespace L2.CommonControls.DealTicket
                 {
                     // Bet-input users get a confirmable warning instead of a hard error for an
                     // out-of-range price.
-                    if (_userManager.BetInputUser)
+                    if (_userManager.IsBetInputUser)
                     {
                         RangeError = new SoftStopLimitRangeError("Warning: Price/Direction Combination Incorrect. Do you wish to continue?");
                     }
