@@ -203,6 +203,13 @@ namespace L2.Business
     public class InstrumentDefinitionOTC : InstrumentDefinitionClass
     {
         public decimal ScaleFactor { get; set; }
+        /// <summary>The kind of market, e.g. SHARES, INDICES or EQUITY_OPTION.</summary>
+        public string InstrumentType { get; set; }
+
+        public bool IsShare
+        {
+            get { return InstrumentType == "SHARES"; }
+        }
     }
 
     /// <summary>An exchange instrument dealt directly on its order book or quotes.</summary>
@@ -321,6 +328,7 @@ namespace L2.Business
                 instrument.IsEnabledForRSP = StandInData.Attribute(element, "rsp") == "true";
                 instrument.IsOrderBook = StandInData.Attribute(element, "book") == "order";
                 instrument.IsQuoteBook = StandInData.Attribute(element, "book") == "quote";
+                if (instrument is InstrumentDefinitionOTC) ((InstrumentDefinitionOTC)instrument).InstrumentType = StandInData.Attribute(element, "instrumentType");
                 instrument.TickMatrix = new TickMatrix();
                 foreach (XElement tick in element.Elements("Tick"))
                     instrument.TickMatrix.AddBand(Number(tick, "from"), Number(tick, "size"));

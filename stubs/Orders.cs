@@ -171,6 +171,12 @@ namespace L2.Business.OrderManager
         public string ID { get; private set; }
         public string Name { get; private set; }
 
+        /// <summary>The type's name as the exchange shows it.</summary>
+        public string DisplayNameForExchange
+        {
+            get { return Name; }
+        }
+
         /// <summary>The order type of that identifier, or null.</summary>
         public static OrderType Create(string id, InstrumentDefinitionClass instrument, double price)
         {
@@ -559,6 +565,13 @@ namespace L2.Business
         public bool WaveChild
         {
             get { return false; }
+        }
+
+        /// <summary>The last quote the order received (or was given), or null.</summary>
+        public IPriceUpdateL1 MarketPrices
+        {
+            get { return _lastPrice; }
+            set { _lastPrice = value; }
         }
 
         /// <summary>The mid of the last quote the order received, or NaN.</summary>

@@ -1,5 +1,6 @@
 // Stand-in for L2.Messaging.RemoteLogging, whose server can't be had: it records what is sent
 // to it and prints one line for each message.
+using System;
 using System.Collections.Generic;
 using L2.StandIn;
 
@@ -25,6 +26,12 @@ namespace L2.Messaging.RemoteLogging
         {
             lock (_received) _received.Add(category + ": " + user + ": " + message);
             StandInData.Print("RemoteLogger", "{0} from {1}: {2}", category, user, message);
+        }
+
+        public void Log(string user, string message, MessageType type, Type source, Exception exception)
+        {
+            lock (_received) _received.Add(type + ": " + user + ": " + message);
+            StandInData.Print("RemoteLogger", "{0} from {1} ({2}): {3}", type, user, source == null ? null : source.Name, message);
         }
     }
 }
