@@ -76,6 +76,12 @@ namespace L2.Business
             get { return StandInData.UserAttribute("igUser") == "true"; }
         }
 
+        /// <summary>The user's account, as the servers know the user.</summary>
+        public string Account
+        {
+            get { return StandInData.UserAttribute("account"); }
+        }
+
         public AccountDefinition MasterAccount
         {
             get { return new AccountDefinition(StandInData.UserAttribute("account"), null); }
