@@ -159,6 +159,11 @@ namespace L2.GeneralFunctionLibrary.Logger
             Console.Error.WriteLine("{0}: {1}", level, message);
         }
 
+        public static void Log(LogLevel level, string message, Exception exception)
+        {
+            Log(level, message + exception.Message);
+        }
+
         public static void LogError(string message)
         {
             Log(LogLevel.Error, message);

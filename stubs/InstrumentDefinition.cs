@@ -173,6 +173,22 @@ namespace L2.Business
             get { return (SiteTypes ?? string.Empty).Contains(AccountSiteType.SiteTypePhysicalAbr); }
         }
 
+        /// <summary>What a deal's size counts: an amount per point (OTC), contracts (futures) or shares.</summary>
+        public L2.Business.OrderManager.SizeUnitType SizeUnitType
+        {
+            get
+            {
+                return this is InstrumentDefinitionOTC ? L2.Business.OrderManager.SizeUnitType.AmountPerPoint
+                       : this is InstrumentDefinitionFuture ? L2.Business.OrderManager.SizeUnitType.Contracts
+                       : L2.Business.OrderManager.SizeUnitType.Shares;
+            }
+        }
+
+        public InstrumentIdentifier Identifier
+        {
+            get { return new InstrumentIdentifier(Type); }
+        }
+
         /// <summary>The decimal places of the tick size at that price.</summary>
         public int DecimalPlaces(double price)
         {
@@ -198,6 +214,17 @@ namespace L2.Business
         {
             return Symbol;
         }
+    }
+
+    /// <summary>How an instrument is identified: the kind of definition it belongs to.</summary>
+    public class InstrumentIdentifier
+    {
+        public InstrumentIdentifier(InstrumentDefinitionType type)
+        {
+            Type = type;
+        }
+
+        public InstrumentDefinitionType Type { get; private set; }
     }
 
     public class InstrumentDefinitionOTC : InstrumentDefinitionClass
@@ -260,6 +287,14 @@ namespace L2.Business
         {
             InstrumentDefinitionClass instrument;
             return symbol != null && Instruments.TryGetValue(symbol, out instrument) ? instrument : null;
+        }
+
+        /// <summary>The first instrument of that kind whose symbol, ISIN or routing group is the key.</summary>
+        public bool GetInstrument(string key, InstrumentDefinitionType type, out InstrumentDefinitionClass instrument)
+        {
+            instrument = Instruments.Values.OrderBy(i => i.Symbol)
+                .FirstOrDefault(i => i.Type == type && key != null && (i.Symbol == key || i.Isin == key || i.SOR_Value == key));
+            return instrument != null;
         }
 
         /// <summary>The instruments whose symbol starts with the text, or whose name contains it.</summary>

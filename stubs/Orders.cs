@@ -712,6 +712,12 @@ namespace L2.Business
     public class Currency
     {
         public string IsoCode { get; set; }
+
+        /// <summary>What is shown before an amount: the currency's sign, or its code and a space.</summary>
+        public string Prefix
+        {
+            get { return IsoCode == "GBP" ? "\u00a3" : IsoCode == "USD" ? "$" : IsoCode == "EUR" ? "\u20ac" : IsoCode + " "; }
+        }
     }
 }
 

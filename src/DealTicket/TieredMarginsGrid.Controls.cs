@@ -72,15 +72,15 @@ namespace L2.CommonControls.DealTicket
                 string volumeTypeDisplayText;
                 switch (instrument.SizeUnitType)
                 {
-                    case L2.Business.OrderManager.SizeUnitType.BasicAmount:
+                    case L2.Business.OrderManager.SizeUnitType.Points:
                         volumeTypeDisplayText = translator.GetWord("Size");
                         break;
 
-                    case L2.Business.OrderManager.SizeUnitType.AmountPerPoint:
+                    case L2.Business.OrderManager.SizeUnitType.AmountPerPointAbbreviated:
                         volumeTypeDisplayText = translator.GetWord("Size_amt_pt");
                         break;
 
-                    case L2.Business.OrderManager.SizeUnitType.EUA:
+                    case L2.Business.OrderManager.SizeUnitType.AmountPerPoint:
                         volumeTypeDisplayText = translator.GetWord("AmountPerPointAbbrev");
                         break;
 
