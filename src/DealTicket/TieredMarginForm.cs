@@ -66,7 +66,6 @@ namespace L2.CommonControls.DealTicket
             this.tieredGrid.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.tieredGrid.BackColor = System.Drawing.Color.Black;
             this.tieredGrid.CausesValidation = false;
-            this.tieredGrid.Dock = System.Windows.Forms.DockStyle.Top;
             this.tieredGrid.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.tieredGrid.Location = new System.Drawing.Point(0, 0);
             this.tieredGrid.Margin = new System.Windows.Forms.Padding(0);
