@@ -216,17 +216,6 @@ namespace L2.Business
         }
     }
 
-    /// <summary>How an instrument is identified: the kind of definition it belongs to.</summary>
-    public class InstrumentIdentifier
-    {
-        public InstrumentIdentifier(InstrumentDefinitionType type)
-        {
-            Type = type;
-        }
-
-        public InstrumentDefinitionType Type { get; private set; }
-    }
-
     public class InstrumentDefinitionOTC : InstrumentDefinitionClass
     {
         public decimal ScaleFactor { get; set; }

@@ -3,7 +3,8 @@
 // had. The service works out a share deal's charges on the stand-in data: the commission of the
 // account (its "commission" attribute) and, on a buy, the stamp duty of the instrument (its
 // "stampDuty" attribute, a percentage of the consideration). It answers on its own thread and
-// prints one line per request and answer.
+// prints one line per request and answer. Also the instrument identifier (L2.Business) by which
+// the charges grid looks up a share's other listing.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -14,6 +15,20 @@ using IG.L2.FrontEnd.DealingRest.Exceptions;
 using IG.L2.FrontEnd.DealingRest.Requests;
 using IG.L2.FrontEnd.DealingRest.Responses;
 using L2.StandIn;
+
+namespace L2.Business
+{
+    /// <summary>How an instrument is identified: the kind of definition it belongs to.</summary>
+    public class InstrumentIdentifier
+    {
+        public InstrumentIdentifier(InstrumentDefinitionType type)
+        {
+            Type = type;
+        }
+
+        public InstrumentDefinitionType Type { get; private set; }
+    }
+}
 
 namespace IG.L2.FrontEnd.DealingRest.Factory
 {
