@@ -121,6 +121,13 @@ namespace L2.Business.Rest.Session
             get { return _instance; }
         }
 
+        private static readonly SessionState _sessionState = new SessionState();
+
+        public static SessionState SessionState
+        {
+            get { return _sessionState; }
+        }
+
         public bool IsMifid2Compliant
         {
             get { return StandInData.UserAttribute("mifid2Compliant") == "true"; }

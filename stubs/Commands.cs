@@ -79,6 +79,9 @@ namespace L2.Business
         bool IsBetInputUser { get; }
         bool IsDordalixUser { get; }
         bool IGUser { get; }
+        /// <summary>The account the user logged in with.</summary>
+        string AccountStatic { get; }
+        string L2UserName { get; }
     }
 
     /// <summary>The logged-in user, from the stand-in data.</summary>
@@ -105,6 +108,16 @@ namespace L2.Business
         public bool IGUser
         {
             get { return StandInData.UserAttribute("igUser") == "true"; }
+        }
+
+        public string AccountStatic
+        {
+            get { return StandInData.UserAttribute("account"); }
+        }
+
+        public string L2UserName
+        {
+            get { return StandInData.UserAttribute("name"); }
         }
 
         /// <summary>The user may not force a new position open beside an opposite one.</summary>

@@ -1,0 +1,78 @@
+// Stand-in for the account-details service of L2.Business (AccountRequester, AccountDetails) and
+// for the session's current account (MainSessionView.SessionState), whose servers can't be had:
+// an account's details are found among the user's accounts in the stand-in data, and the
+// requester prints one line per request and answer.
+using System.Linq;
+using L2.Business.AccountManagement;
+using L2.StandIn;
+
+namespace L2.Business.AccountManagement
+{
+    /// <summary>What the account-details service knows of an account.</summary>
+    public class AccountDetails
+    {
+        public AccountDetails(string account)
+        {
+            Account = account;
+        }
+
+        public string Account { get; private set; }
+    }
+}
+
+namespace L2.Business.BetInputAccountService
+{
+    public delegate void AccountRequesterResultDelegate(AccountDetails account);
+
+    public delegate void AccountRequesterFailedResultDelegate(string account);
+
+    /// <summary>Looks up an account's details: the user's own accounts are known, any other is not found.</summary>
+    public class AccountRequester
+    {
+        private static readonly AccountRequester _instance = new AccountRequester();
+
+        public static AccountRequester Instance
+        {
+            get { return _instance; }
+        }
+
+        public void GetDetailsForAccount(string account, AccountRequesterResultDelegate found, AccountRequesterFailedResultDelegate notFound)
+        {
+            AccountManager accounts = AccountManager.Instance;
+            bool known = account != null && (account == accounts.MasterAccount.Account || accounts.SubAccounts.Any(a => a.Account == account));
+            StandInData.Print("Accounts", "details of {0}: {1}", account, known ? "found" : "not found");
+            if (known)
+            {
+                found(new AccountDetails(account));
+            }
+            else
+            {
+                notFound(account);
+            }
+        }
+    }
+}
+
+namespace L2.Business.Rest.Session
+{
+    /// <summary>The account the user is logged in with.</summary>
+    public class CurrentAccount
+    {
+        /// <summary>The account's positions always carry a guaranteed (limited-risk) stop.</summary>
+        public bool LimitedRisk
+        {
+            get { return StandInData.UserAttribute("limitedRisk") == "true"; }
+        }
+    }
+
+    /// <summary>The state of the user's session.</summary>
+    public class SessionState
+    {
+        private readonly CurrentAccount _currentAccount = new CurrentAccount();
+
+        public CurrentAccount CurrentAccount
+        {
+            get { return _currentAccount; }
+        }
+    }
+}
