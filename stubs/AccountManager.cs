@@ -54,6 +54,9 @@ namespace L2.Business
         /// <summary>The abbreviated site type (AccountSiteType).</summary>
         public string SiteType { get; private set; }
 
+        /// <summary>The user deals on the account under a power of attorney (the data's poa="true").</summary>
+        public bool IsPOA { get; set; }
+
         public override string ToString()
         {
             return Account;
@@ -81,6 +84,11 @@ namespace L2.Business
             get { return new AccountDefinition(StandInData.UserAttribute("account"), null); }
         }
 
+        public bool HasSubAccounts
+        {
+            get { return SubAccounts.Count > 0; }
+        }
+
         public bool HasCFDSubAccounts
         {
             get { return SubAccounts.Any(a => a.SiteType == AccountSiteType.SiteTypeCfdAbr); }
@@ -97,7 +105,7 @@ namespace L2.Business
             {
                 XElement accounts = StandInData.Document.Root.Element("Accounts");
                 if (accounts == null) return new List<AccountDefinition>();
-                return accounts.Elements("Account").Select(a => new AccountDefinition(StandInData.Attribute(a, "id"), StandInData.Attribute(a, "siteType"))).ToList();
+                return accounts.Elements("Account").Select(a => new AccountDefinition(StandInData.Attribute(a, "id"), StandInData.Attribute(a, "siteType")) { IsPOA = StandInData.Attribute(a, "poa") == "true" }).ToList();
             }
         }
     }
@@ -118,6 +126,12 @@ namespace L2.Business.Rest.Session
         public bool IsMifid2Compliant
         {
             get { return StandInData.UserAttribute("mifid2Compliant") == "true"; }
+        }
+
+        /// <summary>Why a user who is not MiFID II compliant may not deal.</summary>
+        public static string MifidIIErrorMessage
+        {
+            get { return "Dealing is unavailable until your MiFID II details are complete. Please contact us."; }
         }
     }
 }

@@ -237,7 +237,8 @@ namespace L2.GeneralFunctionLibrary.EnumTypes
         NotSet,
         Buy,
         Sell,
-        CloseTotalPosition
+        CloseTotalPosition,
+        Unknown
     }
 
     public enum TickDirection
@@ -289,6 +290,19 @@ namespace L2.GeneralFunctionLibrary.Extension
         public static bool IsMinValue(this decimal value)
         {
             return value == decimal.MinValue;
+        }
+
+        public static double ToDouble(this decimal value)
+        {
+            return Convert.ToDouble(value);
+        }
+
+        /// <summary>The enum value's Description attribute, or its name.</summary>
+        public static string GetEnumDescription(this Enum value)
+        {
+            var field = value.GetType().GetField(value.ToString());
+            var description = field == null ? null : (System.ComponentModel.DescriptionAttribute)Attribute.GetCustomAttribute(field, typeof(System.ComponentModel.DescriptionAttribute));
+            return description == null ? value.ToString() : description.Description;
         }
     }
 }

@@ -61,6 +61,8 @@ namespace L2.Business.InstrumentDefinition
     {
         public string ExchangeID { get; set; }
         public string Name { get; set; }
+        /// <summary>The smallest part of a unit that can be dealt (1: whole units).</summary>
+        public double FractionalSize { get; set; } = 1;
 
         public override string ToString()
         {
@@ -125,6 +127,11 @@ namespace L2.Business
         public string Symbol { get; set; }
         public string SymbolSfx { get; set; }
         public string Name { get; set; }
+
+        public string DisplaySymbol
+        {
+            get { return Symbol; }
+        }
     }
 
     public class InstrumentDefinitionClass : InstrumentDefinitionFields

@@ -170,6 +170,7 @@ namespace L2.Business.OrderManager
         public InstrumentDefinitionClass Instrument { get; private set; }
         public string ID { get; private set; }
         public string Name { get; private set; }
+        public TimeInForce TimeInForce { get; set; }
 
         /// <summary>The order type of that identifier, or null.</summary>
         public static OrderType Create(string id, InstrumentDefinitionClass instrument, double price)
@@ -197,6 +198,9 @@ namespace L2.Business.OrderManager
         public OrderType_AtQuote(InstrumentDefinitionClass instrument) : base(instrument, Type, "At Quote")
         {
         }
+
+        /// <summary>The price the user saw when dealing (NaN when none).</summary>
+        public double OptionalPrice { get; set; } = double.NaN;
     }
 
     /// <summary>An exchange limit order.</summary>
@@ -357,7 +361,11 @@ namespace L2.Business
         Withdraw,
         Draft,
         Cancel,
-        Delete
+        Delete,
+        Normal,
+        Parent,
+        Wave,
+        IfOCO
     }
 
     public interface IOrderSide
@@ -552,6 +560,32 @@ namespace L2.Business
         public EActionModes ActionMode { get; set; }
         public SizeUnitType SizeUnitType { get; set; }
 
+        /// <summary>Stop and limit distances from the price (NaN when none).</summary>
+        public double StopDistance { get; set; } = double.NaN;
+        public double LimitDistance { get; set; } = double.NaN;
+        /// <summary>The account of a profile's allocation the order is dealt on, if any.</summary>
+        public IAllocationIdentifier SubAccountProfile { get; set; }
+        public bool? ForceOpen { get; set; }
+        /// <summary>Who decided the deal under a power of attorney (null: the client).</summary>
+        public string POA { get; set; }
+        public BaseOrder ParentOrder { get; set; }
+
+        public string Currency
+        {
+            get { return Instrument == null ? null : Instrument.Currency; }
+        }
+
+        public string Period
+        {
+            get { return Instrument == null ? null : Instrument.Period; }
+        }
+
+        /// <summary>The abbreviated site type of the account dealt on.</summary>
+        public string AccountSiteType
+        {
+            get { return AccountProfile is AccountDefinition ? ((AccountDefinition)AccountProfile).SiteType : null; }
+        }
+
         /// <summary>The whole size of a wave order (decimal.MinValue when there is none).</summary>
         public decimal ParentQuantity { get; set; }
 
@@ -677,6 +711,16 @@ namespace L2.Business
         public L2Order_OTC(InstrumentDefinitionClass instrument) : base(instrument)
         {
         }
+
+        /// <summary>Stops and limits are given as levels (AbsStopDistance, AbsLimitDistance), not distances.</summary>
+        public bool AbsoluteStopLimit { get; set; }
+        public double AbsStopDistance { get; set; }
+        public double AbsLimitDistance { get; set; }
+        public bool TrailingStop { get; set; }
+        public double TrailingStep { get; set; } = double.NaN;
+        /// <summary>A guaranteed (controlled-risk) stop, and whether its settings are overridden.</summary>
+        public bool ControlledRisk { get; set; }
+        public bool CRSOverride { get; set; }
     }
 
     /// <summary>An order booked for a client's account (bet input).</summary>
@@ -686,11 +730,9 @@ namespace L2.Business
         {
         }
 
-        /// <summary>The abbreviated site type of the account dealt on.</summary>
-        public string AccountSiteType
-        {
-            get { return AccountProfile is AccountDefinition ? ((AccountDefinition)AccountProfile).SiteType : null; }
-        }
+        public double KnockoutLevel { get; set; } = double.NaN;
+        /// <summary>The knockout's distance from the price, as shown in place of the price.</summary>
+        public string KnockoutPriceDiff { get; set; }
     }
 
     /// <summary>Currencies by ISO code.</summary>
@@ -712,6 +754,12 @@ namespace L2.Business
     public class Currency
     {
         public string IsoCode { get; set; }
+
+        /// <summary>The currency's sign (the ISO code when it has none).</summary>
+        public string Prefix
+        {
+            get { return IsoCode == "GBP" ? "£" : IsoCode == "USD" ? "$" : IsoCode == "EUR" ? "€" : IsoCode; }
+        }
     }
 }
 

@@ -86,7 +86,7 @@ namespace L2.CommonControls.DealTicket
         private CanProceedWorkerQueue _canProceedWorkerQueue;
         private EnableControlWorkerQueue _enableControlQueue;
         private List<Control> _validatableControls = new List<Control>();
-        private TradeDirection _side = TradeDirection.Undefined;
+        private TradeDirection _side = TradeDirection.NotSet;
         private readonly MainSessionView _mainSession;
         private readonly ToolTip _mifidIIToolTip;
         private IContainer components = null;
@@ -280,7 +280,7 @@ namespace L2.CommonControls.DealTicket
                                            Resources.InstRedButton,
                                            Resources.InstRedButton);
                     break;
-                // Unknown is drawn red like Sell; any other side, such as Undefined, leaves the
+                // Unknown is drawn red like Sell; any other side, such as NotSet, leaves the
                 // current images.
                 case TradeDirection.Unknown:
                     SetProceedButtonStates(Resources.InstRedButton,
@@ -489,7 +489,7 @@ namespace L2.CommonControls.DealTicket
             if (!_mainSession.IsMifid2Compliant && _l2OrderFix != null && !InstrumetHelperCls.IsTest(_l2OrderFix.Instrument))
             {
                 _mifidIIToolTip.Active = true;
-                _mifidIIToolTip.Show(MainSessionView.MifidIIErrorMessage, this, PointToClient(Point.Empty));
+                _mifidIIToolTip.Show(MainSessionView.MifidIIErrorMessage, this, Point.Empty);
             }
         }
 

@@ -14,23 +14,13 @@ namespace L2.CommonControls.DealTicket
     using L2.Business;
     using L2.Business.AccountManagement;
     using L2.Business.OrderManager;
-    using L2.Business.SystemManagement;
-    using L2.CommonControls.DealTicket.Controls;
     using L2.CommonControls.DealTicket.Interfaces;
-    using L2.CommonControls.Logger;
     using L2.CommonControls.MiniPositions;
-    using L2.CommonControls.SymbolManagement;
-    using L2.CommonControls.SystemManagement;
     using L2.GeneralFunctionLibrary;
     using L2.GeneralFunctionLibrary.Delegates;
-    using L2.GeneralFunctionLibrary.DynamicSerializers;
     using L2.GeneralFunctionLibrary.EnumTypes;
     using L2.GeneralFunctionLibrary.Extension;
-    using L2.GeneralFunctionLibrary.LSCOrder;
     using L2.GeneralFunctionLibrary.Logger;
-    using L2.GeneralFunctionLibrary.RESTClient;
-    using L2.GeneralFunctionLibrary.RESTClient.Controllers;
-    using L2.GeneralFunctionLibrary.Configuration;
     using L2.GeneralFunctionLibrary.Translator;
 
     using Logger = L2.GeneralFunctionLibrary.Logger.Logger;
@@ -1071,7 +1061,7 @@ namespace L2.CommonControls.DealTicket
                 var instrument = _order.Instrument as InstrumentDefinitionOTC;
                 // The text has the form "<direction symbol><quantity> ", and the unit is then
                 // appended directly after the trailing space.
-                var sizeDirection = string.Format("{0}{1} ", _order.Side.Direction == TradeDirection.Buy ? TradeDirectionSymbol.BID.GetEnumDescription() : TradeDirectionSymbol.ASK.GetEnumDescription(), _order.Quantity);
+                var sizeDirection = string.Format("{0}{1} ", _order.Side.Direction == TradeDirection.Buy ? TradeDirectionSymbol.Buy.GetEnumDescription() : TradeDirectionSymbol.Sell.GetEnumDescription(), _order.Quantity);
 
                 if (instrument != null && instrument.IsBetting && instrument.IsCFD)
                 {
@@ -1084,10 +1074,10 @@ namespace L2.CommonControls.DealTicket
                 else
                 {
                     // This branch is also reached when the instrument is not OTC, in which case
-                    // Resolve receives null. Any unit other than Contract is labelled as shares.
+                    // Resolve receives null. Any unit other than Contracts is labelled as shares.
                     var resolver = new SizeUnitTypeResolver();
                     var unitType = resolver.Resolve(instrument);
-                    var size = unitType == SizeUnitType.Contract ? _translator.GetWord("Contracts") : _translator.GetWord("Shares");
+                    var size = unitType == SizeUnitType.Contracts ? _translator.GetWord("Contracts") : _translator.GetWord("Shares");
                     sizeDirection = string.Format("{0}{1}", sizeDirection, size);
                 }
 
@@ -1104,14 +1094,14 @@ namespace L2.CommonControls.DealTicket
                     // are logged only when debug logging is on and are otherwise swallowed.
                     switch (resolver.Resolve(otc))
                     {
-                        case SizeUnitType.Contract:
+                        case SizeUnitType.Contracts:
                             sizeDirection = string.Format("{0}{1}", sizeDirection, _translator.GetWord("Contracts"));
                             break;
-                        case SizeUnitType.Share:
+                        case SizeUnitType.Shares:
                             sizeDirection = string.Format("{0}{1}", sizeDirection, _translator.GetWord("Shares"));
                             break;
-                        case SizeUnitType.GBPPoints:
-                        case SizeUnitType.USDPoints:
+                        case SizeUnitType.AmountPerPoint:
+                        case SizeUnitType.AmountPerPointAbbreviated:
                             sizeDirection = string.Format("{0}{1}{2}", sizeDirection, currency.Prefix, points);
                             break;
                     }

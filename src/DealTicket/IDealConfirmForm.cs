@@ -2,7 +2,6 @@ using L2.Business;
 using L2.Business.OrderManager;
 using L2.Business.Pricing.L1;
 using L2.GeneralFunctionLibrary.EnumTypes;
-using L2.Interface.BusinessObjects;
 using System.Windows.Forms;
 
 namespace L2.CommonControls.DealTicket

@@ -271,7 +271,7 @@ namespace L2.CommonControls.DealTicket
         public Image Disabled
         {
             get { return Properties.Resources.QPDisabled; }
-            set { m_disabledImage = Properties.Resources.QPDefault; }
+            set { m_disabledImage = Properties.Resources.QPDisabled; }
         }
 
     }

@@ -1,0 +1,152 @@
+// Stand-in for the parts of L2.GeneralFunctionLibrary and L2.Business that the deal ticket's
+// buttons and deal confirmation use, which can't be had: the worker queue (WorkerQueueWrapper),
+// the bool event delegate, the direction symbols, the instrument helper (test instruments), the
+// equity instrument type and the order details the confirmation lists (tranche size, time in
+// force, multiple and working orders, the size unit of an instrument). Test instruments and size
+// units come from the stand-in data (the Instrument attributes test and sizeUnit).
+using System;
+using System.Collections.Concurrent;
+using System.ComponentModel;
+using System.Linq;
+using System.Threading;
+using System.Xml.Linq;
+using L2.StandIn;
+
+namespace L2.GeneralFunctionLibrary
+{
+    /// <summary>
+    /// Hands each queued item, in the order queued, to ProcessItem on its own worker thread. An
+    /// item that ProcessItem reports as not processed, or that throws, is logged and dropped.
+    /// </summary>
+    public abstract class WorkerQueueWrapper<T> : IDisposable
+    {
+        private readonly BlockingCollection<T> _items = new BlockingCollection<T>();
+
+        protected WorkerQueueWrapper()
+        {
+            new Thread(Run) { IsBackground = true, Name = GetType().Name }.Start();
+        }
+
+        public void Enqueue(T item)
+        {
+            if (!_items.IsAddingCompleted) _items.Add(item);
+        }
+
+        protected abstract bool ProcessItem(T item);
+
+        private void Run()
+        {
+            foreach (T item in _items.GetConsumingEnumerable())
+            {
+                try
+                {
+                    if (!ProcessItem(item)) Logger.Logger.LogError(GetType().Name + ": item not processed");
+                }
+                catch (Exception ex)
+                {
+                    Logger.Logger.LogError(GetType().Name + ": item failed", ex);
+                }
+            }
+        }
+
+        /// <summary>Stops taking items; the worker ends once the queued ones are done.</summary>
+        public void Dispose()
+        {
+            _items.CompleteAdding();
+        }
+    }
+}
+
+namespace L2.GeneralFunctionLibrary.Delegates
+{
+    public delegate void BoolEventHandler(object sender, bool value);
+}
+
+namespace L2.GeneralFunctionLibrary.EnumTypes
+{
+    /// <summary>The sign shown before a size: + for a buy, - for a sell.</summary>
+    public enum TradeDirectionSymbol
+    {
+        [Description("+")] Buy,
+        [Description("-")] Sell
+    }
+}
+
+namespace L2.Business.InstrumentDefinition.Core.Misc
+{
+    public static class InstrumetHelperCls
+    {
+        /// <summary>A test instrument (the data's Instrument test="true"), dealt without the MiFID II gate.</summary>
+        public static bool IsTest(L2.Business.InstrumentDefinitionClass instrument)
+        {
+            XElement list = instrument == null ? null : StandInData.Document.Root.Element("Instruments");
+            return list != null && list.Elements("Instrument").Any(e => StandInData.Attribute(e, "symbol") == instrument.Symbol && StandInData.Attribute(e, "test") == "true");
+        }
+    }
+}
+
+namespace L2.Business.OrderManager
+{
+    /// <summary>What an order's size counts for an instrument: the data's Instrument sizeUnit (a SizeUnitType name).</summary>
+    public class SizeUnitTypeResolver
+    {
+        public SizeUnitType Resolve(InstrumentDefinitionOTC instrument)
+        {
+            XElement list = instrument == null ? null : StandInData.Document.Root.Element("Instruments");
+            XElement element = list == null ? null : list.Elements("Instrument").FirstOrDefault(e => StandInData.Attribute(e, "symbol") == instrument.Symbol);
+            SizeUnitType unit;
+            return element != null && Enum.TryParse(StandInData.Attribute(element, "sizeUnit"), out unit) ? unit : SizeUnitType.InvalidValue;
+        }
+    }
+
+    /// <summary>An order type that is dealt in tranches of a set size.</summary>
+    public interface IOrderType_TranchQty
+    {
+        decimal TranchSize { get; }
+    }
+
+    /// <summary>The order type of several orders placed together, all of the group's type.</summary>
+    public class MultipleOrderType : OrderType
+    {
+        public MultipleOrderType(OrderType groupType) : base(groupType.Instrument, groupType.ID, groupType.Name)
+        {
+            GroupType = groupType;
+        }
+
+        public OrderType GroupType { get; private set; }
+    }
+
+    /// <summary>How long an order works.</summary>
+    public abstract class TimeInForce
+    {
+    }
+
+    /// <summary>A time in force that ends at a date and time.</summary>
+    public interface ITimeInForce_Date
+    {
+        DateTime Date { get; }
+    }
+
+    /// <summary>Good till the date (UTC).</summary>
+    public class TimeInForce_Date : TimeInForce, ITimeInForce_Date
+    {
+        public DateTime Date { get; set; }
+    }
+}
+
+namespace L2.Business
+{
+    /// <summary>A share dealt through the firm rather than directly on an exchange's book.</summary>
+    public class InstrumentDefinitionEquity : InstrumentDefinitionClass
+    {
+    }
+
+    /// <summary>A working order of the trade book, as the order screens show it.</summary>
+    public class WorkingOrderDefinition : BaseOrder
+    {
+        public string DisplayOrderType
+        {
+            get { return OrderTypeFriendly; }
+        }
+    }
+}
