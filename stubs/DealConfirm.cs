@@ -87,15 +87,12 @@ namespace L2.Business.InstrumentDefinition.Core.Misc
 
 namespace L2.Business.OrderManager
 {
-    /// <summary>What an order's size counts for an instrument: the data's Instrument sizeUnit (a SizeUnitType name).</summary>
+    /// <summary>What an order's size counts for an instrument.</summary>
     public class SizeUnitTypeResolver
     {
         public SizeUnitType Resolve(InstrumentDefinitionOTC instrument)
         {
-            XElement list = instrument == null ? null : StandInData.Document.Root.Element("Instruments");
-            XElement element = list == null ? null : list.Elements("Instrument").FirstOrDefault(e => StandInData.Attribute(e, "symbol") == instrument.Symbol);
-            SizeUnitType unit;
-            return element != null && Enum.TryParse(StandInData.Attribute(element, "sizeUnit"), out unit) ? unit : SizeUnitType.InvalidValue;
+            return instrument == null ? SizeUnitType.InvalidValue : instrument.SizeUnitType;
         }
     }
 
