@@ -111,7 +111,7 @@ namespace L2.CommonControls
         }
 
         [Browsable(false)]
-        public bool IsValid
+        public virtual bool IsValid
         {
             get { return AlwaysValid || ValidOverride || !(_rangeError is RangeErrorDefault); }
         }
@@ -119,6 +119,16 @@ namespace L2.CommonControls
         #endregion
 
         #region Range Checking
+
+        /// <summary>Tells the listeners the current validity, for a check a derived class has rerun.</summary>
+        protected void FireValidationChanged()
+        {
+            var handler = ValidationChanged;
+            if (handler != null)
+            {
+                handler(this, IsValid);
+            }
+        }
 
         /// <summary>
         /// A value outside the limits, a zero (ZeroIsError) or an empty field (EmptyIsError) is a

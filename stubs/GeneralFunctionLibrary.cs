@@ -130,7 +130,9 @@ namespace L2.GeneralFunctionLibrary.Logger
         Diagnostic,
         Information,
         Error,
-        Critical
+        Critical,
+        DiagnosticsOnly,
+        ProgramError
     }
 
     /// <summary>A logger for one part of the program.</summary>

@@ -11,6 +11,7 @@ using L2.Business.InstrumentDefinition;
 using L2.Business.InstrumentDefinition.InstrumentTypes;
 using L2.Business.AccountManagement;
 using L2.Business.Instruments;
+using L2.Business.OrderManager;
 using L2.GeneralFunctionLibrary;
 using L2.StandIn;
 
@@ -61,6 +62,21 @@ namespace L2.Business.InstrumentDefinition
     {
         public string ExchangeID { get; set; }
         public string Name { get; set; }
+
+        /// <summary>
+        /// The order types the exchange takes, as identifier and name: the OTC desk deals at quote,
+        /// at market or by working limit and stop orders; an exchange takes market, limit, stop
+        /// and stop-limit orders.
+        /// </summary>
+        public DisplayList GetOrderTypes()
+        {
+            string[] ids = ExchangeID == "OTC"
+                ? new[] { OrderType_AtQuote.Type, OrderType_Market.Type, OrderType_LimitOTC.Type, OrderType_StopOTC.Type }
+                : new[] { OrderType_Market.Type, OrderType_Limit.Type, OrderType_Stop.Type, OrderType_StopLimit.Type };
+            var list = new DisplayList();
+            foreach (string id in ids) list.Add(id, OrderType.Create(id, null, double.NaN).Name);
+            return list;
+        }
 
         public override string ToString()
         {
@@ -194,6 +210,12 @@ namespace L2.Business
             return FormatPriceAsString(price);
         }
 
+        /// <summary>Formats the order sizes: OTC sizes are amounts per point to two places, exchange sizes whole shares or contracts.</summary>
+        public IVolumeFormatter CreateVolumeFormatter()
+        {
+            return new VolumeFormatter(this is InstrumentDefinitionOTC ? 2 : 0);
+        }
+
         public override string ToString()
         {
             return Symbol;
@@ -203,6 +225,8 @@ namespace L2.Business
     public class InstrumentDefinitionOTC : InstrumentDefinitionClass
     {
         public decimal ScaleFactor { get; set; }
+        /// <summary>The desk takes market orders on it (the data's marketOrders="true").</summary>
+        public bool IsMarketOrderAllowed { get; set; }
     }
 
     /// <summary>An exchange instrument dealt directly on its order book or quotes.</summary>
@@ -292,7 +316,7 @@ namespace L2.Business
             {
                 string kind = StandInData.Attribute(element, "kind");
                 InstrumentDefinitionClass instrument =
-                    kind == "OTC" ? new InstrumentDefinitionOTC { Type = InstrumentDefinitionType.OTC, ScaleFactor = Number(element, "scaleFactor") }
+                    kind == "OTC" ? new InstrumentDefinitionOTC { Type = InstrumentDefinitionType.OTC, ScaleFactor = Number(element, "scaleFactor"), IsMarketOrderAllowed = StandInData.Attribute(element, "marketOrders") == "true" }
                     : kind == "OTCBinary" ? new InstrumentDefinitionOTCBinary { Type = InstrumentDefinitionType.OTC, ScaleFactor = Number(element, "scaleFactor") }
                     : kind == "Future" ? new InstrumentDefinitionFuture()
                     : kind == "MTF" ? new InstrumentDefinitionIGMTF()

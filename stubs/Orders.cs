@@ -139,11 +139,13 @@ namespace L2.Business.OrderManager
     public interface IOrderType_LimitPrice
     {
         double LimitPrice { get; set; }
+        bool IsInEquitiesForm { get; set; }
     }
 
     public interface IOrderType_StopPrice
     {
         double StopPrice { get; set; }
+        bool IsInEquitiesForm { get; set; }
     }
 
     /// <summary>What an order's size counts.</summary>
@@ -160,6 +162,11 @@ namespace L2.Business.OrderManager
     /// <summary>How an order is dealt; ID is the identifier the order server knows it by.</summary>
     public abstract class OrderType
     {
+        public const string Stop = "3";
+        public const string Stop_limit = "4";
+
+        private TimeInForce _timeInForce;
+
         protected OrderType(InstrumentDefinitionClass instrument, string id, string name)
         {
             Instrument = instrument;
@@ -171,16 +178,27 @@ namespace L2.Business.OrderManager
         public string ID { get; private set; }
         public string Name { get; private set; }
 
+        /// <summary>The order was entered on the equities ticket.</summary>
+        public bool IsInEquitiesForm { get; set; }
+
+        /// <summary>How long the order works; until set, the default of its kind (TimeInForce.DefaultFor).</summary>
+        public TimeInForce TimeInForce
+        {
+            get { return _timeInForce ?? (_timeInForce = TimeInForce.DefaultFor(this)); }
+            set { _timeInForce = value; }
+        }
+
         /// <summary>The order type of that identifier, or null.</summary>
         public static OrderType Create(string id, InstrumentDefinitionClass instrument, double price)
         {
-            switch (id)
-            {
-                case OrderType_AtQuote.Type: return new OrderType_AtQuote(instrument);
-                case OrderType_Limit.Type: return new OrderType_Limit(instrument) { LimitPrice = price };
-                case OrderType_LimitOTC.Type: return new OrderType_LimitOTC(instrument) { LimitPrice = price };
-                default: return null;
-            }
+            if (id == OrderType_AtQuote.Type) return new OrderType_AtQuote(instrument);
+            if (id == OrderType_Market.Type) return new OrderType_Market(instrument);
+            if (id == OrderType_Limit.Type) return new OrderType_Limit(instrument) { LimitPrice = price };
+            if (id == OrderType_LimitOTC.Type) return new OrderType_LimitOTC(instrument) { LimitPrice = price };
+            if (id == OrderType_Stop.Type) return new OrderType_Stop(instrument) { StopPrice = price };
+            if (id == OrderType_StopOTC.Type) return new OrderType_StopOTC(instrument) { StopPrice = price };
+            if (id == OrderType_StopLimit.Type) return new OrderType_StopLimit(instrument) { LimitPrice = price, StopPrice = price };
+            return null;
         }
 
         public override string ToString()
@@ -192,17 +210,26 @@ namespace L2.Business.OrderManager
     /// <summary>Dealt at once at the current quote.</summary>
     public class OrderType_AtQuote : OrderType
     {
-        public const string Type = "D";
+        public static string Type
+        {
+            get { return "D"; }
+        }
 
         public OrderType_AtQuote(InstrumentDefinitionClass instrument) : base(instrument, Type, "At Quote")
         {
         }
+
+        /// <summary>A price the deal is booked at, when one is given (bet input).</summary>
+        public double OptionalPrice { get; set; }
     }
 
     /// <summary>An exchange limit order.</summary>
     public class OrderType_Limit : OrderType, IOrderType_LimitPrice
     {
-        public const string Type = "2";
+        public static string Type
+        {
+            get { return "2"; }
+        }
 
         public OrderType_Limit(InstrumentDefinitionClass instrument) : base(instrument, Type, "Limit")
         {
@@ -214,7 +241,10 @@ namespace L2.Business.OrderManager
     /// <summary>A working OTC order dealt when the quote reaches the level.</summary>
     public class OrderType_LimitOTC : OrderType, IOrderType_LimitPrice
     {
-        public const string Type = "OL";
+        public static string Type
+        {
+            get { return "OL"; }
+        }
 
         public OrderType_LimitOTC(InstrumentDefinitionClass instrument) : base(instrument, Type, "Limit")
         {
@@ -519,6 +549,8 @@ namespace L2.Business
 
         /// <summary>Raised after a field of the order changes.</summary>
         public event SingleParamDelegate<L2Order> OrderChangedEvent;
+        /// <summary>Raised when the quantity is set, with the new quantity.</summary>
+        public event SingleParamDelegate<decimal> QuantityChanged;
         /// <summary>Raised when a change makes the order valid or invalid.</summary>
         public event TwoParamsDelegate<IValidatable, bool> ValidationChanged;
         public event SingleParamDelegate<IAllocationIdentifier> AccountProfileChanged;
@@ -578,7 +610,12 @@ namespace L2.Business
         public decimal Quantity
         {
             get { return _quantity; }
-            set { _quantity = value; OnOrderChanged(); }
+            set
+            {
+                _quantity = value;
+                if (QuantityChanged != null) QuantityChanged(value);
+                OnOrderChanged();
+            }
         }
 
         public IAllocationIdentifier AccountProfile
@@ -778,7 +815,7 @@ namespace L2.StandIn
             }
 
             double price = request.Price;
-            if (request.OrderTypeId == OrderType_AtQuote.Type)
+            if (request.OrderTypeId == OrderType_AtQuote.Type || request.OrderTypeId == OrderType_Market.Type)
             {
                 price = CurrentPrice(request.Symbol, request.Side.Direction);
                 report.Set(FixTag.ordStatus, "2");
@@ -812,7 +849,7 @@ namespace L2.StandIn
             double current = CurrentPrice(request.Symbol, request.Side.Direction);
             if (double.IsNaN(current)) return "No price for " + request.Symbol;
             if (OrderType.Create(request.OrderTypeId, null, 0) == null) return "Unknown order type " + request.OrderTypeId;
-            if (request.OrderTypeId != OrderType_AtQuote.Type && (request.Price <= 0 || Math.Abs(request.Price - current) > current * PriceBand))
+            if (request.OrderTypeId != OrderType_AtQuote.Type && request.OrderTypeId != OrderType_Market.Type && (request.Price <= 0 || Math.Abs(request.Price - current) > current * PriceBand))
                 return "The level " + request.Price.ToString(CultureInfo.InvariantCulture) + " is outside the instrument's limits";
             return null;
         }

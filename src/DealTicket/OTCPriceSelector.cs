@@ -41,11 +41,11 @@ namespace L2.CommonControls.DealTicket
             this._userManager = userManager;
             InitializeComponent();
 
-            _updateLimitsStrategies[TradeDirection.Neutral] = UpdateLimitsSideNeutral;
+            _updateLimitsStrategies[TradeDirection.NotSet] = UpdateLimitsSideNeutral;
             _updateLimitsStrategies[TradeDirection.Buy] = UpdateLimitsSideBuy;
             // Close shares the sell rules; a direction with no entry leaves the limits untouched
             // in UpdateLimits.
-            _updateLimitsStrategies[TradeDirection.Sell] = _updateLimitsStrategies[TradeDirection.Close] = UpdateLimitsSideSell;
+            _updateLimitsStrategies[TradeDirection.Sell] = _updateLimitsStrategies[TradeDirection.CloseTotalPosition] = UpdateLimitsSideSell;
         }
 
         protected override void Dispose(bool disposing)
@@ -127,18 +127,18 @@ namespace L2.CommonControls.DealTicket
                 double price;
                 if (orderType is IOrderType_StopPrice)
                 {
-                    // The order stores unscaled prices; the display multiplies by the instrument
-                    // ScaleFactor, e.g. 1.2345 with factor 10000 shows 12345. Stop is tested
-                    // before limit, so a type with both shows its stop.
-                    price = ((IOrderType_StopPrice) orderType).StopPrice*instrument.ScaleFactor.ToDouble();
+                    // The price is returned unscaled, as the order stores it; the display multiplies
+                    // by the instrument ScaleFactor, e.g. 1.2345 with factor 10000 shows 12345. Stop
+                    // is tested before limit, so a type with both shows its stop.
+                    price = ((IOrderType_StopPrice) orderType).StopPrice;
                 }
                 else if (orderType is IOrderType_LimitPrice)
                 {
-                    price = ((IOrderType_LimitPrice)orderType).LimitPrice * instrument.ScaleFactor.ToDouble();
+                    price = ((IOrderType_LimitPrice)orderType).LimitPrice;
                 }
                 else
                 {
-                    price = ((OrderType_AtQuote)orderType).OptionalPrice * instrument.ScaleFactor.ToDouble();
+                    price = ((OrderType_AtQuote)orderType).OptionalPrice;
                 }
                 return price;
             }
@@ -545,10 +545,10 @@ namespace L2.CommonControls.DealTicket
                             msg = GetErrorMsgBuy(orderType);
                             break;
                         case TradeDirection.Sell:
-                        case TradeDirection.Close:
+                        case TradeDirection.CloseTotalPosition:
                             msg = GetErrorMsgSell(orderType);
                             break;
-                        case TradeDirection.Neutral:
+                        case TradeDirection.NotSet:
                             msg = GetErrorMsgNeutral(orderType);
                             break;
                     }

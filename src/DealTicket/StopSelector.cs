@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 using L2.Business.OrderManager;
-using L2.Business.InstrumentManager.DisplayType;
 using L2.GeneralFunctionLibrary;
 
 namespace L2.CommonControls.DealTicket

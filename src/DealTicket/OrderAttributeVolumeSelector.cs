@@ -1,0 +1,261 @@
+using System;
+using System.ComponentModel;
+using System.Globalization;
+using System.Windows.Forms;
+using L2.Business;
+
+namespace L2.CommonControls.DealTicket
+{
+    /// <summary>
+    /// Size box bound to one size of an order: the value typed goes to the order through
+    /// OrderAttributeVolume, and the order's size shows in the box when the order is bound or its
+    /// quantity changes. '+' and '-' typed in the box are reported as PlusEntered and MinusEntered.
+    /// </summary>
+    public abstract class OrderAttributeVolumeSelector : NumericSelector, IOrderBoundControl
+    {
+        #region Private Data Members
+
+        protected L2Order_Fix m_l2OrderFix;
+        private bool _disableOverride;
+        private bool _disableControl;
+        private bool _showTrailingZeros;
+        private decimal _quantumSize;
+        private IVolumeFormatter _volumeFormatter;
+        private bool _showingOrderValue;
+
+        #endregion
+
+        #region Construction
+
+        protected OrderAttributeVolumeSelector() : base(false)
+        {
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                RemoveInterestInOrder();
+            }
+            base.Dispose(disposing);
+        }
+
+        #endregion
+
+        #region Events
+
+        public event EventHandler PlusEntered;
+        public event EventHandler MinusEntered;
+
+        #endregion
+
+        #region Properties
+
+        /// <summary>The order whose size this box edits; a disabled box keeps the value it shows.</summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public virtual L2Order_Fix L2OrderFix
+        {
+            get { return m_l2OrderFix; }
+            set
+            {
+                RemoveInterestInOrder();
+                m_l2OrderFix = value;
+                if (Enabled)
+                {
+                    ShowOrderValue();
+                }
+                CheckRange();
+                RefreshEnabled();
+                if (m_l2OrderFix != null)
+                {
+                    m_l2OrderFix.QuantityChanged += m_l2OrderFix_QuantityChanged;
+                }
+            }
+        }
+
+        /// <summary>The order's size; a subclass maps it to its attribute.</summary>
+        public abstract decimal OrderAttributeVolume { get; set; }
+
+        /// <summary>Whether the size can be edited; the box is enabled accordingly.</summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public new virtual bool Enabled
+        {
+            get { return m_l2OrderFix != null && !DisableOverride; }
+        }
+
+        /// <summary>Makes Enabled false whatever the order allows.</summary>
+        public bool DisableOverride
+        {
+            get { return _disableOverride; }
+            set
+            {
+                _disableOverride = value;
+                RefreshEnabled();
+            }
+        }
+
+        /// <summary>Locks the box (the size is shown, not edited) without changing Enabled.</summary>
+        public bool DisableControl
+        {
+            get { return _disableControl; }
+            set
+            {
+                _disableControl = value;
+                RefreshEnabled();
+            }
+        }
+
+        /// <summary>The lot: a size that is not a whole number of lots is in error (0: any size).</summary>
+        public decimal QuantumSize
+        {
+            get { return _quantumSize; }
+            set
+            {
+                _quantumSize = value;
+                CheckRange();
+            }
+        }
+
+        /// <summary>Shows the zeros after the decimal point, e.g. 10.50 rather than 10.5.</summary>
+        public bool ShowTrailingZeros
+        {
+            get { return _showTrailingZeros; }
+            set
+            {
+                _showTrailingZeros = value;
+                UpdateEditText();
+            }
+        }
+
+        #endregion
+
+        #region Order Binding
+
+        /// <summary>The formatter gives the size's decimal places and how it reads.</summary>
+        public void SetVolumeFormatter(IVolumeFormatter volumeFormatter)
+        {
+            _volumeFormatter = volumeFormatter;
+            if (_volumeFormatter != null)
+            {
+                DecimalPlaces = _volumeFormatter.DecimalPlaces;
+            }
+            UpdateEditText();
+        }
+
+        protected void RemoveInterestInOrder()
+        {
+            if (m_l2OrderFix != null)
+            {
+                m_l2OrderFix.QuantityChanged -= m_l2OrderFix_QuantityChanged;
+            }
+        }
+
+        /// <summary>The order's quantity changed (maybe on another thread): the box shows the order's size.</summary>
+        protected virtual void m_l2OrderFix_QuantityChanged(decimal quantity)
+        {
+            if (InvokeRequired)
+            {
+                if (!IsDisposed)
+                {
+                    BeginInvoke(new MethodInvoker(() => m_l2OrderFix_QuantityChanged(quantity)));
+                }
+                return;
+            }
+            ShowOrderValue();
+            CheckRange();
+        }
+
+        protected void RefreshEnabled()
+        {
+            base.Enabled = Enabled && !DisableControl;
+        }
+
+        /// <summary>Puts the order's size in the box without writing it back to the order.</summary>
+        private void ShowOrderValue()
+        {
+            if (m_l2OrderFix == null) return;
+
+            _showingOrderValue = true;
+            try
+            {
+                Value = Math.Max(Minimum, Math.Min(Maximum, OrderAttributeVolume));
+            }
+            finally
+            {
+                _showingOrderValue = false;
+            }
+        }
+
+        /// <summary>The order takes the value before the listeners hear of it, so they can read it there.</summary>
+        protected override void OnValueChanged(EventArgs e)
+        {
+            if (!_showingOrderValue && m_l2OrderFix != null)
+            {
+                OrderAttributeVolume = Value;
+            }
+            base.OnValueChanged(e);
+        }
+
+        #endregion
+
+        #region Range Checking and Display
+
+        protected override void CheckRange()
+        {
+            base.CheckRange();
+            if (_quantumSize > 0 && Value % _quantumSize != 0)
+            {
+                RangeError = new RangeErrorDefault();
+            }
+        }
+
+        /// <summary>A size is never negative, so '+' and '-' ask for a buy or a sell instead of being typed.</summary>
+        protected override void OnTextBoxKeyPress(object source, KeyPressEventArgs e)
+        {
+            if (e.KeyChar == '+' || e.KeyChar == '-')
+            {
+                e.Handled = true;
+                EventHandler handler = e.KeyChar == '+' ? PlusEntered : MinusEntered;
+                if (handler != null)
+                {
+                    handler(this, EventArgs.Empty);
+                }
+                return;
+            }
+            base.OnTextBoxKeyPress(source, e);
+        }
+
+        /// <summary>The size reads as the formatter writes it, without trailing zeros unless ShowTrailingZeros.</summary>
+        protected override void UpdateEditText()
+        {
+            if (_volumeFormatter == null && _showTrailingZeros)
+            {
+                base.UpdateEditText();
+                return;
+            }
+
+            // Text being typed is taken in first, as the base class does.
+            if (UserEdit)
+            {
+                ParseEditText();
+            }
+            string text = _volumeFormatter != null
+                              ? _volumeFormatter.FormatVolume(Value)
+                              : Value.ToString((ThousandsSeparator ? "N" : "F") + DecimalPlaces, CultureInfo.CurrentCulture);
+            string separator = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+            if (!_showTrailingZeros && text.Contains(separator))
+            {
+                // 10.50 reads 10.5 and 10.00 reads 10.
+                text = text.TrimEnd('0');
+                if (text.EndsWith(separator))
+                {
+                    text = text.Substring(0, text.Length - separator.Length);
+                }
+            }
+            ChangingText = true;
+            Text = text;
+        }
+
+        #endregion
+    }
+}
