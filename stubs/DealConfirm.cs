@@ -102,33 +102,6 @@ namespace L2.Business.OrderManager
         decimal TranchSize { get; }
     }
 
-    /// <summary>The order type of several orders placed together, all of the group's type.</summary>
-    public class MultipleOrderType : OrderType
-    {
-        public MultipleOrderType(OrderType groupType) : base(groupType.Instrument, groupType.ID, groupType.Name)
-        {
-            GroupType = groupType;
-        }
-
-        public OrderType GroupType { get; private set; }
-    }
-
-    /// <summary>How long an order works.</summary>
-    public abstract class TimeInForce
-    {
-    }
-
-    /// <summary>A time in force that ends at a date and time.</summary>
-    public interface ITimeInForce_Date
-    {
-        DateTime Date { get; }
-    }
-
-    /// <summary>Good till the date (UTC).</summary>
-    public class TimeInForce_Date : TimeInForce, ITimeInForce_Date
-    {
-        public DateTime Date { get; set; }
-    }
 }
 
 namespace L2.Business
