@@ -43,6 +43,11 @@ namespace L2.Business
 {
     public class AccountDefinition : IAllocationIdentifier
     {
+        public AccountDefinition(string account)
+            : this(account, null)
+        {
+        }
+
         public AccountDefinition(string account, string siteType)
         {
             Account = account;

@@ -1,5 +1,6 @@
-// Stand-in for the account-details service of L2.Business (AccountRequester, AccountDetails) and
-// for the session's current account (MainSessionView.SessionState), whose servers can't be had:
+// Stand-in for the account-details service of L2.Business (AccountRequester, AccountDetails), the
+// bet-input identity coordinator (the client account the desk deals for) and the session's
+// current account (MainSessionView.SessionState), whose servers can't be had:
 // an account's details are found among the user's accounts in the stand-in data, and the
 // requester prints one line per request and answer.
 using System.Linq;
@@ -17,6 +18,42 @@ namespace L2.Business.AccountManagement
         }
 
         public string Account { get; private set; }
+    }
+
+    /// <summary>What the client-details service knows of a client's account.</summary>
+    public interface IAccountDetails
+    {
+        /// <summary>The account is booked with the US business.</summary>
+        bool IsIGUSAccount { get; }
+    }
+
+    /// <summary>An account id and, once looked up, its details.</summary>
+    public class AccountIdentifier
+    {
+        public AccountIdentifier(string account, IAccountDetails details)
+        {
+            Account = account;
+            Details = details;
+        }
+
+        public string Account { get; private set; }
+        public IAccountDetails Details { get; private set; }
+    }
+}
+
+namespace L2.Business.AccountManagement.Coordination
+{
+    /// <summary>The client account the desk books for; none until one is looked up.</summary>
+    public class BetInputIdentityCoordinator
+    {
+        private static readonly BetInputIdentityCoordinator _instance = new BetInputIdentityCoordinator();
+
+        public static BetInputIdentityCoordinator Instance
+        {
+            get { return _instance; }
+        }
+
+        public AccountIdentifier AccountIdentifier { get; set; }
     }
 }
 

@@ -76,6 +76,12 @@ namespace L2.Business.InstrumentDefinition.Core.Misc
 {
     public static class InstrumetHelperCls
     {
+        /// <summary>The symbol the instrument is shown and looked up by.</summary>
+        public static string GetDisplaySymbolFromInstrument(L2.Business.InstrumentDefinitionClass instrument)
+        {
+            return instrument == null ? null : instrument.Symbol;
+        }
+
         /// <summary>A test instrument (the data's Instrument test="true"), dealt without the MiFID II gate.</summary>
         public static bool IsTest(L2.Business.InstrumentDefinitionClass instrument)
         {

@@ -129,6 +129,7 @@ namespace L2.GeneralFunctionLibrary.Logger
         Debug,
         Diagnostic,
         Information,
+        WARN,
         Error,
         Critical,
         DiagnosticsOnly,
@@ -294,6 +295,12 @@ namespace L2.GeneralFunctionLibrary.Extension
         }
 
         /// <summary>decimal.MinValue marks a value that has not been set.</summary>
+        /// <summary>A value is set: it isn't decimal.MinValue, which stands for none.</summary>
+        public static bool IsL2Valid(this decimal value)
+        {
+            return value != decimal.MinValue;
+        }
+
         public static bool IsMinValue(this decimal value)
         {
             return value == decimal.MinValue;

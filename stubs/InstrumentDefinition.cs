@@ -258,6 +258,12 @@ namespace L2.Business
 
         /// <summary>The desk takes market orders on it (the data's marketOrders="true").</summary>
         public bool IsMarketOrderAllowed { get; set; }
+
+        /// <summary>Its positions may carry a trailing stop (the data's trailingStops="true").</summary>
+        public bool TraillingStopsEnabled { get; set; }
+
+        /// <summary>The premium of a guaranteed stop, as a factor of the stake (the data's premiumFactor).</summary>
+        public double LimitedRiskPremiumFactor { get; set; }
     }
 
     /// <summary>An exchange instrument dealt directly on its order book or quotes.</summary>
@@ -317,6 +323,26 @@ namespace L2.Business
             return symbol != null && Instruments.TryGetValue(symbol, out instrument) ? instrument : null;
         }
 
+        /// <summary>The instrument with the symbol.</summary>
+        public bool GetInstrument(string symbol, out InstrumentDefinitionClass instrument)
+        {
+            instrument = GetInstrument(symbol);
+            return instrument != null;
+        }
+
+        /// <summary>The instruments are read from the data at once, so the download is always complete.</summary>
+        public bool DownloadComplete
+        {
+            get { return true; }
+        }
+
+        /// <summary>Raised when the instrument download completes; the stand-in's never waits.</summary>
+        public event Action OnDownloadComplete
+        {
+            add { }
+            remove { }
+        }
+
         /// <summary>The first instrument of that kind whose symbol, ISIN or routing group is the key.</summary>
         public bool GetInstrument(string key, InstrumentDefinitionType type, out InstrumentDefinitionClass instrument)
         {
@@ -355,7 +381,7 @@ namespace L2.Business
             {
                 string kind = StandInData.Attribute(element, "kind");
                 InstrumentDefinitionClass instrument =
-                    kind == "OTC" ? new InstrumentDefinitionOTC { Type = InstrumentDefinitionType.OTC, ScaleFactor = Number(element, "scaleFactor"), IsMarketOrderAllowed = StandInData.Attribute(element, "marketOrders") == "true" }
+                    kind == "OTC" ? new InstrumentDefinitionOTC { Type = InstrumentDefinitionType.OTC, ScaleFactor = Number(element, "scaleFactor"), IsMarketOrderAllowed = StandInData.Attribute(element, "marketOrders") == "true", TraillingStopsEnabled = StandInData.Attribute(element, "trailingStops") == "true", LimitedRiskPremiumFactor = (double)Number(element, "premiumFactor") }
                     : kind == "OTCBinary" ? new InstrumentDefinitionOTCBinary { Type = InstrumentDefinitionType.OTC, ScaleFactor = Number(element, "scaleFactor") }
                     : kind == "Future" ? new InstrumentDefinitionFuture()
                     : kind == "MTF" ? new InstrumentDefinitionIGMTF()

@@ -103,6 +103,16 @@ namespace L2.Business.OrderManager.Orders
             get { return Instrument == null ? null : Instrument.Symbol; }
         }
 
+        public string DealID
+        {
+            get { return BaseOrder == null ? null : BaseOrder.DealID; }
+        }
+
+        public string StopType
+        {
+            get { return BaseOrder == null ? null : BaseOrder.StopType; }
+        }
+
         public MultipleOrder(IEnumerable<L2Order_Fix> orders) : base(orders.First().Instrument)
         {
             Orders = orders.ToList();
@@ -134,6 +144,10 @@ namespace L2.Business.OrderManager
     public interface IOrder
     {
         string Symbol { get; }
+        /// <summary>The order's identifier at the order server.</summary>
+        string DealID { get; }
+        /// <summary>"N" for a non-guaranteed stop, else guaranteed.</summary>
+        string StopType { get; }
     }
 
     public interface IOrderType_LimitPrice
@@ -446,6 +460,11 @@ namespace L2.Business
         public string StatusCode { get; set; }
         public string RejectionReason { get; set; }
         public string CurrentOrderStatusRejectReason { get; set; }
+        public string DealID
+        {
+            get { return OrderId; }
+        }
+
         public string StopLevel { get; set; }
         public string StopType { get; set; }
 
@@ -599,6 +618,8 @@ namespace L2.Business
         public double LimitDistance { get; set; } = double.NaN;
         /// <summary>The account of a profile's allocation the order is dealt on, if any.</summary>
         public IAllocationIdentifier SubAccountProfile { get; set; }
+        /// <summary>A guaranteed (controlled-risk) stop.</summary>
+        public bool ControlledRisk { get; set; }
         public bool? ForceOpen { get; set; }
         /// <summary>Who decided the deal under a power of attorney (null: the client).</summary>
         public string POA { get; set; }
@@ -764,9 +785,14 @@ namespace L2.Business
         public double AbsLimitDistance { get; set; }
         public bool TrailingStop { get; set; }
         public double TrailingStep { get; set; } = double.NaN;
-        /// <summary>A guaranteed (controlled-risk) stop, and whether its settings are overridden.</summary>
-        public bool ControlledRisk { get; set; }
+        /// <summary>Whether the guaranteed stop's settings are overridden.</summary>
         public bool CRSOverride { get; set; }
+
+        /// <summary>The premium of a guaranteed stop, as a factor of the stake: the instrument's.</summary>
+        public double LimitedRiskPremiumFactor
+        {
+            get { return Instrument is InstrumentDefinitionOTC ? ((InstrumentDefinitionOTC)Instrument).LimitedRiskPremiumFactor : 0; }
+        }
     }
 
     /// <summary>An order booked for a client's account (bet input).</summary>
@@ -777,6 +803,8 @@ namespace L2.Business
         }
 
         public double KnockoutLevel { get; set; } = double.NaN;
+        /// <summary>The booking is left out of MiFID transaction reporting.</summary>
+        public bool ExcludeTransactionReport { get; set; }
         /// <summary>The knockout's distance from the price, as shown in place of the price.</summary>
         public string KnockoutPriceDiff { get; set; }
     }

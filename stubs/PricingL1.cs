@@ -124,6 +124,26 @@ namespace L2.Business.Pricing.L1
     }
 }
 
+namespace L2.Business.Pricing
+{
+    /// <summary>The price subscriptions of the program.</summary>
+    public class PriceProvider
+    {
+        private static readonly PriceProvider _instance = new PriceProvider();
+
+        public static PriceProvider Instance
+        {
+            get { return _instance; }
+        }
+
+        /// <summary>Asks the feed again for every price slot that expired.</summary>
+        public void RerequestAllSlotExpired()
+        {
+            L2.StandIn.PriceFeed.RerequestSlotExpired();
+        }
+    }
+}
+
 namespace L2.StandIn
 {
     /// <summary>The state of a subscription to a feed.</summary>
@@ -226,6 +246,20 @@ namespace L2.StandIn
                     return new Update { SubscriptionDetails = new SubscriptionDetails { Symbol = symbol, Status = SubscriptionStatus.SnapshotReceived }, L1 = prices.Copy(), IsExchangeSlotExpired = prices.SlotExpired };
                 return new Update { SubscriptionDetails = new SubscriptionDetails { Symbol = symbol, Status = SubscriptionStatus.MidOrderNotReceived, StatusMessage = "No prices for " + symbol } };
             }
+        }
+
+        /// <summary>Sends the prices of every expired slot again to the handlers interested in them.</summary>
+        internal static void RerequestSlotExpired()
+        {
+            List<KeyValuePair<string, PriceHandlerL1>> pushes;
+            lock (_lock)
+            {
+                List<string> expired = All.Where(p => p.Value.SlotExpired).Select(p => p.Key).ToList();
+                foreach (string symbol in expired) All[symbol].SlotExpired = false;
+                pushes = expired.SelectMany(s => _handlers.Where(h => h.IsInterestedIn(s)).Select(h => new KeyValuePair<string, PriceHandlerL1>(s, h))).ToList();
+            }
+            StandInData.Print("PriceFeed", "re-request of expired slots: {0} sent", pushes.Count);
+            foreach (KeyValuePair<string, PriceHandlerL1> push in pushes) push.Value.Push(Snapshot(push.Key));
         }
 
         /// <summary>Sets the instrument's bid and ask (the day's high and low follow the mid) and pushes the change to every handler with an interest in it.</summary>

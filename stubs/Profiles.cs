@@ -64,6 +64,12 @@ namespace L2.Business
 
         public List<ProfileAllocation> Allocations { get; set; }
 
+        /// <summary>The profile's allocations to its accounts.</summary>
+        public List<ProfileAllocation> map
+        {
+            get { return Allocations; }
+        }
+
         /// <summary>The total quantity across the profile's accounts.</summary>
         public decimal CumulativeQuantity
         {

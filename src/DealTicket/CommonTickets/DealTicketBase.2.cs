@@ -1,15 +1,10 @@
 using L2.Business;
 using L2.Business.OrderManager;
-using L2.Business.OrderManager.Orders.Charges.Commission;
 using L2.Business.Pricing;
-using L2.Business.Pricing.L1.Formatting;
 using L2.CommonControls.DealTicket.CommonTickets;
 using L2.CommonControls.DealTicket.Common;
-using L2.Interface.BusinessLogicInterfaces.OrderManager.OrderAccounts.Strategies;
-using L2.Interface.BusinessObjects; 
 using System.Windows.Forms;
 using L2.Business.AccountManagement;
-using L2.CommonControls.BetInput.AccountManagement.Panels.Common;
 using L2.GeneralFunctionLibrary;
 
 namespace L2.CommonControls.DealTicket.CommonTickets

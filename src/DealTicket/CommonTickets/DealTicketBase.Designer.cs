@@ -318,7 +318,7 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             this.orderSideSelector.Location = new Point(0, 3);
             this.orderSideSelector.Name = "orderSideSelector";
             this.orderSideSelector.ShortCheckControl = null;
-            this.orderSideSelector.Side = GeneralFunctionLibrary.EnumTypes.TradeDirection.INVALID;
+            this.orderSideSelector.Side = GeneralFunctionLibrary.EnumTypes.TradeDirection.NotSet;
             this.orderSideSelector.Size = new Size(54, 141);
             this.orderSideSelector.TabIndex = 12;
             this.orderSideSelector.SideSelected += new ObjectEventHandler(this.OrderSideSelectorSideSelected);

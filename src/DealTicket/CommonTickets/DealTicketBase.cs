@@ -295,7 +295,7 @@ namespace L2.CommonControls.DealTicket.CommonTickets
         /// <summary>
         /// With no order the mode is reported as NONE.
         /// </summary>
-        public EActionModes OrderMode => L2OrderFix == null ? EActionModes.NONE : L2OrderFix.ActionMode;
+        public EActionModes OrderMode => L2OrderFix == null ? EActionModes.None : L2OrderFix.ActionMode;
 
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -360,11 +360,11 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             }
             else
             {
-                if (L2OrderFix.Side.Direction == TradeDirection.BUY)
+                if (L2OrderFix.Side.Direction == TradeDirection.Buy)
                 {
                     value = Ask.ToDecimal();
                 }
-                else if (L2OrderFix.Side.Direction == TradeDirection.SELL)
+                else if (L2OrderFix.Side.Direction == TradeDirection.Sell)
                 {
                     value = Bid.ToDecimal();
                 }
@@ -734,12 +734,12 @@ namespace L2.CommonControls.DealTicket.CommonTickets
 
         private void OrderVolumeSelectorMinusEntered(object sender, EventArgs e)
         {
-            Side = TradeDirection.SELL;
+            Side = TradeDirection.Sell;
         }
 
         private void OrderVolumeSelectorPlusEntered(object sender, EventArgs e)
         {
-            Side = TradeDirection.BUY;
+            Side = TradeDirection.Buy;
         }
 
         protected virtual void DoTranslations()
@@ -1065,7 +1065,7 @@ namespace L2.CommonControls.DealTicket.CommonTickets
 
             if (L2OrderFix == null) return;
 
-            if (L2OrderFix.ActionMode == EActionModes.NEW || L2OrderFix.ActionMode == EActionModes.INSERT)
+            if (L2OrderFix.ActionMode == EActionModes.New || L2OrderFix.ActionMode == EActionModes.Insert)
             {
                 orderAccountSelector.Initialise();
                 orderAccountSelector.SetSelectionToDefault();
@@ -1350,28 +1350,28 @@ namespace L2.CommonControls.DealTicket.CommonTickets
 
             switch (L2OrderFix.ActionMode)
             {
-                case EActionModes.VIEW:
+                case EActionModes.View:
                     // Existing orders in view, copy or cancel mode may carry expiries in the past,
                     // so the lower limit on the date is relaxed.
                     expirySelector.MinDate = new DateTime(2008, 1, 1);
                     break;
 
-                case EActionModes.COPY:
+                case EActionModes.Copy:
                     expirySelector.MinDate = new DateTime(2008, 1, 1);
                     break;
 
-                case EActionModes.CANCEL:
+                case EActionModes.Cancel:
                     orderVolumeSelector.DisableControl = true;
                     expirySelector.MinDate = new DateTime(2008, 1, 1);
                     break;
 
-                case EActionModes.AMEND:
+                case EActionModes.Amend:
                     quickProfileButton.Enabled = false;
                     break;
             }
             // Side, account and expiry can only be edited when filling out a new or inserted
             // order. For existing orders the account always counts as valid.
-            var isFillOutModeForExisingOrder = L2OrderFix.ActionMode == EActionModes.NEW || L2OrderFix.ActionMode == EActionModes.INSERT;
+            var isFillOutModeForExisingOrder = L2OrderFix.ActionMode == EActionModes.New || L2OrderFix.ActionMode == EActionModes.Insert;
 
             orderSideSelector.Enabled = isFillOutModeForExisingOrder;
             orderAccountSelector.AlwaysValid = !isFillOutModeForExisingOrder;
@@ -1379,9 +1379,9 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             orderAccountSelector.Enabled = isFillOutModeForExisingOrder && HostControl.ExposureHedge == null;
             // Order type and time in force are enabled for new, insert, amend and view modes, and
             // disabled for copy and cancel.
-            orderTypeSelector.Enabled = !(!isFillOutModeForExisingOrder && L2OrderFix.ActionMode != EActionModes.AMEND) || L2OrderFix.ActionMode == EActionModes.VIEW;
+            orderTypeSelector.Enabled = !(!isFillOutModeForExisingOrder && L2OrderFix.ActionMode != EActionModes.Amend) || L2OrderFix.ActionMode == EActionModes.View;
             expirySelector.DisableControl = !isFillOutModeForExisingOrder;
-            timeInForceSelector.Enabled = !(!isFillOutModeForExisingOrder && L2OrderFix.ActionMode != EActionModes.VIEW) || L2OrderFix.ActionMode == EActionModes.AMEND;
+            timeInForceSelector.Enabled = !(!isFillOutModeForExisingOrder && L2OrderFix.ActionMode != EActionModes.View) || L2OrderFix.ActionMode == EActionModes.Amend;
             // Existing orders lift the upper volume limit to Int32.MaxValue.
             orderVolumeSelector.LimitHigh = Int32.MaxValue;
 

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using L2.Business;
 using L2.Business.OrderManager.Orders;
-using L2.Business.OrderManager.Matched;
 using L2.Business.InstrumentDefinition;
 using L2.Business.InstrumentDefinition.InstrumentTypes;
 using L2.Business.OrderManager;

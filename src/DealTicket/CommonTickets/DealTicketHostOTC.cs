@@ -7,30 +7,15 @@ using System.Windows.Forms;
 
 using L2.Business;
 using L2.Business.AccountManagement;
-using L2.Business.SecurityManagement;
-using L2.Business.UtilityClasses;
-using L2.CommonControls.AccountControls;
+using L2.CommonControls.Algos.AlgoSectionControl;
 using L2.CommonControls.DealTicket;
-using L2.CommonControls.DealTicket.CommonDealTicketControls;
 using L2.CommonControls.Institutional;
 using L2.CommonControls.Properties;
-using L2.CommonControls.TabbedChart;
-using L2.CommonControls.Trade_Confirmation_Pages;
-using L2.CommonControls.Transaction_Message_Interface;
-using L2.DesktopClient.Common.Controls.DealTicket.OTC.Common;
-using L2.DesktopClient.Common.Controls.Institutional;
-using L2.FrontEnd.DealingRest.Order.OTC.Common;
 using L2.GeneralFunctionLibrary;
 using L2.GeneralFunctionLibrary.Delegates;
 using L2.GeneralFunctionLibrary.EnumTypes;
-using L2.GeneralFunctionLibrary.EventArgs;
 using L2.GeneralFunctionLibrary.Logger;
-using L2.GeneralFunctionLibrary.MulticastMarketData.MarketData;
 using L2.GeneralFunctionLibrary.Translator;
-using L2.GeneralFunctionLibrary.UtilityClasses;
-using L2.GeneralFunctionLibrary.UtilityClasses.GlobalValues;
-using L2.GeneralFunctionLibrary.UtilityClasses.InfoBlockManagement;
-using L2.MessagingLibrary.UtilityClasses;
 
 #endregion
 
@@ -204,7 +189,7 @@ namespace L2.CommonControls.DealTicket.CommonTickets
                // Expanded state is read from and written to the section header, which then shows
                // or hides the panel through ExpansionChanged.
                get { return sectionControlStopsAndLimits.ExpandState == SectionControl.State.Expanded; }
-               set { sectionControlStopsAndLimits.ExpandState = value ? SectionControl.State.Expanded : SectionControl.State.Collapsed; }
+               set { sectionControlStopsAndLimits.ExpandState = value ? SectionControl.State.Expanded : SectionControl.State.Contracted; }
           }
 
           [Browsable(false)]

@@ -4,12 +4,14 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
 using L2.Business;
+using L2.Business.AccountManagement.Coordination;
+using L2.Business.OrderManager;
 using L2.Business.OrderManager.PriceDistanceRules;
 using L2.Business.InstrumentDefinition.InstrumentTypes;
 using L2.GeneralFunctionLibrary.Logger;
 using L2.GeneralFunctionLibrary.Extension;
 using L2.CommonControls.DealTicket.CommonTickets;
-using Messaging = L2.Messaging.RemoteLogging;
+using RemoteLogging = L2.Messaging.RemoteLogging;
 
 namespace L2.CommonControls.DealTicket.PriceDistanceRules
 {
@@ -87,7 +89,7 @@ namespace L2.CommonControls.DealTicket.PriceDistanceRules
                     // pressed Yes. LastTradePrice records the mid value from before any
                     // closing-price fallback.
                     string logString = $"{"User was prompted with a price check. The price was greater than 40% away from the last trade price."} IsAuction={isAuction} Bid={bestBid} Offer={bestAsk} SelectedPrice={SelectedPrice(hostControl.TicketControls)} LastTradePrice={temp} UserAuthorisedTrade={priceCheckResult == false}";
-                    Messaging.RemoteLogger.Instance.Log(AccountManager.Instance.Account, logString, Messaging.MessageType.Information, GetType(), null);
+                    RemoteLogging.RemoteLogger.Instance.Log(AccountManager.Instance.Account, logString, RemoteLogging.MessageType.Information, GetType(), null);
                 }
 
                 return priceCheckResult;
@@ -121,11 +123,11 @@ namespace L2.CommonControls.DealTicket.PriceDistanceRules
 
         internal void CheckDordaLixMode(InstrumentDefinitionClass instrument)
         {
-            if (_userManager.IsDordalixUser && instrument != null && instrument.Currency != null && instrument.Currency.IsoCode != "EUR")
+            if (_userManager.IsDordalixUser && instrument != null && instrument.Currency != null && instrument.Currency != "EUR")
             {
                 var currencyMap = CurrencyMap.Instance;
                 var eurCurrency = currencyMap.GetCurrencyByName("EUR");
-                var currencyConverter = new CurrencyConverter(instrument.Currency, eurCurrency, 0);
+                var currencyConverter = new CurrencyConverter(currencyMap.GetCurrencyByName(instrument.Currency), eurCurrency, 0);
             }
         }
 

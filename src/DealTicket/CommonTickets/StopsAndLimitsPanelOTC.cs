@@ -1,0 +1,302 @@
+using System;
+using System.ComponentModel;
+using System.Reflection;
+using System.Windows.Forms;
+using L2.Business;
+using L2.GeneralFunctionLibrary.Translator;
+
+namespace L2.CommonControls.DealTicket.CommonTickets
+{
+    /// <summary>
+    /// The stop and limit attached to an OTC order: the stop type, the stop and limit distances in
+    /// points from the order's level, and the step of a trailing stop.
+    /// </summary>
+    public class StopsAndLimitsPanelOTC : StopsAndLimitsPanelBase
+    {
+        #region Fields
+
+        private bool _updating;
+
+        #endregion
+
+        #region Construction
+
+        public StopsAndLimitsPanelOTC()
+        {
+            InitializeComponent();
+            stopType.AddTrailingStepControl(trailingStep);
+            stopType.AddTrailingStepControl(labelStep);
+        }
+
+        #endregion
+
+        #region Properties
+
+        /// <summary>The message under the stops and limits, e.g. a distance rule that is broken.</summary>
+        public MessagePanel MessagePanel
+        {
+            get { return messagePanel; }
+        }
+
+        /// <summary>The OTC scale factor of the order's instrument, or 1.</summary>
+        protected double ScaleFactor
+        {
+            get { return (double)PriceSelector.ScaleFactorToApply(L2OrderFix == null ? null : L2OrderFix.Instrument, false); }
+        }
+
+        private L2Order_OTC OrderOTC
+        {
+            get { return L2OrderFix as L2Order_OTC; }
+        }
+
+        public override double StopValue
+        {
+            get { return OrderOTC == null ? double.NaN : OrderOTC.StopDistance; }
+            set
+            {
+                if (OrderOTC == null) return;
+                OrderOTC.StopDistance = value;
+                StopDisplayValue = value;
+            }
+        }
+
+        public override double LimitValue
+        {
+            get { return OrderOTC == null ? double.NaN : OrderOTC.LimitDistance; }
+            set
+            {
+                if (OrderOTC == null) return;
+                OrderOTC.LimitDistance = value;
+                LimitDisplayValue = value;
+            }
+        }
+
+        #endregion
+
+        #region Methods
+
+        protected override void DoTranslations()
+        {
+            labelStopType.Text = Translator.Instance.GetWord("StopType");
+            labelStop.Text = Translator.Instance.GetWord("Stop");
+            labelLimit.Text = Translator.Instance.GetWord("Limit");
+            labelStep.Text = Translator.Instance.GetWord("Step");
+        }
+
+        protected override void InitialiseControlsWithOrder()
+        {
+            if (Assembly.GetEntryAssembly() == null) return;
+
+            stopType.L2OrderFix = L2OrderFix;
+            trailingStep.L2OrderFix = L2OrderFix;
+            InstrumentDefinitionClass instrument = L2OrderFix == null ? null : L2OrderFix.Instrument;
+            stopSelector.Instrument = instrument;
+            limitSelector.Instrument = instrument;
+            ShowOrderValues();
+        }
+
+        /// <summary>Shows the order's stop and limit distances; a distance the order hasn't got shows empty.</summary>
+        private void ShowOrderValues()
+        {
+            _updating = true;
+            ShowValue(stopSelector, StopValue);
+            ShowValue(limitSelector, LimitValue);
+            _updating = false;
+        }
+
+        private static void ShowValue(PriceSelector selector, double value)
+        {
+            if (double.IsNaN(value))
+            {
+                selector.Text = string.Empty;
+            }
+            else
+            {
+                selector.Value = value;
+            }
+        }
+
+        /// <summary>An empty box takes the stop or limit off the order.</summary>
+        private static double ReadValue(PriceSelector selector)
+        {
+            return string.IsNullOrEmpty(selector.Text) ? double.NaN : selector.Value;
+        }
+
+        private void StopSelectorValueChanged(object sender, EventArgs e)
+        {
+            if (_updating) return;
+            StopValue = ReadValue(stopSelector);
+            GlobalValidateOrder();
+        }
+
+        private void LimitSelectorValueChanged(object sender, EventArgs e)
+        {
+            if (_updating) return;
+            LimitValue = ReadValue(limitSelector);
+            GlobalValidateOrder();
+        }
+
+        protected virtual void StopTypeSelectedIndexChanged(object sender, EventArgs e)
+        {
+            GlobalValidateOrder();
+        }
+
+        /// <summary>A distance can't be below zero, and a trailing stop needs its step.</summary>
+        public override bool ValidateOrder()
+        {
+            if (OrderOTC == null) return true;
+            bool stopValid = double.IsNaN(StopValue) || StopValue >= 0;
+            bool limitValid = double.IsNaN(LimitValue) || LimitValue >= 0;
+            return stopValid && limitValid && (!OrderOTC.TrailingStop || trailingStep.IsValid);
+        }
+
+        public override void ResetTicket()
+        {
+            base.ResetTicket();
+            ShowOrderValues();
+        }
+
+        public override void SubAccountChanged(string subAccount)
+        {
+            messagePanel.HideMessage();
+        }
+
+        #endregion
+
+        #region Component Designer generated code
+
+        private Label labelStopType;
+        private Label labelStop;
+        private Label labelLimit;
+        private Label labelStep;
+        protected OTCStopTypeComboBox stopType;
+        protected DynamicOrderPriceSelector stopSelector;
+        protected DynamicOrderPriceSelector limitSelector;
+        protected TrailingStepSelector trailingStep;
+        private MessagePanel messagePanel;
+        private IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.labelStopType = new System.Windows.Forms.Label();
+            this.labelStop = new System.Windows.Forms.Label();
+            this.labelLimit = new System.Windows.Forms.Label();
+            this.labelStep = new System.Windows.Forms.Label();
+            this.stopType = new L2.CommonControls.OTCStopTypeComboBox();
+            this.stopSelector = new L2.CommonControls.DealTicket.DynamicOrderPriceSelector();
+            this.limitSelector = new L2.CommonControls.DealTicket.DynamicOrderPriceSelector();
+            this.trailingStep = new L2.CommonControls.DealTicket.TrailingStepSelector();
+            this.messagePanel = new L2.CommonControls.MessagePanel();
+            ((System.ComponentModel.ISupportInitialize)(this.stopSelector)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.limitSelector)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.trailingStep)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // labelStopType
+            // 
+            this.labelStopType.BackColor = System.Drawing.Color.Transparent;
+            this.labelStopType.Location = new System.Drawing.Point(4, 8);
+            this.labelStopType.Name = "labelStopType";
+            this.labelStopType.Size = new System.Drawing.Size(60, 14);
+            this.labelStopType.Text = "Stop Type";
+            this.labelStopType.TextAlign = System.Drawing.ContentAlignment.TopRight;
+            // 
+            // stopType
+            // 
+            this.stopType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.stopType.Location = new System.Drawing.Point(68, 5);
+            this.stopType.Name = "stopType";
+            this.stopType.Size = new System.Drawing.Size(110, 22);
+            this.stopType.TabIndex = 0;
+            this.stopType.SelectedIndexChanged += new System.EventHandler(this.StopTypeSelectedIndexChanged);
+            // 
+            // labelStep
+            // 
+            this.labelStep.BackColor = System.Drawing.Color.Transparent;
+            this.labelStep.Location = new System.Drawing.Point(190, 8);
+            this.labelStep.Name = "labelStep";
+            this.labelStep.Size = new System.Drawing.Size(40, 14);
+            this.labelStep.Text = "Step";
+            this.labelStep.TextAlign = System.Drawing.ContentAlignment.TopRight;
+            // 
+            // trailingStep
+            // 
+            this.trailingStep.Location = new System.Drawing.Point(234, 5);
+            this.trailingStep.Name = "trailingStep";
+            this.trailingStep.Size = new System.Drawing.Size(70, 22);
+            this.trailingStep.TabIndex = 1;
+            // 
+            // labelStop
+            // 
+            this.labelStop.BackColor = System.Drawing.Color.Transparent;
+            this.labelStop.Location = new System.Drawing.Point(4, 36);
+            this.labelStop.Name = "labelStop";
+            this.labelStop.Size = new System.Drawing.Size(60, 14);
+            this.labelStop.Text = "Stop";
+            this.labelStop.TextAlign = System.Drawing.ContentAlignment.TopRight;
+            // 
+            // stopSelector
+            // 
+            this.stopSelector.Location = new System.Drawing.Point(68, 33);
+            this.stopSelector.Name = "stopSelector";
+            this.stopSelector.Size = new System.Drawing.Size(110, 22);
+            this.stopSelector.TabIndex = 2;
+            this.stopSelector.ValueChanged += new System.EventHandler(this.StopSelectorValueChanged);
+            // 
+            // labelLimit
+            // 
+            this.labelLimit.BackColor = System.Drawing.Color.Transparent;
+            this.labelLimit.Location = new System.Drawing.Point(190, 36);
+            this.labelLimit.Name = "labelLimit";
+            this.labelLimit.Size = new System.Drawing.Size(40, 14);
+            this.labelLimit.Text = "Limit";
+            this.labelLimit.TextAlign = System.Drawing.ContentAlignment.TopRight;
+            // 
+            // limitSelector
+            // 
+            this.limitSelector.Location = new System.Drawing.Point(234, 33);
+            this.limitSelector.Name = "limitSelector";
+            this.limitSelector.Size = new System.Drawing.Size(110, 22);
+            this.limitSelector.TabIndex = 3;
+            this.limitSelector.ValueChanged += new System.EventHandler(this.LimitSelectorValueChanged);
+            // 
+            // messagePanel
+            // 
+            this.messagePanel.Location = new System.Drawing.Point(4, 60);
+            this.messagePanel.Name = "messagePanel";
+            this.messagePanel.Size = new System.Drawing.Size(395, 0);
+            // 
+            // StopsAndLimitsPanelOTC
+            // 
+            this.BackColor = System.Drawing.Color.Black;
+            this.Controls.Add(this.labelStopType);
+            this.Controls.Add(this.stopType);
+            this.Controls.Add(this.labelStep);
+            this.Controls.Add(this.trailingStep);
+            this.Controls.Add(this.labelStop);
+            this.Controls.Add(this.stopSelector);
+            this.Controls.Add(this.labelLimit);
+            this.Controls.Add(this.limitSelector);
+            this.Controls.Add(this.messagePanel);
+            this.Font = new System.Drawing.Font("Arial", 8.25F);
+            this.ForeColor = System.Drawing.Color.White;
+            this.Name = "StopsAndLimitsPanelOTC";
+            this.Size = new System.Drawing.Size(403, 61);
+            ((System.ComponentModel.ISupportInitialize)(this.stopSelector)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.limitSelector)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.trailingStep)).EndInit();
+            this.ResumeLayout(false);
+        }
+
+        #endregion
+    }
+}
