@@ -378,7 +378,7 @@ namespace L2.Business.TradeBook
                     Side = new OrderSide { Direction = (TradeDirection)Enum.Parse(typeof(TradeDirection), StandInData.Attribute(element, "side")) },
                     Quantity = decimal.Parse(StandInData.Attribute(element, "quantity"), CultureInfo.InvariantCulture),
                     OrderTypeId = StandInData.Attribute(element, "type"),
-                    Price = double.Parse(StandInData.Attribute(element, "price"), CultureInfo.InvariantCulture),
+                    Price = decimal.Parse(StandInData.Attribute(element, "price"), CultureInfo.InvariantCulture),
                     currentOrderStatus = "0",
                     StatusCode = "0"
                 };
@@ -450,7 +450,7 @@ namespace L2.Business
         public string OrderTypeId { get; set; }
         public string OrderTypeFriendly { get; set; }
         /// <summary>The limit or stop level, or the dealt price.</summary>
-        public double Price { get; set; }
+        public decimal Price { get; set; }
         public string Currency { get; set; }
         public string Period { get; set; }
         public string TransactionTime { get; set; }
@@ -463,6 +463,17 @@ namespace L2.Business
         public string DealID
         {
             get { return OrderId; }
+        }
+
+        public TradeDirection Direction
+        {
+            get { return Side.Direction; }
+        }
+
+        /// <summary>The size not yet filled: the stand-in server fills an order whole (status 2) or not at all.</summary>
+        public decimal SizeLeft
+        {
+            get { return currentOrderStatus == "2" ? 0 : Quantity; }
         }
 
         public string StopLevel { get; set; }
@@ -543,7 +554,7 @@ namespace L2.Business
             if (report.TryGet(FixTag.orderID, out value)) order.OrderId = value;
             if (report.TryGet(FixTag.ordStatus, out value)) order.currentOrderStatus = value;
             if (report.TryGet(FixTag.execType, out value)) order.StatusCode = value;
-            if (report.TryGet(FixTag.price, out value)) order.Price = double.Parse(value, CultureInfo.InvariantCulture);
+            if (report.TryGet(FixTag.price, out value)) order.Price = decimal.Parse(value, CultureInfo.InvariantCulture);
             if (order.currentOrderStatus == "8" && report.TryGet(FixTag.text, out value)) order.RejectionReason = value;
             order.TransactionTime = DateTime.Now.ToString("HH:mm:ss", CultureInfo.InvariantCulture);
             BaseOrder = order;
@@ -624,6 +635,8 @@ namespace L2.Business
         /// <summary>Who decided the deal under a power of attorney (null: the client).</summary>
         public string POA { get; set; }
         public BaseOrder ParentOrder { get; set; }
+        /// <summary>Free text that goes with the order (the drag-and-drop amend marks its amends "D").</summary>
+        public string MetaData { get; set; }
 
         public string Currency
         {
@@ -727,7 +740,7 @@ namespace L2.Business
             ActionMode = EActionModes.Amend;
             Side.Direction = workingOrder.Side.Direction;
             Quantity = workingOrder.Quantity;
-            Type = OrderType.Create(workingOrder.OrderTypeId, Instrument, workingOrder.Price);
+            Type = OrderType.Create(workingOrder.OrderTypeId, Instrument, (double)workingOrder.Price);
             AccountProfile = AccountManager.Instance.SubAccounts.FirstOrDefault(a => a.Account == workingOrder.Account)
                              ?? new AccountDefinition(workingOrder.Account, null);
             BaseOrder = workingOrder;
@@ -748,7 +761,7 @@ namespace L2.Business
                 Quantity = Quantity,
                 OrderTypeId = Type == null ? null : Type.ID,
                 OrderTypeFriendly = Type == null ? null : Type.Name,
-                Price = price,
+                Price = double.IsNaN(price) ? 0 : (decimal)price,
                 Currency = Instrument == null ? null : Instrument.Currency,
                 Period = Instrument == null ? null : Instrument.Period
             };
@@ -899,7 +912,7 @@ namespace L2.StandIn
                 return report;
             }
 
-            double price = request.Price;
+            double price = (double)request.Price;
             if (request.OrderTypeId == OrderType_AtQuote.Type || request.OrderTypeId == OrderType_Market.Type)
             {
                 price = CurrentPrice(request.Symbol, request.Side.Direction);
@@ -934,7 +947,7 @@ namespace L2.StandIn
             double current = CurrentPrice(request.Symbol, request.Side.Direction);
             if (double.IsNaN(current)) return "No price for " + request.Symbol;
             if (OrderType.Create(request.OrderTypeId, null, 0) == null) return "Unknown order type " + request.OrderTypeId;
-            if (request.OrderTypeId != OrderType_AtQuote.Type && request.OrderTypeId != OrderType_Market.Type && (request.Price <= 0 || Math.Abs(request.Price - current) > current * PriceBand))
+            if (request.OrderTypeId != OrderType_AtQuote.Type && request.OrderTypeId != OrderType_Market.Type && (request.Price <= 0 || Math.Abs((double)request.Price - current) > current * PriceBand))
                 return "The level " + request.Price.ToString(CultureInfo.InvariantCulture) + " is outside the instrument's limits";
             return null;
         }

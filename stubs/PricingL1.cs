@@ -16,7 +16,8 @@ namespace L2.Business.Pricing.Common
     {
         SnapshotReceived,
         MidOrderNotReceived,
-        Pending
+        Pending,
+        Failed
     }
 
     /// <summary>The trading state of an instrument's market.</summary>
@@ -73,7 +74,7 @@ namespace L2.Business.Pricing.L1
 
     public delegate void L1PriceUpdateDelegate(List<IPriceUpdateL1> prices);
 
-    public interface IPriceHandlerL1 : IDisposable
+    public interface IPriceHandlerL1 : IPriceHandler
     {
         IPriceUpdateL1 AddInterest(string symbol, string symbolSfx);
         void RemoveInterest(string symbol);

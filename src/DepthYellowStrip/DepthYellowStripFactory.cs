@@ -14,7 +14,7 @@ namespace L2.CommonControls.DepthYellowStrip
     /// order's size with its ladder below, or the level-one prices) and passes on its
     /// double-clicks through OnDoubleClicked.
     /// </summary>
-    public class DepthYellowStripFactory : UserControl
+    public class DepthYellowStripFactory : UserControl, IDragDropAmend
     {
         /// <summary>The level-one strip, painted by the base.</summary>
         private class Level1Strip : DepthYellowStripL1
@@ -32,6 +32,7 @@ namespace L2.CommonControls.DepthYellowStrip
         private IL2Order _l2Order;
         private bool _arrowVisible;
         private InstrumentDefinitionClass _instrument;
+        private DragDropAmendControl _amendControl;
 
         public event OnDoubleClickedPriceControl OnDoubleClicked;
 
@@ -80,6 +81,17 @@ namespace L2.CommonControls.DepthYellowStrip
                 _l2Order = value;
                 if (_strip != null) _strip.L2Order = value;
             }
+        }
+
+        /// <summary>
+        /// The drag-and-drop amend popup of the depth grid beside the strip, which the grid hands
+        /// on; the strips take no drops, so it is only kept here.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public DragDropAmendControl AmendControl
+        {
+            get { return _amendControl; }
+            set { _amendControl = value; }
         }
 
         [Category("Appearance")]
