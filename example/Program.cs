@@ -8,6 +8,8 @@ using System.Linq;
 using System.Windows.Forms;
 using Autofac;
 using L2.Business;
+using L2.Business.OrderManager;
+using L2.Business.TradeBook;
 using L2.Business.Positions.Portfolio;
 using L2.Business.Positions.Updates;
 using L2.CommonControls;
@@ -143,6 +145,13 @@ namespace Launcher
                     StockDescription = parts[1],
                     PreviousBookCost = StandInData.Attribute(holding, "bookCost")
                 };
+            }
+            if (pluginType == typeof(L2.CommonControls.OTCWorkingAmend))
+            {
+                // ORDERID names a working order of the trade book
+                var working = TradeBook.Instance.Repository.GetOrder(argument);
+                if (working == null) throw new ArgumentException("No working order " + argument);
+                return L2OrderManager.GetInstance(true).NewOrder(working);
             }
             return null;
         }

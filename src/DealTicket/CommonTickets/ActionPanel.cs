@@ -211,10 +211,11 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             // 
             // proceedButton
             // 
+            this.proceedButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.proceedButton.LabelColor = System.Drawing.Color.White;
             this.proceedButton.LabelFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold);
             this.proceedButton.LabelText = "Proceed";
-            this.proceedButton.Location = new System.Drawing.Point(330, 6);
+            this.proceedButton.Location = new System.Drawing.Point(449, 6);
             this.proceedButton.Name = "proceedButton";
             this.proceedButton.Size = new System.Drawing.Size(66, 24);
             this.proceedButton.TabIndex = 0;
@@ -222,10 +223,11 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             // 
             // cancelButton
             // 
+            this.cancelButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.cancelButton.LabelColor = System.Drawing.Color.White;
             this.cancelButton.LabelFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold);
             this.cancelButton.LabelText = "Cancel";
-            this.cancelButton.Location = new System.Drawing.Point(260, 6);
+            this.cancelButton.Location = new System.Drawing.Point(380, 6);
             this.cancelButton.Name = "cancelButton";
             this.cancelButton.Normal = global::L2.CommonControls.Properties.Resources.InstGreyButton;
             this.cancelButton.Size = new System.Drawing.Size(59, 24);
@@ -240,7 +242,7 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             this.Font = new System.Drawing.Font("Arial", 8.25F);
             this.ForeColor = System.Drawing.Color.White;
             this.Name = "ActionPanel";
-            this.Size = new System.Drawing.Size(403, 35);
+            this.Size = new System.Drawing.Size(537, 40);
             this.ResumeLayout(false);
         }
 

@@ -459,7 +459,6 @@ namespace L2.CommonControls.DealTicket.CommonTickets
                this.actionPanelOTC.Margin = new System.Windows.Forms.Padding(0);
                this.actionPanelOTC.MinimumSize = new System.Drawing.Size(403, 35);
                this.actionPanelOTC.Name = "actionPanelOTC";
-               this.actionPanelOTC.Parent = null;
                this.actionPanelOTC.Size = new System.Drawing.Size(403, 35);
                this.actionPanelOTC.TabIndex = 4;
                // 

@@ -71,6 +71,8 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             otcPriceSelector.L2OrderFix = L2OrderFix;
             SizeUnitType = SizeUnitType.AmountPerPoint;
             base.InitialiseControlsWithOrder();
+            orderAccountSelector.Visible = orderAccountSelector.ShouldBeVisible;
+            HideQuickProfileButton();
         }
 
         /// <summary>The base checks and, while the order takes a level, a level inside the range.</summary>
