@@ -158,6 +158,43 @@ namespace L2.CommonControls
             base.OnValueChanged(e);
         }
 
+        private int _parsingTypedText;
+
+        /// <summary>The value is being taken from what the user types: the text stays as typed.</summary>
+        protected bool ParsingTypedText
+        {
+            get { return _parsingTypedText > 0; }
+        }
+
+        /// <summary>
+        /// While the user types, reading Value takes in the text without writing it back, so the
+        /// text and the caret stay where the user left them.
+        /// </summary>
+        protected override void ValidateEditText()
+        {
+            if (!ContainsFocus)
+            {
+                base.ValidateEditText();
+                return;
+            }
+            // Reading Value while the value changes parses again, so the calls nest.
+            _parsingTypedText++;
+            try
+            {
+                ParseEditText();
+            }
+            finally
+            {
+                _parsingTypedText--;
+            }
+        }
+
+        protected override void UpdateEditText()
+        {
+            if (ParsingTypedText) return;
+            base.UpdateEditText();
+        }
+
         #endregion
 
         #region Spin Buttons, Wheel and Focus

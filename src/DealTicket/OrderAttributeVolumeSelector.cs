@@ -228,6 +228,7 @@ namespace L2.CommonControls.DealTicket
         /// <summary>The size reads as the formatter writes it, without trailing zeros unless ShowTrailingZeros.</summary>
         protected override void UpdateEditText()
         {
+            if (ParsingTypedText) return;
             if (_volumeFormatter == null && _showTrailingZeros)
             {
                 base.UpdateEditText();
