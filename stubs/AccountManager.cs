@@ -59,6 +59,12 @@ namespace L2.Business
         /// <summary>The abbreviated site type (AccountSiteType).</summary>
         public string SiteType { get; private set; }
 
+        /// <summary>A share-dealing (physical) account.</summary>
+        public bool IsPhysicalAccount
+        {
+            get { return SiteType == AccountSiteType.SiteTypePhysicalAbr; }
+        }
+
         /// <summary>The user deals on the account under a power of attorney (the data's poa="true").</summary>
         public bool IsPOA { get; set; }
 

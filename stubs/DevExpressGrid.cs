@@ -1,6 +1,7 @@
 // Plain stand-in for the DevExpress grid (GridControl, GridView, GridColumn and their options and
 // events), a third-party UI library that isn't served: the grid shows its DataSource in a
-// DataGridView, with the view's columns, visibility and display texts; the other options are kept.
+// DataGridView, with the view's columns, visibility, captions, display texts and custom-drawn
+// colours, and edits the cells of the columns that allow it; the other options are kept.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -66,6 +67,8 @@ namespace DevExpress.Utils
     {
         public bool UseTextOptions { get; set; }
         public bool UseBackColor { get; set; }
+        public bool UseForeColor { get; set; }
+        public bool UseBorderColor { get; set; }
     }
 
     public class AppearanceObject
@@ -117,6 +120,11 @@ namespace DevExpress.Utils.Drawing
         {
             Graphics.DrawRectangle(pen, bounds);
         }
+
+        public void FillRectangle(Brush brush, Rectangle bounds)
+        {
+            Graphics.FillRectangle(brush, bounds);
+        }
     }
 }
 
@@ -154,9 +162,13 @@ namespace DevExpress.LookAndFeel
 
 namespace DevExpress.XtraGrid.Columns
 {
+    /// <summary>The stand-in edits a column's cells in place only when AllowEdit is set and ReadOnly is not.</summary>
     public class OptionsColumn
     {
         public bool FixedWidth { get; set; }
+        public DefaultBoolean AllowSort { get; set; }
+        public bool AllowEdit { get; set; }
+        public bool ReadOnly { get; set; }
     }
 
     public class GridColumn
@@ -167,6 +179,7 @@ namespace DevExpress.XtraGrid.Columns
         public int Width { get; set; } = 75;
         public string ToolTip { get; set; }
         public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
+        public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();
         public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
         public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
     }
@@ -204,6 +217,24 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public delegate void CustomColumnDisplayTextEventHandler(object sender, CustomColumnDisplayTextEventArgs e);
 
+    /// <summary>A cell about to be painted: a handler that paints it itself sets Handled.</summary>
+    public class RowCellCustomDrawEventArgs : EventArgs
+    {
+        public int RowHandle { get; internal set; }
+        public GridColumn Column { get; internal set; }
+        public Rectangle Bounds { get; internal set; }
+        public string DisplayText { get; internal set; }
+        public AppearanceObject Appearance { get; internal set; }
+        public DevExpress.Utils.Drawing.GraphicsCache Cache { get; internal set; }
+        public Graphics Graphics
+        {
+            get { return Cache.Graphics; }
+        }
+        public bool Handled { get; set; }
+    }
+
+    public delegate void RowCellCustomDrawEventHandler(object sender, RowCellCustomDrawEventArgs e);
+
     public class BaseView : Component
     {
         public GridControl GridControl { get; set; }
@@ -231,23 +262,11 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public delegate void RowCellClickEventHandler(object sender, RowCellClickEventArgs e);
 
-    /// <summary>A cell about to be painted: a handler that paints it itself sets Handled.</summary>
-    public class RowCellCustomDrawEventArgs : EventArgs
-    {
-        public int RowHandle { get; internal set; }
-        public GridColumn Column { get; internal set; }
-        public Rectangle Bounds { get; internal set; }
-        public string DisplayText { get; internal set; }
-        public AppearanceObject Appearance { get; internal set; }
-        public DevExpress.Utils.Drawing.GraphicsCache Cache { get; internal set; }
-        public bool Handled { get; set; }
-    }
-
-    public delegate void RowCellCustomDrawEventHandler(object sender, RowCellCustomDrawEventArgs e);
-
     public class GridViewInfoOptions
     {
         public bool AllowColoring { get; set; }
+        /// <summary>The header text to show in place of the column's (null: the column's).</summary>
+        public string Caption { get; set; }
     }
 
     public class ColumnHeaderCustomDrawEventArgs : EventArgs
@@ -276,6 +295,8 @@ namespace DevExpress.XtraGrid.Views.Grid
     public class GridOptionsCustomization
     {
         public bool AllowSort { get; set; } = true;
+        public bool AllowFilter { get; set; } = true;
+        public bool AllowGroup { get; set; } = true;
     }
 
     public class GridOptionsSelection
@@ -320,6 +341,37 @@ namespace DevExpress.XtraGrid.Views.Grid
         public int ColumnPanelRowHeight { get; set; } = -1;
         public int FocusedRowHandle { get; set; }
         public GridColumn FocusedColumn { get; set; }
+        public GridOptionsMenu OptionsMenu { get; } = new GridOptionsMenu();
+
+        /// <summary>The editor of the cell being edited, or null.</summary>
+        public DevExpress.XtraEditors.BaseEdit ActiveEditor { get; internal set; }
+
+        public event CancelEventHandler ShowingEditor;
+        public event EventHandler ShownEditor;
+        public event EventHandler HiddenEditor;
+
+        /// <summary>Writes the edited value to the data source.</summary>
+        public void PostEditor()
+        {
+            if (GridControl != null) GridControl.CommitEdit();
+        }
+
+        internal bool RaiseShowingEditor()
+        {
+            var e = new CancelEventArgs();
+            if (ShowingEditor != null) ShowingEditor(this, e);
+            return !e.Cancel;
+        }
+
+        internal void RaiseShownEditor()
+        {
+            if (ShownEditor != null) ShownEditor(this, EventArgs.Empty);
+        }
+
+        internal void RaiseHiddenEditor()
+        {
+            if (HiddenEditor != null) HiddenEditor(this, EventArgs.Empty);
+        }
 
         /// <summary>The view is read-only: it never edits a cell.</summary>
         public bool IsEditing
@@ -416,11 +468,11 @@ namespace DevExpress.XtraGrid.Views.Grid
             return e.DisplayText;
         }
 
-        internal AppearanceObject HeaderAppearance(GridColumn column)
+        internal ColumnHeaderCustomDrawEventArgs HeaderAppearance(GridColumn column)
         {
             var e = new ColumnHeaderCustomDrawEventArgs { Column = column };
             if (CustomDrawColumnHeader != null) CustomDrawColumnHeader(this, e);
-            return e.Appearance;
+            return e;
         }
     }
 }
@@ -466,6 +518,14 @@ namespace DevExpress.XtraGrid
             _grid.CellMouseDoubleClick += (sender, e) => RowCellClicked(e, 2);
             _grid.MouseDoubleClick += (sender, e) => { if (MainView is GridView) ((GridView)MainView).RaiseDoubleClick(e); };
             _grid.MouseWheel += (sender, e) => { if (MainView is GridView) ((GridView)MainView).RaiseMouseWheel(e); };
+            _grid.CellBeginEdit += GridCellBeginEdit;
+            _grid.CellEndEdit += GridCellEndEdit;
+            _grid.CurrentCellDirtyStateChanged += (sender, e) =>
+            {
+                var view = MainView as GridView;
+                if (_grid.IsCurrentCellDirty && view != null && view.ActiveEditor != null) view.ActiveEditor.RaiseEditValueChanged();
+            };
+            _grid.CellToolTipTextNeeded += GridCellToolTipTextNeeded;
             _grid.DataBindingComplete += (sender, e) =>
             {
                 ApplyColumns();
@@ -476,6 +536,10 @@ namespace DevExpress.XtraGrid
         public BaseView MainView { get; set; }
         public ViewCollection ViewCollection { get; } = new ViewCollection();
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
+        public DevExpress.XtraEditors.Repository.RepositoryItemCollection RepositoryItems { get; } = new DevExpress.XtraEditors.Repository.RepositoryItemCollection();
+        public ToolTipController ToolTipController { get; set; }
+
+        public event EventHandler DataSourceChanged;
 
         public object DataSource
         {
@@ -486,6 +550,7 @@ namespace DevExpress.XtraGrid
                 var view = MainView as GridView;
                 if (view != null && value != null) view.PopulateColumns(value);
                 _grid.DataSource = value;
+                if (DataSourceChanged != null) DataSourceChanged(this, EventArgs.Empty);
                 ApplyColumns();
             }
         }
@@ -504,17 +569,64 @@ namespace DevExpress.XtraGrid
             var view = MainView as GridView;
             if (view == null) return;
             _grid.ColumnHeadersVisible = view.OptionsView.ShowColumnHeaders;
+            _grid.ReadOnly = !view.Columns.Any(Editable);
             foreach (DataGridViewColumn shown in _grid.Columns)
             {
                 GridColumn column = view.Columns[shown.DataPropertyName];
                 if (column == null) continue;
                 shown.Visible = column.Visible;
+                shown.ReadOnly = !Editable(column);
                 shown.FillWeight = Math.Max(column.Width, 1);
                 shown.ToolTipText = column.ToolTip;
-                AppearanceObject header = view.HeaderAppearance(column);
+                ColumnHeaderCustomDrawEventArgs drawn = view.HeaderAppearance(column);
+                if (drawn.Info.Caption != null) shown.HeaderText = drawn.Info.Caption;
+                AppearanceObject header = drawn.Appearance;
                 if (header.ForeColor != Color.Empty) shown.HeaderCell.Style.ForeColor = header.ForeColor;
                 if (header.BackColor != Color.Empty) shown.HeaderCell.Style.BackColor = header.BackColor;
             }
+        }
+
+        private bool Editable(GridColumn column)
+        {
+            var view = MainView as GridView;
+            return view != null && view.OptionsBehavior.Editable && column.OptionsColumn.AllowEdit && !column.OptionsColumn.ReadOnly;
+        }
+
+        internal void CommitEdit()
+        {
+            _grid.CommitEdit(DataGridViewDataErrorContexts.Commit);
+        }
+
+        /// <summary>A cell edit starts only when the view's ShowingEditor handlers allow it; the view's editor is then active.</summary>
+        private void GridCellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
+        {
+            var view = MainView as GridView;
+            if (view == null) return;
+            view.FocusedRowHandle = e.RowIndex;
+            view.FocusedColumn = view.Columns[_grid.Columns[e.ColumnIndex].DataPropertyName];
+            if (!view.RaiseShowingEditor())
+            {
+                e.Cancel = true;
+                return;
+            }
+            view.ActiveEditor = new DevExpress.XtraEditors.BaseEdit();
+            view.RaiseShownEditor();
+        }
+
+        private void GridCellEndEdit(object sender, DataGridViewCellEventArgs e)
+        {
+            var view = MainView as GridView;
+            if (view == null || view.ActiveEditor == null) return;
+            view.RaiseHiddenEditor();
+            view.ActiveEditor = null;
+        }
+
+        /// <summary>A cell's tooltip is the one the ToolTipController's GetActiveObjectInfo handlers give.</summary>
+        private void GridCellToolTipTextNeeded(object sender, DataGridViewCellToolTipTextNeededEventArgs e)
+        {
+            if (ToolTipController == null || e.RowIndex < 0) return;
+            ToolTipControlInfo info = ToolTipController.ActiveObjectInfo(this);
+            if (info != null) e.ToolTipText = info.Text;
         }
 
         /// <summary>What lies at the point: the row and the column of the data.</summary>
@@ -562,6 +674,9 @@ namespace DevExpress.XtraGrid
                 Cache = new DevExpress.Utils.Drawing.GraphicsCache(e.Graphics)
             };
             e.Handled = view.RaiseCustomDrawCell(args);
+            if (e.Handled) return;
+            if (args.Appearance.BackColor != e.CellStyle.BackColor && args.Appearance.BackColor != Color.Empty) e.CellStyle.BackColor = args.Appearance.BackColor;
+            if (args.Appearance.ForeColor != e.CellStyle.ForeColor && args.Appearance.ForeColor != Color.Empty) e.CellStyle.ForeColor = args.Appearance.ForeColor;
         }
 
         private void GridCellFormatting(object sender, DataGridViewCellFormattingEventArgs e)

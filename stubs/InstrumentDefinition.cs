@@ -233,6 +233,13 @@ namespace L2.Business
             return FormatPriceAsString(price);
         }
 
+        /// <summary>The price as FormatPriceAsStringNoScaling shows it, with or without thousands separators.</summary>
+        public string FormatPriceAsStringNoScaling(double price, bool thousandsSeparator)
+        {
+            string text = FormatPriceAsString(price);
+            return thousandsSeparator ? text : text.Replace(",", string.Empty);
+        }
+
         /// <summary>Formats the order sizes: OTC sizes are amounts per point to two places, exchange sizes whole shares or contracts.</summary>
         public IVolumeFormatter CreateVolumeFormatter()
         {

@@ -3,8 +3,10 @@
 // order server behind it, which can't be had. The server checks each order against the stand-in
 // data, assigns an order id and answers each request in turn, on its own thread, with a
 // FIX-style execution report: accepted (a working order, kept in TradeBook.Instance), dealt at
-// the current price (an at-quote order) or rejected with the reason. It prints one line per
-// request and answer.
+// the current price (an at-quote order) or rejected with the reason. An order that names open
+// positions to close (ListOfPositionOrderIDs) must name the account's positions in its symbol and
+// of the other direction; once dealt it closes them in the position keeper (stubs/Positions.cs).
+// It prints one line per request and answer.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -460,6 +462,8 @@ namespace L2.Business
         public string StatusCode { get; set; }
         public string RejectionReason { get; set; }
         public string CurrentOrderStatusRejectReason { get; set; }
+        /// <summary>The deal ids of the open positions the order closes (none: it opens).</summary>
+        public List<string> PositionIDs { get; set; } = new List<string>();
         public string DealID
         {
             get { return OrderId; }
@@ -578,11 +582,12 @@ namespace L2.Business
         private PriceHandlerL1 _priceHandler;
         private IPriceUpdateL1 _lastPrice;
         private SingleParamDelegate<IPriceUpdateL1> _marketPriceUpdate;
+        private TradeDirection _sideBefore;
 
         public L2Order_Fix(InstrumentDefinitionClass instrument)
         {
             Instrument = instrument;
-            Side = new OrderSide { Changed = OnOrderChanged };
+            Side = new OrderSide { Changed = OnSideChanged };
             ActionMode = EActionModes.New;
             ParentQuantity = decimal.MinValue;
         }
@@ -594,6 +599,16 @@ namespace L2.Business
         /// <summary>Raised when a change makes the order valid or invalid.</summary>
         public event TwoParamsDelegate<IValidatable, bool> ValidationChanged;
         public event SingleParamDelegate<IAllocationIdentifier> AccountProfileChanged;
+        public event EventHandler<SideChangedEventArgs> SideChanged;
+        public event EventHandler<OrderTypeChangedEventArgs> OrderTypeChanged;
+
+        /// <summary>The deal ids of the open positions the order closes.</summary>
+        public List<string> ListOfPositionOrderIDs { get; } = new List<string>();
+
+        public string ListOfPositionOrderIDsPretty()
+        {
+            return "[" + string.Join(", ", ListOfPositionOrderIDs) + "]";
+        }
 
         /// <summary>The instrument's quotes while anyone listens: the first listener subscribes to the price feed.</summary>
         public event SingleParamDelegate<IPriceUpdateL1> MarketPriceUpdate
@@ -679,7 +694,13 @@ namespace L2.Business
         public OrderType Type
         {
             get { return _type; }
-            set { _type = value; OnOrderChanged(); }
+            set
+            {
+                OrderType before = _type;
+                _type = value;
+                if (OrderTypeChanged != null) OrderTypeChanged(this, new OrderTypeChangedEventArgs(before, value));
+                OnOrderChanged();
+            }
         }
 
         public OrderSide Side { get; private set; }
@@ -705,6 +726,14 @@ namespace L2.Business
                 if (AccountProfileChanged != null) AccountProfileChanged(value);
                 OnOrderChanged();
             }
+        }
+
+        private void OnSideChanged()
+        {
+            TradeDirection before = _sideBefore;
+            _sideBefore = Side.Direction;
+            if (SideChanged != null) SideChanged(this, new SideChangedEventArgs(before, Side.Direction));
+            OnOrderChanged();
         }
 
         /// <summary>Tells the listeners that a field changed, and whether the order became valid or invalid.</summary>
@@ -763,7 +792,8 @@ namespace L2.Business
                 OrderTypeFriendly = Type == null ? null : Type.Name,
                 Price = double.IsNaN(price) ? 0 : (decimal)price,
                 Currency = Instrument == null ? null : Instrument.Currency,
-                Period = Instrument == null ? null : Instrument.Period
+                Period = Instrument == null ? null : Instrument.Period,
+                PositionIDs = ListOfPositionOrderIDs.ToList()
             };
             RaisePlaced(LastOrder.ClientOrderId);
             OrderServer.Send(this, LastOrder, IsAmend ? "amend" : "new");
@@ -880,8 +910,9 @@ namespace L2.StandIn
         /// <summary>The execution report for a new order, an amend or a delete.</summary>
         public static FixMessage Answer(BaseOrder request, string action)
         {
-            StandInData.Print("Orders", "request: {0} {1} {2} {3} {4} {5} at {6} ({7})", action, request.Account, request.Side.Direction,
-                request.Quantity, request.Symbol, request.OrderTypeFriendly, request.Price, request.ClientOrderId);
+            StandInData.Print("Orders", "request: {0} {1} {2} {3} {4} {5} at {6} ({7}){8}", action, request.Account, request.Side.Direction,
+                request.Quantity, request.Symbol, request.OrderTypeFriendly, request.Price, request.ClientOrderId,
+                request.PositionIDs.Count == 0 ? "" : " closing " + string.Join(", ", request.PositionIDs));
             var report = new FixMessage();
             report.Set(FixTag.msgType, "8");
             report.Set(FixTag.clOrdID, request.ClientOrderId);
@@ -919,6 +950,7 @@ namespace L2.StandIn
                 report.Set(FixTag.ordStatus, "2");
                 report.Set(FixTag.execType, "F");
                 StandInData.Print("Orders", "answer: dealt {0} at {1} ({2})", orderId, price, request.ClientOrderId);
+                L2.Business.Positions.PositionsController.Instance.Close(request.Account, request.PositionIDs, request.Quantity);
             }
             else
             {
@@ -947,6 +979,12 @@ namespace L2.StandIn
             double current = CurrentPrice(request.Symbol, request.Side.Direction);
             if (double.IsNaN(current)) return "No price for " + request.Symbol;
             if (OrderType.Create(request.OrderTypeId, null, 0) == null) return "Unknown order type " + request.OrderTypeId;
+            foreach (string dealId in request.PositionIDs)
+            {
+                var position = L2.Business.Positions.PositionsController.Instance.Find(request.Account, dealId);
+                if (position == null || position.Symbol != request.Symbol) return "No open position " + dealId + " on " + request.Symbol;
+                if ((position.Direction == "+") == (request.Side.Direction == TradeDirection.Buy)) return "The order can't close position " + dealId + " in its own direction";
+            }
             if (request.OrderTypeId != OrderType_AtQuote.Type && request.OrderTypeId != OrderType_Market.Type && (request.Price <= 0 || Math.Abs((double)request.Price - current) > current * PriceBand))
                 return "The level " + request.Price.ToString(CultureInfo.InvariantCulture) + " is outside the instrument's limits";
             return null;

@@ -17,6 +17,7 @@ using L2.GeneralFunctionLibrary.Delegates;
 using L2.GeneralFunctionLibrary.EnumTypes;
 using L2.GeneralFunctionLibrary.Logger;
 using Timer = System.Windows.Forms.Timer;
+using OrderManager = L2.Business.OrderManager;
 
 namespace L2.CommonControls.MiniPositions
 {
@@ -123,9 +124,9 @@ namespace L2.CommonControls.MiniPositions
                 {
                     TotalSizeOfPositionsChanged(totalSize);
                 }
-                // Fires on every tick while the total is positive, not once, so handlers must
+                // Fires on every tick while the total is not zero, not once, so handlers must
                 // tolerate repeated calls. Positions whose sizes sum to zero never raise it.
-                if (PositionsLoaded != null && totalSize > 0)
+                if (PositionsLoaded != null && totalSize != 0)
                 {
                     PositionsLoaded(this, EventArgs.Empty);
                 }

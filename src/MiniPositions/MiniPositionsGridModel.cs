@@ -6,6 +6,7 @@ using L2.Business.Positions.Binding;
 using L2.CommonControls.MiniPositions.MiniPositionAdapters;
 using L2.GeneralFunctionLibrary;
 using L2.GeneralFunctionLibrary.Logger;
+using OrderManager = L2.Business.OrderManager;
 
 namespace L2.CommonControls.MiniPositions
 {
@@ -246,10 +247,10 @@ namespace L2.CommonControls.MiniPositions
 
             if (!newLine.Locked) //Check Direction
             {
-                // With no direction set, every free row locks. Buy needs position direction "+"
-                // and Sell needs "-". For example, a Sell order with a "+" position locks the row,
+                // With no direction set, every free row locks. Buy needs position direction "-"
+                // and Sell needs "+". For example, a Sell order with a "-" position locks the row,
                 // and so does any other direction string.
-                if (ActiveDirection == ActiveDirectionStates.NotSet || position.Direction != (ActiveDirection == ActiveDirectionStates.Buy ? "+" : "-"))
+                if (ActiveDirection == ActiveDirectionStates.NotSet || position.Direction != (ActiveDirection == ActiveDirectionStates.Buy ? "-" : "+"))
                 {
                     newLine.Selected = false;
                     newLine.LockMessage = "Order in the Same Direction as Position.";

@@ -1,4 +1,3 @@
-using L2.CommonControls.CTFPositions;
 
 namespace L2.CommonControls.MiniPositions
 {

@@ -7,7 +7,6 @@ using L2.Business;
 using L2.Business.Positions.XMLBinding;
 using L2.Business.Positions.Binding;
 using L2.GeneralFunctionLibrary;
-using L2.Business.Account.XMLBinding;
 
 namespace L2.CommonControls.MiniPositions.MiniPositionAdapters
 {
@@ -128,7 +127,7 @@ namespace L2.CommonControls.MiniPositions.MiniPositionAdapters
                 // decimal point, whatever the user's locale.
                 decimal retVal = System.Decimal.Parse(size, System.Globalization.CultureInfo.InvariantCulture);
 
-                return (Direction == EnumHelper.GetEnumDescription(EnumTypes.TradeDirectionSymbol.Buy)) ? retVal : -retVal;
+                return (Direction == EnumHelper.GetEnumDescription(GeneralFunctionLibrary.EnumTypes.TradeDirectionSymbol.Buy)) ? retVal : -retVal;
             }
         }
 

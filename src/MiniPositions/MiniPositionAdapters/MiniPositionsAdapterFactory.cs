@@ -2,8 +2,6 @@ using System;
 using L2.Business;
 using L2.Business.Positions.Repository;
 using L2.Business.Positions.XMLBinding;
-using L2.Common.BusinessLogic;
-using L2.Common.BusinessLogic.Positions.Repository;
 
 namespace L2.CommonControls.MiniPositions.MiniPositionAdapters
 {
