@@ -153,6 +153,11 @@ namespace Launcher
                 if (working == null) throw new ArgumentException("No working order " + argument);
                 return L2OrderManager.GetInstance(true).NewOrder(working);
             }
+            if (pluginType == typeof(L2.CommonControls.Dordalix.DordalixForm))
+            {
+                // the symbol string, which the window looks up itself
+                return argument;
+            }
             return null;
         }
     }

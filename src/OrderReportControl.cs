@@ -56,6 +56,13 @@ namespace L2.CommonControls
             get { return ReportHeight; }
         }
 
+        /// <summary>The height of the report under the header, while it shows.</summary>
+        [Browsable(false)]
+        public int ReportPanelHeight
+        {
+            get { return ReportHeight; }
+        }
+
         [Category("Behavior")]
         public bool isOTC { get; set; }
 

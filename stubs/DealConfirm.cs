@@ -82,6 +82,14 @@ namespace L2.Business.InstrumentDefinition.Core.Misc
             return instrument == null ? null : instrument.Symbol;
         }
 
+        /// <summary>The exchange of that symbol suffix deals with Dordalix users (the data's Config dordalixExchanges lists it).</summary>
+        public static bool IsDordaLixExchange(string symbolSuffix)
+        {
+            XElement config = StandInData.Document.Root.Element("Config");
+            string exchanges = config == null ? null : StandInData.Attribute(config, "dordalixExchanges");
+            return symbolSuffix != null && exchanges != null && exchanges.Split(' ').Contains(symbolSuffix);
+        }
+
         /// <summary>A test instrument (the data's Instrument test="true"), dealt without the MiFID II gate.</summary>
         public static bool IsTest(L2.Business.InstrumentDefinitionClass instrument)
         {

@@ -522,8 +522,12 @@ namespace DevExpress.XtraGrid
             _grid.CellEndEdit += GridCellEndEdit;
             _grid.CurrentCellDirtyStateChanged += (sender, e) =>
             {
-                var view = MainView as GridView;
-                if (_grid.IsCurrentCellDirty && view != null && view.ActiveEditor != null) view.ActiveEditor.RaiseEditValueChanged();
+                if (_grid.IsCurrentCellDirty) EditValueChanged();
+            };
+            // A click on a check box changes its value at once (under Mono without marking the cell dirty).
+            _grid.CellContentClick += (sender, e) =>
+            {
+                if (_grid.CurrentCell is DataGridViewCheckBoxCell) EditValueChanged();
             };
             _grid.CellToolTipTextNeeded += GridCellToolTipTextNeeded;
             _grid.DataBindingComplete += (sender, e) =>
@@ -590,6 +594,12 @@ namespace DevExpress.XtraGrid
         {
             var view = MainView as GridView;
             return view != null && view.OptionsBehavior.Editable && column.OptionsColumn.AllowEdit && !column.OptionsColumn.ReadOnly;
+        }
+
+        private void EditValueChanged()
+        {
+            var view = MainView as GridView;
+            if (view != null && view.ActiveEditor != null) view.ActiveEditor.RaiseEditValueChanged();
         }
 
         internal void CommitEdit()

@@ -66,13 +66,14 @@ namespace L2.Business.InstrumentDefinition
         public double FractionalSize { get; set; } = 1;
 
         /// <summary>
-        /// The order types the exchange takes, as identifier and name: the OTC desk deals at quote,
-        /// at market or by working limit and stop orders; an exchange takes market, limit, stop
-        /// and stop-limit orders.
+        /// The order types the exchange takes, as identifier and name: the OTC desk (which also
+        /// deals a Dordalix user's orders on a Dordalix exchange) deals at quote, at market or by
+        /// working limit and stop orders; an exchange takes market, limit, stop and stop-limit orders.
         /// </summary>
         public DisplayList GetOrderTypes()
         {
-            string[] ids = ExchangeID == "OTC"
+            bool desk = ExchangeID == "OTC" || (UserManager.Instance.IsDordalixUser && L2.Business.InstrumentDefinition.Core.Misc.InstrumetHelperCls.IsDordaLixExchange(ExchangeID));
+            string[] ids = desk
                 ? new[] { OrderType_AtQuote.Type, OrderType_Market.Type, OrderType_LimitOTC.Type, OrderType_StopOTC.Type }
                 : new[] { OrderType_Market.Type, OrderType_Limit.Type, OrderType_Stop.Type, OrderType_StopLimit.Type };
             var list = new DisplayList();
@@ -115,6 +116,12 @@ namespace L2.Business.Instruments
         public string Name
         {
             get { return Instrument.Name; }
+        }
+
+        /// <summary>The suffix of the symbol: its exchange.</summary>
+        public string SymSfx
+        {
+            get { return Instrument.SymbolSfx; }
         }
 
         public bool IsOTC
@@ -479,14 +486,23 @@ namespace L2.Business
 
         public event InstrumentUpdateDelegate InstrumentUpdateEvent;
 
+        private readonly HashSet<string> _symbols = new HashSet<string>();
+
         /// <summary>The instrument with the symbol, or null when the service has none.</summary>
         public InstrumentDefinitionClass AddInstrument(string symbol)
         {
+            lock (_symbols) _symbols.Add(symbol);
             InstrumentDefinitionClass instrument = _service.GetInstrument(symbol);
             StandInData.Print("Instruments", "lookup {0}: {1}", symbol, instrument == null ? "not found" : instrument.Name);
             if (instrument != null && InstrumentUpdateEvent != null)
                 InstrumentUpdateEvent(new InstrumentDefinitionUpdate { Instrument = instrument });
             return instrument;
+        }
+
+        /// <summary>Stops following the instrument; later updates of it aren't reported.</summary>
+        public void RemoveInstrument(string symbol)
+        {
+            lock (_symbols) _symbols.Remove(symbol);
         }
     }
 }

@@ -202,6 +202,16 @@ namespace L2.GeneralFunctionLibrary
             if (options != null) options.Unregister();
         }
 
+        /// <summary>Brings forward the open plug-in window that shows the data id; false when none does.</summary>
+        public static bool SetFocusToExistingComponent(string componentType, string dataId)
+        {
+            System.Windows.Forms.Form window = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>()
+                .FirstOrDefault(f => f is IL2DotNetLauncherPlugin && ((IL2DotNetLauncherPlugin)f).DataID == dataId);
+            StandInData.Print("Launcher", "{0} {1}: {2}", componentType, dataId, window == null ? "none open" : "focused");
+            if (window != null) window.Activate();
+            return window != null;
+        }
+
         public static void UpdateComponentLaunchDetails(string componentType, string dataId, string symbol)
         {
             StandInData.Print("Launcher", "{0} {1} now shows {2}", componentType, dataId, symbol);

@@ -285,9 +285,12 @@ namespace L2.Business.OrderManager
             return _instance;
         }
 
+        /// <summary>An OTC order for an OTC instrument, and for a Dordalix user's instrument of a Dordalix exchange (the desk deals it).</summary>
         public L2Order NewOrder(InstrumentDefinitionClass instrument)
         {
-            return instrument is InstrumentDefinitionOTC ? new L2Order_OTC(instrument) : new L2Order_Fix(instrument);
+            bool desk = instrument is InstrumentDefinitionOTC
+                        || (instrument != null && UserManager.Instance.IsDordalixUser && L2.Business.InstrumentDefinition.Core.Misc.InstrumetHelperCls.IsDordaLixExchange(instrument.SymbolSfx));
+            return desk ? new L2Order_OTC(instrument) : new L2Order_Fix(instrument);
         }
 
         /// <summary>An amend of the working order: placing it replaces the order, DeleteOrder cancels it.</summary>
@@ -656,6 +659,11 @@ namespace L2.Business
         public string Currency
         {
             get { return Instrument == null ? null : Instrument.Currency; }
+        }
+
+        public string Symbol
+        {
+            get { return Instrument == null ? null : Instrument.Symbol; }
         }
 
         public string Period

@@ -7,13 +7,12 @@ using System.Windows.Forms;
 using L2.Business;
 using L2.GeneralFunctionLibrary.Launcher;
 using L2.GeneralFunctionLibrary.Logger;
-using L2.Business.DealingServices;
 using L2.Business.InstrumentDefinition.Core.Misc;
 using L2.Business.InstrumentDefinition.InstrumentTypes;
-using L2.Business.L2OrderReportControl;
-using L2.Business.L2OrderReportControl.CommonControls;
 using L2.GeneralFunctionLibrary;
 using L2.Business.Instruments;
+using L2.Business.OrderManager;
+using L2.CommonControls.Algos.AlgoSectionControl;
 
 #endregion
 

@@ -1,5 +1,7 @@
 using System;
 using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Reflection;
 using System.Windows.Forms;
 using L2.Business;
@@ -19,6 +21,7 @@ namespace L2.CommonControls.DealTicket.CommonTickets
 
         private DealTicketHostControl _parent;
         private L2Order_Fix _l2OrderFix;
+        private Color _backColor2 = Color.Empty;
         protected readonly PriceDistanceWarningHandler _priceDistanceChecker = new PriceDistanceWarningHandler();
 
         #endregion
@@ -36,6 +39,15 @@ namespace L2.CommonControls.DealTicket.CommonTickets
         #region Events
 
         public event MethodInvoker GlobalValidateOrderEvent;
+
+        /// <summary>Raised when the user cancels the ticket.</summary>
+        public event MethodInvoker CancelOrderEvent;
+
+        /// <summary>
+        /// Raised, once the checks have passed, in place of the host's deal confirmation: the window
+        /// that listens sends the order itself.
+        /// </summary>
+        public event MethodInvoker PlaceOrderEvent;
 
         #endregion
 
@@ -64,6 +76,17 @@ namespace L2.CommonControls.DealTicket.CommonTickets
                 {
                     BeginInvoke(new MethodInvoker(InitialiseControlStates));
                 }
+            }
+        }
+
+        /// <summary>The colour the background fades to from BackColor, top to bottom (none when empty).</summary>
+        public Color BackColor2
+        {
+            get { return _backColor2; }
+            set
+            {
+                _backColor2 = value;
+                Invalidate();
             }
         }
 
@@ -113,17 +136,22 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             cancelButton.LabelText = Translator.Instance.GetWord("Cancel");
         }
 
-        /// <summary>Checks the price distance, then asks the host for the deal confirmation.</summary>
+        /// <summary>Checks the price distance, then has the window send the order or asks the host for the deal confirmation.</summary>
         protected virtual void Proceed()
         {
             if (L2OrderFix == null || Parent == null || !ValidateOrder()) return;
             if (_priceDistanceChecker.DoDistanceRulesCheck(L2OrderFix, Parent, L2OrderFix.Instrument, ParentForm)) return;
+            if (PlaceOrderEvent != null)
+            {
+                PlaceOrderEvent();
+                return;
+            }
             Parent.ConfirmOrder();
         }
 
         public virtual bool ValidateOrder()
         {
-            return L2OrderFix != null && !IsInstrumentAccountInCompatible && !IsProfileInvalid && !IsVolumeInvalid;
+            return L2OrderFix != null && L2OrderFix.IsValid && !IsInstrumentAccountInCompatible && !IsProfileInvalid && !IsVolumeInvalid;
         }
 
         public virtual void HandleValidationChanged(bool valid)
@@ -181,6 +209,17 @@ namespace L2.CommonControls.DealTicket.CommonTickets
         private void CancelButtonClick(object sender, EventArgs e)
         {
             if (Parent != null) Parent.CancelOrder();
+            if (CancelOrderEvent != null) CancelOrderEvent();
+        }
+
+        protected override void OnPaintBackground(PaintEventArgs e)
+        {
+            base.OnPaintBackground(e);
+            if (_backColor2.IsEmpty || ClientRectangle.Width == 0 || ClientRectangle.Height == 0) return;
+            using (var brush = new LinearGradientBrush(ClientRectangle, BackColor, _backColor2, LinearGradientMode.Vertical))
+            {
+                e.Graphics.FillRectangle(brush, ClientRectangle);
+            }
         }
 
         #endregion

@@ -180,6 +180,12 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             {
                 control.HandleValidationChanged(valid);
             }
+            OnOrderValidated(valid);
+        }
+
+        /// <summary>The ticket has been validated; a host whose buttons are outside it passes the result on.</summary>
+        protected virtual void OnOrderValidated(bool valid)
+        {
         }
 
         /// <summary>Shows the deal confirmation of the order; the answer comes to OnDealAcceptedOrDeclined.</summary>
