@@ -53,7 +53,7 @@ namespace Launcher
                 Control control = CreateControl(pluginClass, argument);
                 if (control != null)
                 {
-                    Form window = control as Form ?? new Form { Text = pluginClass, Width = 440, Controls = { control } };
+                    Form window = control as Form ?? new Form { Text = pluginClass, Width = 440, AutoSize = true, Controls = { control } };
                     window.FormClosed += (sender, e) => Application.ExitThread();
                     window.Show();
                     Application.Run();
@@ -126,6 +126,17 @@ namespace Launcher
             var property = type.GetProperty("Instrument", typeof(InstrumentDefinitionClass));
             if (instrument != null && property != null)
                 control.HandleCreated += (sender, e) => property.SetValue(control, instrument);
+            // A dialog about an account (its Account) gets the argument.
+            var account = type.GetProperty("Account", typeof(string));
+            if (instrument == null && argument != null && account != null && account.CanWrite)
+                account.SetValue(control, argument);
+            // A deal ticket host gets a new order for the instrument, and places it when accepted.
+            var host = control as L2.CommonControls.DealTicket.CommonTickets.DealTicketHostControl;
+            if (instrument != null && host != null)
+            {
+                host.AutomaticOrderProcessing = true;
+                control.HandleCreated += (sender, e) => host.L2OrderFix = (L2Order_Fix)L2OrderManager.GetInstance(false).NewOrder(instrument);
+            }
             return control;
         }
 

@@ -2,13 +2,14 @@ using System.Windows.Forms;
 
 namespace L2.CommonControls
 {
-    /// <summary>A bordered panel that shows one message, or hides itself.</summary>
+    /// <summary>A bordered panel that shows one message, or hides itself; it sizes itself to the message.</summary>
     public class MessagePanel : PanelWithBorder
     {
         private readonly Label _lblMessage = new Label { AutoSize = true, Dock = DockStyle.Fill, ForeColor = System.Drawing.Color.Black };
 
         public MessagePanel()
         {
+            AutoSize = true;
             Controls.Add(_lblMessage);
         }
 

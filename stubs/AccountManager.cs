@@ -56,6 +56,11 @@ namespace L2.Business
 
         public string Account { get; private set; }
 
+        public string AccountID
+        {
+            get { return Account; }
+        }
+
         /// <summary>The abbreviated site type (AccountSiteType).</summary>
         public string SiteType { get; private set; }
 

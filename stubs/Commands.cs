@@ -3,6 +3,7 @@
 // what was asked and open nothing; the user's flags come from the stand-in data.
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using L2.StandIn;
 
 namespace L2.GeneralFunctionLibrary
@@ -81,6 +82,8 @@ namespace L2.Business
         bool IGUser { get; }
         /// <summary>The account the user logged in with.</summary>
         string AccountStatic { get; }
+        /// <summary>A feature is switched on for the user (the data's features list).</summary>
+        bool HasFeature(string feature);
         string L2UserName { get; }
     }
 
@@ -113,6 +116,11 @@ namespace L2.Business
         public string AccountStatic
         {
             get { return StandInData.UserAttribute("account"); }
+        }
+
+        public bool HasFeature(string feature)
+        {
+            return (StandInData.UserAttribute("features") ?? string.Empty).Split(' ').Contains(feature);
         }
 
         public string L2UserName

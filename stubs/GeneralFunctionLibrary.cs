@@ -127,6 +127,7 @@ namespace L2.GeneralFunctionLibrary.Logger
     public enum LogLevel
     {
         Debug,
+        DEBUG = Debug,
         Diagnostic,
         Information,
         WARN,
@@ -292,6 +293,12 @@ namespace L2.GeneralFunctionLibrary.Extension
         public static decimal ToDecimal(this double value)
         {
             return Convert.ToDecimal(value);
+        }
+
+        /// <summary>Set and not zero (decimal.MinValue marks an unset value).</summary>
+        public static bool NotZero(this decimal value)
+        {
+            return value != 0 && value != decimal.MinValue;
         }
 
         /// <summary>decimal.MinValue marks a value that has not been set.</summary>

@@ -166,6 +166,12 @@ namespace L2.Business
         public string Currency { get; set; }
         public string Isin { get; set; }
         public ExchangeDefinition Exchange { get; set; }
+
+        /// <summary>The exchange the instrument is listed on.</summary>
+        public string SecurityExchange
+        {
+            get { return Exchange == null ? null : Exchange.ExchangeID; }
+        }
         public string Country { get; set; }
         public string Segment { get; set; }
         public string Sector { get; set; }
@@ -309,8 +315,14 @@ namespace L2.Business
         public bool Deleted { get; set; }
     }
 
+    /// <summary>The instrument service as its clients hold it.</summary>
+    public interface IInstrumentDefinitionService
+    {
+        bool IsEuropeanInstrument(string symbol);
+    }
+
     /// <summary>The instrument service: the instruments of the stand-in data, by symbol.</summary>
-    public class InstrumentDefinitionService
+    public class InstrumentDefinitionService : IInstrumentDefinitionService
     {
         private static readonly InstrumentDefinitionService _instance = new InstrumentDefinitionService();
         private Dictionary<string, InstrumentDefinitionClass> _instruments;
@@ -337,11 +349,20 @@ namespace L2.Business
             return symbol != null && Instruments.TryGetValue(symbol, out instrument) ? instrument : null;
         }
 
-        /// <summary>The instrument with the symbol.</summary>
+        /// <summary>The instrument with the symbol, else the first (the reference listing) of the routing group of that name.</summary>
         public bool GetInstrument(string symbol, out InstrumentDefinitionClass instrument)
         {
-            instrument = GetInstrument(symbol);
+            instrument = GetInstrument(symbol) ?? Instruments.Values.OrderBy(i => i.Symbol).FirstOrDefault(i => symbol != null && i.SOR_Value == symbol);
             return instrument != null;
+        }
+
+        /// <summary>The instrument trades on a European exchange (the data's Config europeanExchanges lists it).</summary>
+        public bool IsEuropeanInstrument(string symbol)
+        {
+            InstrumentDefinitionClass instrument = GetInstrument(symbol);
+            XElement config = StandInData.Document.Root.Element("Config");
+            string exchanges = config == null ? null : StandInData.Attribute(config, "europeanExchanges");
+            return instrument != null && exchanges != null && exchanges.Split(' ').Contains(instrument.Exchange.ExchangeID);
         }
 
         /// <summary>The instruments are read from the data at once, so the download is always complete.</summary>

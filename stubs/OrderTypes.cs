@@ -77,6 +77,28 @@ namespace L2.Business.OrderManager
         public double StopPrice { get; set; }
     }
 
+    /// <summary>A limit whose level follows the market at a difference (PegDifference).</summary>
+    public interface IOrderType_PegDifference
+    {
+        double PegDifference { get; set; }
+    }
+
+    /// <summary>An exchange order pegged to the market: its limit follows the touch at the peg difference.</summary>
+    public class OrderType_Pegged : OrderType, IOrderType_LimitPrice, IOrderType_PegDifference
+    {
+        public static string Type
+        {
+            get { return "P"; }
+        }
+
+        public OrderType_Pegged(InstrumentDefinitionClass instrument) : base(instrument, Type, "Pegged")
+        {
+        }
+
+        public double LimitPrice { get; set; }
+        public double PegDifference { get; set; }
+    }
+
     /// <summary>The order type of several orders placed together; it reads as the type of the first.</summary>
     public class MultipleOrderType : OrderType
     {
@@ -162,6 +184,36 @@ namespace L2.Business.OrderManager
 
         public TimeInForce_GTC() : base(Id, "Good Till Cancelled")
         {
+        }
+    }
+
+    /// <summary>The time-in-force kinds by their FIX value (TifId), as the equities tickets name them.</summary>
+    public class TimeInForceTypeDay
+    {
+        public const string TifId = TimeInForce_Day.Id;
+    }
+
+    public class TimeInForceTypeDayPlus
+    {
+        public const string TifId = "DP";
+    }
+
+    public class TimeInForceTypeIOC
+    {
+        public const string TifId = "3";
+    }
+
+    public class TimeInForceTypeFOK
+    {
+        public const string TifId = "4";
+    }
+
+    /// <summary>The FIX value (StaticType) of a time-in-force kind.</summary>
+    public static class TimeInForce<T>
+    {
+        public static string StaticType
+        {
+            get { return (string)typeof(T).GetField("TifId").GetRawConstantValue(); }
         }
     }
 

@@ -220,6 +220,7 @@ namespace L2.Business.OrderManager
             if (id == OrderType_Stop.Type) return new OrderType_Stop(instrument) { StopPrice = price };
             if (id == OrderType_StopOTC.Type) return new OrderType_StopOTC(instrument) { StopPrice = price };
             if (id == OrderType_StopLimit.Type) return new OrderType_StopLimit(instrument) { LimitPrice = price, StopPrice = price };
+            if (id == OrderType_Pegged.Type) return new OrderType_Pegged(instrument) { LimitPrice = price };
             return null;
         }
 
@@ -404,6 +405,15 @@ namespace L2.Business
         None,
         Unknown,
         New,
+        NewOrder = New,
+        NewWave,
+        NewChildWave,
+        AmendChild,
+        AmendParent,
+        Reinstate,
+        Inactivate,
+        GiveUpExternalOrder,
+        Close,
         Insert,
         Copy,
         View,
@@ -464,6 +474,18 @@ namespace L2.Business
         /// <summary>The FIX execution type (tag 150) of the last report.</summary>
         public string StatusCode { get; set; }
         public string RejectionReason { get; set; }
+        /// <summary>The whole size of the order and what of it is dealt.</summary>
+        public decimal SizeTotal
+        {
+            get { return Quantity; }
+        }
+
+        public decimal SizeFilled
+        {
+            get { return currentOrderStatus == "2" ? Quantity : 0; }
+        }
+        /// <summary>The client order id of the wave order this order is a child of, or null.</summary>
+        public string ParentClientOrderId { get; set; }
         public string CurrentOrderStatusRejectReason { get; set; }
         /// <summary>The deal ids of the open positions the order closes (none: it opens).</summary>
         public List<string> PositionIDs { get; set; } = new List<string>();
@@ -551,6 +573,14 @@ namespace L2.Business
         protected void RaiseBaseOrderUpdate()
         {
             if (BaseOrderUpdateEvent != null) BaseOrderUpdateEvent(this);
+        }
+
+        public abstract bool IsValid { get; }
+
+        /// <summary>Forgets the request the server rejected: the order is again the one the server holds.</summary>
+        public void Restore()
+        {
+            LastOrder = null;
         }
 
         /// <summary>An execution report from the order server.</summary>
@@ -653,6 +683,18 @@ namespace L2.Business
         /// <summary>Who decided the deal under a power of attorney (null: the client).</summary>
         public string POA { get; set; }
         public BaseOrder ParentOrder { get; set; }
+        /// <summary>Routed by the smart order router over the instrument's venues.</summary>
+        public bool SOR { get; set; }
+        /// <summary>Sent to the instrument's own exchange only.</summary>
+        public bool Directed { get; set; }
+        /// <summary>A sale of shares the account doesn't hold.</summary>
+        public bool ShortSell { get; set; }
+        /// <summary>Waits for the market to open when it is closed.</summary>
+        public bool QueueIfClosed { get; set; }
+        /// <summary>A sale and buy-back into the ISA (Bed and ISA).</summary>
+        public bool IsBedAndIsa { get; set; }
+        /// <summary>The clearing (tax bucket) account the shares are held in; null: the default one.</summary>
+        public string ClearingAccount { get; set; }
         /// <summary>Free text that goes with the order (the drag-and-drop amend marks its amends "D").</summary>
         public string MetaData { get; set; }
 
@@ -760,7 +802,7 @@ namespace L2.Business
             get { return _workingOrderId != null; }
         }
 
-        public bool IsValid
+        public override bool IsValid
         {
             get
             {
@@ -769,6 +811,21 @@ namespace L2.Business
                        && !(Type is IOrderType_LimitPrice && double.IsNaN(((IOrderType_LimitPrice)Type).LimitPrice))
                        && !(Type is IOrderType_StopPrice && double.IsNaN(((IOrderType_StopPrice)Type).StopPrice));
             }
+        }
+
+        /// <summary>A new wave whose parent the server took carries on as a new child of that parent.</summary>
+        public void SetActionMode(bool parentPlaced)
+        {
+            if (!parentPlaced || ActionMode != EActionModes.NewWave || LastOrder == null) return;
+            ParentOrder = LastOrder;
+            ActionMode = EActionModes.NewChildWave;
+        }
+
+        /// <summary>Takes the working order's values again, as the trade book holds it.</summary>
+        public void InitialiseOrder()
+        {
+            BaseOrder working = _workingOrderId == null ? null : L2.Business.TradeBook.TradeBook.Instance.Repository.GetOrder(_workingOrderId);
+            if (working != null) LoadWorkingOrder(working);
         }
 
         internal void LoadWorkingOrder(BaseOrder workingOrder)
@@ -801,7 +858,8 @@ namespace L2.Business
                 Price = double.IsNaN(price) ? 0 : (decimal)price,
                 Currency = Instrument == null ? null : Instrument.Currency,
                 Period = Instrument == null ? null : Instrument.Period,
-                PositionIDs = ListOfPositionOrderIDs.ToList()
+                PositionIDs = ListOfPositionOrderIDs.ToList(),
+                ParentClientOrderId = ParentOrder == null ? null : ParentOrder.ClientOrderId
             };
             RaisePlaced(LastOrder.ClientOrderId);
             OrderServer.Send(this, LastOrder, IsAmend ? "amend" : "new");
@@ -879,6 +937,17 @@ namespace L2.Business
     public class Currency
     {
         public string IsoCode { get; set; }
+
+        /// <summary>The currency an order's consideration (cash amount) is given in: pounds for a price in pence.</summary>
+        public static string ConsiderationCurrency(string isoCode)
+        {
+            return isoCode == "GBX" ? "GBP" : isoCode;
+        }
+
+        public static string ConsiderationCurrency(Currency currency)
+        {
+            return ConsiderationCurrency(currency.IsoCode);
+        }
 
         /// <summary>What is shown before an amount: the currency's sign, or its code and a space.</summary>
         public string Prefix

@@ -244,7 +244,7 @@ namespace L2.Business.Positions
                 if (_positions != null) return _positions;
                 XElement list = StandInData.Document.Root.Element("Positions");
                 _positions = list == null ? new List<OpenPositionDefinition>()
-                    : list.Elements("Position").Select(e => new OpenPositionDefinition(e)).ToList();
+                    : list.Elements("Position").Select(PortfolioDefinition.Create).ToList();
                 return _positions;
             }
         }
@@ -257,6 +257,18 @@ namespace L2.Business.Positions
                 List<OpenPositionDefinition> open = Positions.Where(p => p.Account == account).ToList();
                 StandInData.Print("Positions", "bind {0}: {1} open positions", account, open.Count);
                 list.Bind(account, open);
+                if (!_lists.Contains(list)) _lists.Add(list);
+            }
+        }
+
+        /// <summary>The account's share holdings (the positions of a physical account) go into the list, and their changes follow.</summary>
+        public void BindToPortfolio<T>(AdaptedPositionList<T> list, string account) where T : class, IPositionAdapter
+        {
+            lock (_lists)
+            {
+                List<OpenPositionDefinition> held = Positions.Where(p => p.Account == account && p is PortfolioDefinition).ToList();
+                StandInData.Print("Positions", "bind portfolio {0}: {1} holdings", account, held.Count);
+                list.Bind(account, held);
                 if (!_lists.Contains(list)) _lists.Add(list);
             }
         }

@@ -85,6 +85,14 @@ namespace L2.Business.Pricing.L1.Tier
     /// </summary>
     public class PriceInSizeService : IPriceInSizeService
     {
+        private static readonly PriceInSizeService _instance = new PriceInSizeService();
+
+        /// <summary>The service over the instrument definitions.</summary>
+        public static PriceInSizeService Instance(IInstrumentDefinitionService instrumentDefinitionService)
+        {
+            return _instance;
+        }
+
         public PriceInSize GetPriceInSize(IPriceUpdateL1 update, IL2Order order, double ask, double bid, decimal askVol, decimal bidVol)
         {
             var result = update == null || update.L1 == null

@@ -59,6 +59,12 @@ namespace L2.Business.Pricing.L1
         double TradeLow { get; }
         double SETSTradeHigh { get; }
         double SETSTradeLow { get; }
+        /// <summary>The auction's matching (indicative uncrossing) price.</summary>
+        double MatchPrice { get; }
+        /// <summary>The auction's unmatched volume at the matching price: positive on the bid, negative on the ask.</summary>
+        long SurplusVolume { get; }
+        /// <summary>The volume the auction matches at the matching price.</summary>
+        long AuctionVolume { get; }
         double HiNetchange(double close, bool isSets);
         double LoNetchange(double close, bool isSets);
     }
@@ -169,6 +175,9 @@ namespace L2.StandIn
             public double ClosingPrice { get; set; }
             public double TradeHigh { get; set; }
             public double TradeLow { get; set; }
+            public double MatchPrice { get; set; }
+            public long SurplusVolume { get; set; }
+            public long AuctionVolume { get; set; }
             public double MidPrice { get { return (BestBid + BestAsk) / 2; } }
             public double AdjustedClose { get { return double.NaN; } }
             public double LastPriceNetChangeOnDay { get { return MidPrice - ClosingPrice; } }
@@ -216,6 +225,9 @@ namespace L2.StandIn
                             ClosingPrice = Number(element, "close"),
                             TradeHigh = Number(element, "high"),
                             TradeLow = Number(element, "low"),
+                            MatchPrice = Number(element, "matchPrice"),
+                            SurplusVolume = (long)Number(element, "surplusVol"),
+                            AuctionVolume = (long)Number(element, "auctionVol"),
                             BestBidVolume = (decimal)Number(element, "bidVol"),
                             BestAskVolume = (decimal)Number(element, "askVol"),
                             MarketStatus = (MarketStatus)Enum.Parse(typeof(MarketStatus), StandInData.Attribute(element, "status") ?? "Open"),

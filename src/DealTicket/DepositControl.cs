@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
@@ -7,6 +8,8 @@ using System.Threading;
 using System.Windows.Forms;
 using L2.Business;
 using L2.Business.Deposit;
+using StockbrokingCharge = IG.L2.FrontEnd.DealingRest.Responses.StockbrokingCharge;
+using L2.CommonControls.DealTicket.ConsiderationOrders;
 using L2.CommonControls.DealTicket.SharesCharges;
 
 namespace L2.CommonControls.DealTicket
@@ -132,6 +135,10 @@ namespace L2.CommonControls.DealTicket
         [Browsable(false)]
         public SharesChargesForm ChargesForm { get; private set; }
 
+        /// <summary>The deposit of a DMA ticket comes from the flexible margin service (not so on the shares ticket).</summary>
+        [Browsable(false)]
+        public bool UsingFlexibleMarginService { get; set; }
+
         #endregion
 
         #region Public methods
@@ -166,6 +173,39 @@ namespace L2.CommonControls.DealTicket
                 return;
             }
             _depositProvider.RequestDeposit(_l2OrderFix.Quantity, consideration, _totalQuantityOfPositions, result => DepositAnswered(request, result));
+        }
+
+        /// <summary>Asks the charges pop-up for the charges of the order as it stands (a shares ticket).</summary>
+        public void InitialiseCharges()
+        {
+            if (ChargesForm == null || _l2OrderFix == null) return;
+            var type = _l2OrderFix.Type as L2.Business.OrderManager.IOrderType_LimitPrice;
+            string price = type == null || double.IsNaN(type.LimitPrice) ? string.Empty : type.LimitPrice.ToString(CultureInfo.InvariantCulture);
+            ChargesForm.Initialise(TryGetAccountToDealOn(), _l2OrderFix.Quantity.ToString(CultureInfo.InvariantCulture), _l2OrderFix.Side.Direction,
+                price, _l2OrderFix.Currency, null, null, _scaledConsideration, !string.IsNullOrEmpty(_betInputSubAccount));
+        }
+
+        public void ClearSharesCharges()
+        {
+            if (ChargesForm != null) ChargesForm.ClearChargesGrid();
+        }
+
+        /// <summary>The charges of a cash-amount order's estimate, shown in the charges pop-up.</summary>
+        public void UpdateSharesChargesModel(List<Charge> charges)
+        {
+            if (ChargesForm == null) return;
+            ChargesForm.ClearChargesGrid();
+            ChargesForm.UpdateSharesChargesModel(charges.Cast<StockbrokingCharge>().ToList());
+        }
+
+        public void UpdateSharesChargesModel(Charge commission)
+        {
+            if (ChargesForm != null) ChargesForm.UpdateSharesChargesModel(commission);
+        }
+
+        public void UpdateSharesChargesModel(MonetaryAmount total)
+        {
+            if (ChargesForm != null) ChargesForm.UpdateSharesChargesModel(total);
         }
 
         /// <summary>The deal's currency changed, so the deposit is asked for again.</summary>

@@ -29,6 +29,7 @@ namespace L2.CommonControls.DealTicket
         private bool _enableAutoComplete;
         private bool _visible = true;
         private bool _initialising;
+        private bool _physicalOnly;
         private Color _backColorWhenValid = SystemColors.Window;
         private string _defaultAccountNumber;
 
@@ -83,7 +84,10 @@ namespace L2.CommonControls.DealTicket
         /// Valid when an account or profile is chosen and it suits the instrument, or always when
         /// AlwaysValid is set (an existing order keeps its account).
         /// </summary>
-        public bool IsValid => _alwaysValid || (SelectedAllocator != null && _isAccountCompatible);
+        public bool IsValid => _alwaysValid || (SelectedAllocator != null && _isAccountCompatible && (!_physicalOnly || (SelectedAccount != null && SelectedAccount.IsPhysicalAccount)));
+
+        /// <summary>The site type the list is limited to (physical after InitialisePhysical), or null.</summary>
+        public string AccountComboSiteType => _physicalOnly ? AccountSiteType.SiteTypePhysical : null;
 
         public bool AlwaysValid
         {
@@ -214,7 +218,7 @@ namespace L2.CommonControls.DealTicket
             }
             if (_showAccounts)
             {
-                foreach (AccountDefinition account in AccountManager.Instance.SubAccounts.OrderBy(a => a.Account, StringComparer.OrdinalIgnoreCase))
+                foreach (AccountDefinition account in AccountManager.Instance.SubAccounts.Where(a => !_physicalOnly || a.IsPhysicalAccount).OrderBy(a => a.Account, StringComparer.OrdinalIgnoreCase))
                 {
                     Items.Add(account);
                 }
@@ -230,6 +234,16 @@ namespace L2.CommonControls.DealTicket
             {
                 SetSelectionToDefault();
             }
+        }
+
+        /// <summary>
+        /// Lists the physical (share-dealing) accounts only; any other account the order has is not valid.
+        /// </summary>
+        public void InitialisePhysical()
+        {
+            _physicalOnly = true;
+            _showProfiles = false;
+            Initialise();
         }
 
         /// <summary>

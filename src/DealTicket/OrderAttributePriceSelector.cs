@@ -17,6 +17,7 @@ namespace L2.CommonControls.DealTicket
 
         private L2Order_Fix _l2OrderFix;
         private bool _disableOverride;
+        private bool _disableControl;
         private decimal _internalValue;
         private bool _showingOrderValue;
 
@@ -89,6 +90,20 @@ namespace L2.CommonControls.DealTicket
             }
         }
 
+        /// <summary>Locks the box (the price is shown, not edited) without changing Enabled.</summary>
+        public bool DisableControl
+        {
+            get { return _disableControl; }
+            set
+            {
+                _disableControl = value;
+                RefreshEnabled();
+            }
+        }
+
+        /// <summary>A box that gets locked forgets the value held from typing and shows the order's price.</summary>
+        public bool ClearValueWhenDisabled { get; set; }
+
         /// <summary>The value the box holds as typed, in the box's units; 0 when none is held.</summary>
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         protected decimal InternalValue
@@ -151,7 +166,11 @@ namespace L2.CommonControls.DealTicket
 
         protected void RefreshEnabled()
         {
-            base.Enabled = Enabled;
+            base.Enabled = Enabled && !DisableControl;
+            if (!base.Enabled && ClearValueWhenDisabled && _internalValue != 0)
+            {
+                ResetInternalValue();
+            }
         }
 
         /// <summary>

@@ -2,10 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using L2.GeneralFunctionLibrary.Logger;
-using L2.GeneralFunctionLibrary.Messaging;
 using L2.GeneralFunctionLibrary;
-using L2.CommonControls.Messaging;
-using L2.BusinessLibrary.L2Messaging;
 using L2.Business;
 
 namespace L2.CommonControls.DealTicket

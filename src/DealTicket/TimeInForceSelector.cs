@@ -34,6 +34,23 @@ namespace L2.CommonControls.DealTicket
             }
         }
 
+        /// <summary>Set while the order is a wave (the ticket's target size box ticked).</summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public bool EnableWaveOrder { get; set; }
+
+        /// <summary>Selects the order's time in force.</summary>
+        public void SetSelection(TimeInForce timeInForce)
+        {
+            if (timeInForce != null) SetSelection(timeInForce.Type);
+        }
+
+        /// <summary>The time in force selected, or null.</summary>
+        public TimeInForce GetCurrentSelection()
+        {
+            var item = SelectedItem as DisplayItem<string, string>;
+            return item == null ? null : TimeInForce.Create(item.Data);
+        }
+
         /// <summary>The list is rebuilt only when the order's type is another one.</summary>
         private void UpdateFromOrder()
         {

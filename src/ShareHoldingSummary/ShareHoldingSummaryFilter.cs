@@ -64,7 +64,7 @@ namespace L2.CommonControls.ShareHoldingSummary
                 && pdef.Currency != null)
             {
                 string isin;
-                Currency curr, instCurr;
+                string curr, instCurr;
 
                 // Chosen OTC instrument with an alternate listing: compare the position against
                 // the alternate's ISIN, keeping the chosen currency.
@@ -78,9 +78,9 @@ namespace L2.CommonControls.ShareHoldingSummary
                 {
                     InstrumentDefinitionClass otc2;
                     // Position is OTC but the chosen one is not linked: its currency comes from
-                    // the alternate looked up by symbol; a failed lookup leaves otc2 null.
+                    // the alternate looked up by symbol, or the alternate itself when the lookup fails.
                     InstrumentDefinitionService.Instance.GetInstrument(instrument.AltInstrument.Symbol, out otc2);
-                    instCurr = otc2.Currency;
+                    instCurr = (otc2 ?? instrument.AltInstrument).Currency;
                     isin = _instrument.Isin;
                     curr = _instrument.Currency;
                 }

@@ -8,6 +8,7 @@ using L2.GeneralFunctionLibrary;
 using L2.GeneralFunctionLibrary.Translator;
 using System.Threading;
 using L2.CommonControls.Properties;
+using Fix = L2.GeneralFunctionLibrary.Fix;
 
 namespace L2.CommonControls.DealTicket.CommonTickets
 {

@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using Core.GeneralFunctionLibrary;
 using L2.Business;
-using L2.Business.Financing;
 using L2.Business.OrderManager;
 using L2.Business.OrderManager.OrderTypes;
 using L2.Business.Pricing.L1.Tier;
@@ -45,7 +44,7 @@ namespace L2.CommonControls.DealTicket.CommonTickets
 
 
 
-        public DealTicketBaseDMA(DealTicketHostControl hostControl) : this(hostControl, UserManager.Instance, PriceInSizeService.Instance(InstrumentDefinitionService.Instance))
+        public DealTicketBaseDMA(DealTicketHostControl hostControl) : this(hostControl, UserManager.Instance, L2.Business.Pricing.L1.Tier.PriceInSizeService.Instance(InstrumentDefinitionService.Instance))
         {
         }
         public DealTicketBaseDMA(DealTicketHostControl hostControl, IUserManager userManager, IPriceInSizeService priceInSizeService) : base(hostControl, userManager, priceInSizeService)
@@ -202,7 +201,7 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             var translateText = Translator.Instance.GetWord("Price");
             // Example: a currency with ISO code USD shows "Price(USD)".
             lblPriceLabel.Text = newInstrument?.Currency != null
-                ? lblPriceLabel.Text = string.Format(translateText + "({0})", newInstrument.Currency.IsoCode)
+                ? lblPriceLabel.Text = string.Format(translateText + "({0})", newInstrument.Currency)
                 : lblPriceLabel.Text = translateText;
         }
 

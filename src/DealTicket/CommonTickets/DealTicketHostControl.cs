@@ -26,6 +26,7 @@ namespace L2.CommonControls.DealTicket.CommonTickets
         #region Fields
 
         protected bool _loaded;
+        private bool _validating;
         protected InstrumentDefinitionClass _instrument;
         protected DealConfirmBase _dealConfirmForm;
         private L2Order_Fix _l2OrderFix;
@@ -168,19 +169,28 @@ namespace L2.CommonControls.DealTicket.CommonTickets
         }
 
         /// <summary>Asks every ticket control whether the order can go, and tells them all the result.</summary>
+        /// <summary>A control that asks for a validation while one runs (on hearing its result) is part of it.</summary>
         public void ValidateOrder()
         {
-            if (_l2OrderFix == null) return;
-            bool valid = _l2OrderFix.IsValid;
-            foreach (ICommonDealTicketControl control in _ticketControls)
+            if (_l2OrderFix == null || _validating) return;
+            _validating = true;
+            try
             {
-                valid &= control.ValidateOrder();
+                bool valid = _l2OrderFix.IsValid;
+                foreach (ICommonDealTicketControl control in _ticketControls)
+                {
+                    valid &= control.ValidateOrder();
+                }
+                foreach (ICommonDealTicketControl control in _ticketControls)
+                {
+                    control.HandleValidationChanged(valid);
+                }
+                OnOrderValidated(valid);
             }
-            foreach (ICommonDealTicketControl control in _ticketControls)
+            finally
             {
-                control.HandleValidationChanged(valid);
+                _validating = false;
             }
-            OnOrderValidated(valid);
         }
 
         /// <summary>The ticket has been validated; a host whose buttons are outside it passes the result on.</summary>

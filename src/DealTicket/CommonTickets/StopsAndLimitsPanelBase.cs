@@ -4,6 +4,8 @@ using System.Reflection;
 using System.Windows.Forms;
 using L2.Business;
 using L2.Business.Pricing.L1;
+using L2.Business.TradeBook.DataModel;
+using L2.GeneralFunctionLibrary.Translator;
 
 namespace L2.CommonControls.DealTicket.CommonTickets
 {
@@ -15,6 +17,15 @@ namespace L2.CommonControls.DealTicket.CommonTickets
         #region Fields
 
         private L2Order_Fix _l2OrderFix;
+
+        #endregion
+
+        #region Construction
+
+        public StopsAndLimitsPanelBase()
+        {
+            InitializeComponent();
+        }
 
         #endregion
 
@@ -149,6 +160,58 @@ namespace L2.CommonControls.DealTicket.CommonTickets
         private void L2OrderFixOrderChangedEvent(L2Order order)
         {
             OrderChanged(order);
+        }
+
+        /// <summary>
+        /// The message for a stop or limit distance beyond its threshold set: a distance may reach
+        /// the set's percent of the order's market price. Empty within it, or with no price to
+        /// measure from.
+        /// </summary>
+        protected string PriceThresholdSelectorMessage(double value, PriceThresholds thresholdsType)
+        {
+            double percent = PriceThresholdValues.MaxPercent(thresholdsType);
+            double maxDistance = L2OrderFix == null ? double.NaN : L2OrderFix.MidPrice * percent / 100;
+            if (!(value > maxDistance)) return string.Empty;
+            return string.Format(Translator.Instance.GetWord("PriceThresholdExceeded"), percent,
+                                 L2OrderFix.Instrument.FormatPriceAsString(maxDistance));
+        }
+
+        #endregion
+
+        #region Component Designer generated code
+
+        protected System.Windows.Forms.Label labelStopType;
+        protected OTCStopTypeComboBox stopType;
+
+        private void InitializeComponent()
+        {
+            this.labelStopType = new System.Windows.Forms.Label();
+            this.stopType = new L2.CommonControls.OTCStopTypeComboBox();
+            this.SuspendLayout();
+            // 
+            // labelStopType
+            // 
+            this.labelStopType.BackColor = System.Drawing.Color.Transparent;
+            this.labelStopType.Location = new System.Drawing.Point(62, 63);
+            this.labelStopType.Name = "labelStopType";
+            this.labelStopType.Size = new System.Drawing.Size(60, 14);
+            this.labelStopType.Text = "Stop Type";
+            this.labelStopType.TextAlign = System.Drawing.ContentAlignment.TopRight;
+            // 
+            // stopType
+            // 
+            this.stopType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.stopType.Location = new System.Drawing.Point(126, 59);
+            this.stopType.Name = "stopType";
+            this.stopType.Size = new System.Drawing.Size(110, 22);
+            this.stopType.TabIndex = 0;
+            // 
+            // StopsAndLimitsPanelBase
+            // 
+            this.Controls.Add(this.labelStopType);
+            this.Controls.Add(this.stopType);
+            this.Name = "StopsAndLimitsPanelBase";
+            this.ResumeLayout(false);
         }
 
         #endregion

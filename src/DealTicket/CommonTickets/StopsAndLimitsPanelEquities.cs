@@ -18,7 +18,6 @@ using L2.Business.OrderManager;
 
 
 
-using L2.DataSource;
 
 
 
@@ -28,11 +27,8 @@ using L2.GeneralFunctionLibrary.EnumTypes;
 
 
 
-using L2.UIBusinessLibrary;
 
-using L2.UIBusinessLibrary.DataBinding;
 
-using L2.UIBusinessLibrary.DataTypes;
 
 using L2.GeneralFunctionLibrary.Translator;
 

@@ -165,11 +165,9 @@ namespace L2.CommonControls.DealTicket.CommonTickets
 
         #region Component Designer generated code
 
-        private Label labelStopType;
         private Label labelStop;
         private Label labelLimit;
         private Label labelStep;
-        protected OTCStopTypeComboBox stopType;
         protected DynamicOrderPriceSelector stopSelector;
         protected DynamicOrderPriceSelector limitSelector;
         protected TrailingStepSelector trailingStep;
@@ -187,11 +185,9 @@ namespace L2.CommonControls.DealTicket.CommonTickets
 
         private void InitializeComponent()
         {
-            this.labelStopType = new System.Windows.Forms.Label();
             this.labelStop = new System.Windows.Forms.Label();
             this.labelLimit = new System.Windows.Forms.Label();
             this.labelStep = new System.Windows.Forms.Label();
-            this.stopType = new L2.CommonControls.OTCStopTypeComboBox();
             this.stopSelector = new L2.CommonControls.DealTicket.DynamicOrderPriceSelector();
             this.limitSelector = new L2.CommonControls.DealTicket.DynamicOrderPriceSelector();
             this.trailingStep = new L2.CommonControls.DealTicket.TrailingStepSelector();
@@ -203,20 +199,11 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             // 
             // labelStopType
             // 
-            this.labelStopType.BackColor = System.Drawing.Color.Transparent;
             this.labelStopType.Location = new System.Drawing.Point(4, 8);
-            this.labelStopType.Name = "labelStopType";
-            this.labelStopType.Size = new System.Drawing.Size(60, 14);
-            this.labelStopType.Text = "Stop Type";
-            this.labelStopType.TextAlign = System.Drawing.ContentAlignment.TopRight;
             // 
             // stopType
             // 
-            this.stopType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.stopType.Location = new System.Drawing.Point(68, 5);
-            this.stopType.Name = "stopType";
-            this.stopType.Size = new System.Drawing.Size(110, 22);
-            this.stopType.TabIndex = 0;
             this.stopType.SelectedIndexChanged += new System.EventHandler(this.StopTypeSelectedIndexChanged);
             // 
             // labelStep
@@ -274,12 +261,11 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             this.messagePanel.Location = new System.Drawing.Point(4, 60);
             this.messagePanel.Name = "messagePanel";
             this.messagePanel.Size = new System.Drawing.Size(395, 0);
+            this.messagePanel.Visible = false;
             // 
             // StopsAndLimitsPanelOTC
             // 
             this.BackColor = System.Drawing.Color.Black;
-            this.Controls.Add(this.labelStopType);
-            this.Controls.Add(this.stopType);
             this.Controls.Add(this.labelStep);
             this.Controls.Add(this.trailingStep);
             this.Controls.Add(this.labelStop);

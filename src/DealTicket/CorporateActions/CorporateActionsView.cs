@@ -58,7 +58,7 @@ namespace L2.CommonControls.DealTicket.CorporateActions
 
                 // Rebinding on every set means each change of account builds a new model and
                 // provider.
-                BindCorporateActions();
+                if (IsHandleCreated) BindCorporateActions();
             }
         }
 

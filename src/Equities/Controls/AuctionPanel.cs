@@ -305,9 +305,9 @@ namespace L2.CommonControls.Equities.Controls
             this.lblSurplusTitle = new System.Windows.Forms.Label();
             this.lblBidOrAsk = new System.Windows.Forms.Label();
             this.lblAuctionTitle = new System.Windows.Forms.Label();
-            this.lblAuction = new CommonControls.Equities.Controls.PriceLabel();
-            this.lblSurplus = new CommonControls.Equities.Controls.PriceLabel();
-            this.lblMatchingPrice = new CommonControls.Equities.Controls.PriceLabel();
+            this.lblAuction = new CommonControls.PriceLabel();
+            this.lblSurplus = new CommonControls.PriceLabel();
+            this.lblMatchingPrice = new CommonControls.PriceLabel();
             this.SuspendLayout();
             // 
             // lblMatchingPriceTitle

@@ -13,6 +13,7 @@ using L2.CommonControls.DealTicket.CommonTickets;
 using L2.CommonControls.DealTicket.ConsiderationOrders;
 using L2.CommonControls.DealTicket.QueueIfClosed;
 using L2.CommonControls.DealTicket.SharesCharges;
+using OrderManager = L2.Business.OrderManager;
 
 namespace L2.CommonControls.Equities.Controls
 {
@@ -271,8 +272,8 @@ namespace L2.CommonControls.Equities.Controls
                                                                               instrument.Symbol,
                                                                               L2OrderFix.Side.Direction.ToString().ToUpper(),
                                                                               considerationCtl.Consideration,
-                                                                              Instrument.Currency.IsoCode,
-                                                                              Instrument.Currency.IsoCode,
+                                                                              Instrument.Currency,
+                                                                              Instrument.Currency,
                                                                               Price.ToString(CultureInfo.InvariantCulture));
                             }
                         }
@@ -790,7 +791,7 @@ namespace L2.CommonControls.Equities.Controls
             this.checkBoxQueue = new System.Windows.Forms.CheckBox();
             this.pictureBoxQueue = new System.Windows.Forms.PictureBox();
             this.labelClearingAccounts = new System.Windows.Forms.Label();
-            this.comboClearingAccounts = new L2.CommonControls.Equities.Controls.ClearingAccountSelector();
+            this.comboClearingAccounts = new L2.CommonControls.ClearingAccountSelector();
             ((System.ComponentModel.ISupportInitialize)(this.orderPegSelector)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.orderTargetSizeSelector)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.orderLimitSelector)).BeginInit();

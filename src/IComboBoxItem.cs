@@ -1,0 +1,13 @@
+namespace L2.CommonControls
+{
+    /// <summary>
+    /// An entry of an account or profile combo box that wraps the object it stands for.
+    /// </summary>
+    public interface IComboBoxItem
+    {
+        /// <summary>
+        /// The account or profile definition the entry shows.
+        /// </summary>
+        object objectItem { get; }
+    }
+}
