@@ -135,7 +135,10 @@ namespace Launcher
             if (instrument != null && host != null)
             {
                 host.AutomaticOrderProcessing = true;
-                control.HandleCreated += (sender, e) => host.L2OrderFix = (L2Order_Fix)L2OrderManager.GetInstance(false).NewOrder(instrument);
+                // The bet-input desk books an order of its own kind.
+                control.HandleCreated += (sender, e) => host.L2OrderFix = host is L2.CommonControls.DealTicket.CommonTickets.DealTicketHostBetInput
+                    ? new L2Order_BetInput(instrument)
+                    : (L2Order_Fix)L2OrderManager.GetInstance(false).NewOrder(instrument);
             }
             return control;
         }

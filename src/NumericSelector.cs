@@ -20,6 +20,7 @@ namespace L2.CommonControls
         private decimal _limitHigh = decimal.MaxValue;
         private decimal _limitLow = decimal.MinValue;
         private decimal _defaultValue;
+        private decimal _quantumSize;
         private Color _backColorWhenValid = SystemColors.Window;
 
         #endregion
@@ -63,6 +64,13 @@ namespace L2.CommonControls
         }
 
         public bool IsLimitHighInvalid { get; set; }
+
+        /// <summary>The quantum, e.g. a lot: a value that is not a whole number of quanta is in error (0: any value).</summary>
+        public decimal QuantumSize
+        {
+            get { return _quantumSize; }
+            set { _quantumSize = value; CheckRange(); }
+        }
 
         public bool ZeroIsError { get; set; }
 
@@ -131,9 +139,9 @@ namespace L2.CommonControls
         }
 
         /// <summary>
-        /// A value outside the limits, a zero (ZeroIsError) or an empty field (EmptyIsError) is a
-        /// range error; otherwise a previous error is cleared and a warning set by a derived check
-        /// is kept.
+        /// A value outside the limits, a zero (ZeroIsError), an empty field (EmptyIsError) or a value
+        /// off the quantum is a range error; otherwise a previous error is cleared and a warning set
+        /// by a derived check is kept.
         /// </summary>
         protected virtual void CheckRange()
         {
@@ -141,7 +149,8 @@ namespace L2.CommonControls
             bool inError = (ZeroIsError && value == 0)
                            || (EmptyIsError && string.IsNullOrEmpty(Text))
                            || value < _limitLow
-                           || (IsLimitHighInvalid && value > _limitHigh);
+                           || (IsLimitHighInvalid && value > _limitHigh)
+                           || (_quantumSize > 0 && value % _quantumSize != 0);
             if (inError)
             {
                 RangeError = new RangeErrorDefault();

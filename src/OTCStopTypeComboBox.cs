@@ -419,5 +419,50 @@ namespace L2.CommonControls
                 return base.Items;
             }
         }
+
+        #region Chosen Stop Type
+
+        /// <summary>A trailing stop is chosen.</summary>
+        [Browsable(false)]
+        public bool TrailingStop
+        {
+            get { return IsChosen(StopType_T); }
+        }
+
+        /// <summary>A guaranteed (controlled-risk) stop is chosen.</summary>
+        [Browsable(false)]
+        public bool Guaranteed
+        {
+            get { return IsChosen(StopType_G); }
+        }
+
+        [Browsable(false)]
+        public bool NonGuaranteed
+        {
+            get { return IsChosen(StopType_NG); }
+        }
+
+        private bool IsChosen(string stopType)
+        {
+            return SelectedItem != null && SelectedItem.ToString() == stopType;
+        }
+
+        /// <summary>Lists the stop types afresh (trailing where allowed) and shows the order's.</summary>
+        public void InitialiseItems()
+        {
+            _bSupressUpdate = true;
+            Items.Clear();
+            Items.AddRange(new object[] { StopType_NG, StopType_G });
+            _bSupressUpdate = false;
+            InitialiseControlsWithOrder();
+        }
+
+        /// <summary>Shows the order's stop type.</summary>
+        public void InitialiseControlsWithOrder()
+        {
+            UpdateDisplayStopTypeFromOrder();
+        }
+
+        #endregion
     }
 }

@@ -66,10 +66,15 @@ namespace L2.CommonControls
         [Category("Behavior")]
         public bool isOTC { get; set; }
 
+        /// <summary>The order the report follows (the last one connected), or null once it is disconnected.</summary>
+        [Browsable(false)]
+        public L2Order LastOrder { get; private set; }
+
         /// <summary>Follows the order's status until DisconnectOrder; the header and the details both follow it.</summary>
         public void ConnectOrder(L2Order order)
         {
             if (order == null) return;
+            LastOrder = order;
             _sectionControl.ConnectOrder(order);
             _detailsControl.ConnectOrder(order);
         }
@@ -77,6 +82,7 @@ namespace L2.CommonControls
         public void DisconnectOrder(L2Order order)
         {
             if (order == null) return;
+            if (order == LastOrder) LastOrder = null;
             _sectionControl.DisconnectOrder(order);
             _detailsControl.DisconnectOrder(order);
         }

@@ -101,9 +101,9 @@ namespace L2.Business
             get { return StandInData.UserAttribute("account"); }
         }
 
-        public AccountDefinition MasterAccount
+        public MasterAccountDefinition MasterAccount
         {
-            get { return new AccountDefinition(StandInData.UserAttribute("account"), null); }
+            get { return new MasterAccountDefinition(StandInData.UserAttribute("account")); }
         }
 
         public bool HasSubAccounts

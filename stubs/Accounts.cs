@@ -3,21 +3,68 @@
 // current account (MainSessionView.SessionState), whose servers can't be had:
 // an account's details are found among the user's accounts in the stand-in data, and the
 // requester prints one line per request and answer.
+using System;
 using System.Linq;
+using System.Xml.Linq;
 using L2.Business.AccountManagement;
 using L2.StandIn;
 
 namespace L2.Business.AccountManagement
 {
     /// <summary>What the account-details service knows of an account.</summary>
-    public class AccountDetails
+    public class AccountDetails : IAccountDetails
     {
+        /// <summary>No account: the details of an empty account.</summary>
+        public AccountDetails() : this(string.Empty)
+        {
+        }
+
         public AccountDetails(string account)
         {
             Account = account;
         }
 
         public string Account { get; private set; }
+
+        public bool IsEmptyAccount
+        {
+            get { return string.IsNullOrEmpty(Account); }
+        }
+
+        /// <summary>The data's igus="true" on the account.</summary>
+        public bool IsIGUSAccount
+        {
+            get { return AccountAttribute("igus") == "true"; }
+        }
+
+        public bool IsBettingAccount
+        {
+            get { return AccountAttribute("siteType") == AccountSiteType.SiteTypeBettingAbr; }
+        }
+
+        public bool IsCFDAccount
+        {
+            get { return AccountAttribute("siteType") == AccountSiteType.SiteTypeCfdAbr; }
+        }
+
+        public bool IsPhysicalAccount
+        {
+            get { return AccountAttribute("siteType") == AccountSiteType.SiteTypePhysicalAbr; }
+        }
+
+        /// <summary>An attribute of the account in the data, or null.</summary>
+        private string AccountAttribute(string name)
+        {
+            XElement accounts = StandInData.Document.Root.Element("Accounts");
+            XElement account = accounts == null ? null : accounts.Elements("Account").FirstOrDefault(a => StandInData.Attribute(a, "id") == Account);
+            return account == null ? null : StandInData.Attribute(account, name);
+        }
+
+        /// <summary>Details that are there and of a US account.</summary>
+        public static bool IsIGUSAccountInstance(IAccountDetails details)
+        {
+            return details != null && details.IsIGUSAccount;
+        }
     }
 
     /// <summary>What the client-details service knows of a client's account.</summary>
@@ -25,10 +72,15 @@ namespace L2.Business.AccountManagement
     {
         /// <summary>The account is booked with the US business.</summary>
         bool IsIGUSAccount { get; }
+        bool IsBettingAccount { get; }
+        bool IsCFDAccount { get; }
+        bool IsPhysicalAccount { get; }
+        /// <summary>No account is chosen.</summary>
+        bool IsEmptyAccount { get; }
     }
 
     /// <summary>An account id and, once looked up, its details.</summary>
-    public class AccountIdentifier
+    public class AccountIdentifier : L2.Business.AccountManagement.Coordination.IAbstractIdentifier<IAccountDetails>
     {
         public AccountIdentifier(string account, IAccountDetails details)
         {
@@ -38,6 +90,12 @@ namespace L2.Business.AccountManagement
 
         public string Account { get; private set; }
         public IAccountDetails Details { get; private set; }
+
+        /// <summary>The account's details have been looked up.</summary>
+        public bool IsLoaded
+        {
+            get { return Details != null; }
+        }
     }
 }
 
@@ -53,7 +111,21 @@ namespace L2.Business.AccountManagement.Coordination
             get { return _instance; }
         }
 
-        public AccountIdentifier AccountIdentifier { get; set; }
+        private AccountIdentifier _accountIdentifier;
+
+        public event System.EventHandler<AccountIdentifierChangedEventArgs> AccountIdentifierChanged;
+
+        /// <summary>Setting it tells AccountIdentifierChanged's listeners.</summary>
+        public AccountIdentifier AccountIdentifier
+        {
+            get { return _accountIdentifier; }
+            set
+            {
+                _accountIdentifier = value;
+                var handler = AccountIdentifierChanged;
+                if (handler != null) handler(this, new AccountIdentifierChangedEventArgs(value));
+            }
+        }
     }
 }
 

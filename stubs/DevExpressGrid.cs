@@ -1,7 +1,9 @@
 // Plain stand-in for the DevExpress grid (GridControl, GridView, GridColumn and their options and
 // events), a third-party UI library that isn't served: the grid shows its DataSource in a
 // DataGridView, with the view's columns, visibility, captions, display texts and custom-drawn
-// colours, and edits the cells of the columns that allow it; the other options are kept.
+// colours, and edits the cells of the columns that allow it; it gives the selected rows and the
+// cell under the mouse, and its mouse presses and context menu are the grid's; the other options
+// are kept.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -175,7 +177,22 @@ namespace DevExpress.XtraGrid.Columns
     {
         public string Name { get; set; }
         public string FieldName { get; set; }
-        public bool Visible { get; set; } = true;
+        private bool _visible = true;
+
+        /// <summary>A change shows at once in the grid of the column's view.</summary>
+        public bool Visible
+        {
+            get { return _visible; }
+            set
+            {
+                _visible = value;
+                if (View != null && View.GridControl != null) View.GridControl.ApplyColumns();
+            }
+        }
+        /// <summary>The column's place among the shown columns (kept; the stand-in shows the data source's order).</summary>
+        public int VisibleIndex { get; set; }
+        /// <summary>The view the column belongs to.</summary>
+        public BaseView View { get; internal set; }
         public int Width { get; set; } = 75;
         public string ToolTip { get; set; }
         public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
@@ -217,14 +234,21 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public delegate void CustomColumnDisplayTextEventHandler(object sender, CustomColumnDisplayTextEventArgs e);
 
+    /// <summary>Something about to be painted, in the colours of Appearance.</summary>
+    public class CustomDrawEventArgs : EventArgs
+    {
+        public AppearanceObject Appearance { get; internal set; }
+    }
+
     /// <summary>A cell about to be painted: a handler that paints it itself sets Handled.</summary>
-    public class RowCellCustomDrawEventArgs : EventArgs
+    public class RowCellCustomDrawEventArgs : CustomDrawEventArgs
     {
         public int RowHandle { get; internal set; }
         public GridColumn Column { get; internal set; }
         public Rectangle Bounds { get; internal set; }
         public string DisplayText { get; internal set; }
-        public AppearanceObject Appearance { get; internal set; }
+        /// <summary>The cell's value in the data source.</summary>
+        public object CellValue { get; internal set; }
         public DevExpress.Utils.Drawing.GraphicsCache Cache { get; internal set; }
         public Graphics Graphics
         {
@@ -401,6 +425,17 @@ namespace DevExpress.XtraGrid.Views.Grid
             return List != null && rowHandle >= 0 && rowHandle < List.Count ? List[rowHandle] : null;
         }
 
+        /// <summary>The handles of the rows that have a selected cell, in order.</summary>
+        public int[] GetSelectedRows()
+        {
+            return GridControl == null ? new int[0] : GridControl.SelectedRowHandles();
+        }
+
+        public ViewInfo.GridViewInfo GetViewInfo()
+        {
+            return new ViewInfo.GridViewInfo();
+        }
+
         /// <summary>What lies at the point of the grid: the row and the column.</summary>
         public ViewInfo.GridHitInfo CalcHitInfo(Point point)
         {
@@ -458,6 +493,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 if (field.IsBrowsable && Columns[field.Name] == null)
                     Columns.Add(new GridColumn { FieldName = field.Name, Name = "col" + field.Name });
             }
+            foreach (GridColumn column in Columns) column.View = this;
         }
 
         internal string DisplayText(GridColumn column, object value, string text)
@@ -486,6 +522,22 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public bool InRowCell { get; internal set; }
         public int RowHandle { get; internal set; }
         public GridColumn Column { get; internal set; }
+    }
+
+    /// <summary>A cell of a data row as the view shows it.</summary>
+    public class GridCellInfo
+    {
+        public GridColumn Column { get; internal set; }
+    }
+
+    /// <summary>What the view shows where.</summary>
+    public class GridViewInfo
+    {
+        /// <summary>The cell at the hit point, or null when the point is on no cell.</summary>
+        public GridCellInfo GetGridCellInfo(GridHitInfo hitInfo)
+        {
+            return hitInfo.InRowCell && hitInfo.RowHandle >= 0 ? new GridCellInfo { Column = hitInfo.Column } : null;
+        }
     }
 }
 
@@ -530,6 +582,8 @@ namespace DevExpress.XtraGrid
                 if (_grid.CurrentCell is DataGridViewCheckBoxCell) EditValueChanged();
             };
             _grid.CellToolTipTextNeeded += GridCellToolTipTextNeeded;
+            // A press on the rows is the grid's, and so is its context menu.
+            _grid.MouseDown += (sender, e) => OnMouseDown(e);
             _grid.DataBindingComplete += (sender, e) =>
             {
                 ApplyColumns();
@@ -567,8 +621,20 @@ namespace DevExpress.XtraGrid
         {
         }
 
+        protected override void OnContextMenuStripChanged(EventArgs e)
+        {
+            _grid.ContextMenuStrip = ContextMenuStrip;
+            base.OnContextMenuStripChanged(e);
+        }
+
+        internal int[] SelectedRowHandles()
+        {
+            return _grid.SelectedCells.Cast<DataGridViewCell>().Select(c => c.RowIndex)
+                .Concat(_grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index)).Distinct().OrderBy(i => i).ToArray();
+        }
+
         /// <summary>Shows the view's columns as the view says: visibility and header colours.</summary>
-        private void ApplyColumns()
+        internal void ApplyColumns()
         {
             var view = MainView as GridView;
             if (view == null) return;
@@ -680,6 +746,7 @@ namespace DevExpress.XtraGrid
                 Column = column,
                 Bounds = e.CellBounds,
                 DisplayText = Convert.ToString(e.FormattedValue),
+                CellValue = e.Value is DBNull ? null : e.Value,
                 Appearance = new AppearanceObject { BackColor = e.CellStyle.BackColor, ForeColor = e.CellStyle.ForeColor, Font = e.CellStyle.Font },
                 Cache = new DevExpress.Utils.Drawing.GraphicsCache(e.Graphics)
             };

@@ -141,6 +141,8 @@ namespace L2.GeneralFunctionLibrary.Logger
     public interface ILogger
     {
         void Error(string message);
+        void Error(Exception exception);
+        void Warn(string format, params object[] args);
     }
 
     /// <summary>Writes log lines to standard error; an instance logs under the type it is made for.</summary>
@@ -156,6 +158,16 @@ namespace L2.GeneralFunctionLibrary.Logger
         public void Error(string message)
         {
             Log(LogLevel.Error, _type.Name + ": " + message);
+        }
+
+        public void Error(Exception exception)
+        {
+            Error(exception.ToString());
+        }
+
+        public void Warn(string format, params object[] args)
+        {
+            Log(LogLevel.WARN, _type.Name + ": " + string.Format(format, args));
         }
 
         public static void Log(LogLevel level, string message)
@@ -290,8 +302,11 @@ namespace L2.GeneralFunctionLibrary.Extension
 {
     public static class ExtensionMethods
     {
+        /// <summary>The double as a decimal; one beyond the decimal's range gives decimal.MaxValue or MinValue.</summary>
         public static decimal ToDecimal(this double value)
         {
+            if (value >= (double)decimal.MaxValue) return decimal.MaxValue;
+            if (value <= (double)decimal.MinValue) return decimal.MinValue;
             return Convert.ToDecimal(value);
         }
 

@@ -133,6 +133,33 @@ namespace L2.Business.Instruments
         {
             get { return Instrument is InstrumentDefinitionLSE; }
         }
+
+        public bool IsBetting
+        {
+            get { return Instrument.IsBetting; }
+        }
+
+        public bool IsCFD
+        {
+            get { return Instrument.IsCFD; }
+        }
+
+        public bool IsPhysical
+        {
+            get { return Instrument.IsPhysical; }
+        }
+
+        /// <summary>The site types it is dealt on, joined by '+' (for example "C+M").</summary>
+        public string SiteType
+        {
+            get { return string.Join("+", (Instrument.SiteTypes ?? string.Empty).Split(new[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries)); }
+        }
+
+        /// <summary>The instrument's fields joined by '#': name, type, currency, site types, period (the fifth).</summary>
+        public string StrategyDescription
+        {
+            get { return string.Join("#", Instrument.Name, Instrument.Type, Instrument.Currency, Instrument.SiteTypes, Instrument.Period); }
+        }
     }
 }
 
@@ -188,6 +215,11 @@ namespace L2.Business
         public string Period { get; set; }
         /// <summary>The site types (AccountSiteType abbreviations) the instrument is dealt on.</summary>
         public string SiteTypes { get; set; }
+        /// <summary>A knockout: the deal closes when the price reaches the order's knockout level.</summary>
+        public bool IsKnockout { get; set; }
+        /// <summary>The premium of a guaranteed stop on it (the data's premiumFactor), or null; and its unit (premiumUnit, else points).</summary>
+        public double? LRPremiumFactor { get; set; }
+        public LimitedRiskPremiumFactorUnit LRPremiumFactorUnit { get; set; }
 
         public bool IsCFD
         {
@@ -271,6 +303,9 @@ namespace L2.Business
         /// <summary>The kind of market, e.g. SHARES, INDICES or EQUITY_OPTION.</summary>
         public string InstrumentType { get; set; }
 
+        /// <summary>The last day the market is dealt (the data's expires), or none.</summary>
+        public DateTime? ExpireDate { get; set; }
+
         public bool IsShare
         {
             get { return InstrumentType == "SHARES"; }
@@ -281,9 +316,6 @@ namespace L2.Business
 
         /// <summary>Its positions may carry a trailing stop (the data's trailingStops="true").</summary>
         public bool TraillingStopsEnabled { get; set; }
-
-        /// <summary>The premium of a guaranteed stop, as a factor of the stake (the data's premiumFactor).</summary>
-        public double LimitedRiskPremiumFactor { get; set; }
     }
 
     /// <summary>An exchange instrument dealt directly on its order book or quotes.</summary>
@@ -416,7 +448,7 @@ namespace L2.Business
             {
                 string kind = StandInData.Attribute(element, "kind");
                 InstrumentDefinitionClass instrument =
-                    kind == "OTC" ? new InstrumentDefinitionOTC { Type = InstrumentDefinitionType.OTC, ScaleFactor = Number(element, "scaleFactor"), IsMarketOrderAllowed = StandInData.Attribute(element, "marketOrders") == "true", TraillingStopsEnabled = StandInData.Attribute(element, "trailingStops") == "true", LimitedRiskPremiumFactor = (double)Number(element, "premiumFactor") }
+                    kind == "OTC" ? new InstrumentDefinitionOTC { Type = InstrumentDefinitionType.OTC, ScaleFactor = Number(element, "scaleFactor"), IsMarketOrderAllowed = StandInData.Attribute(element, "marketOrders") == "true", TraillingStopsEnabled = StandInData.Attribute(element, "trailingStops") == "true" }
                     : kind == "OTCBinary" ? new InstrumentDefinitionOTCBinary { Type = InstrumentDefinitionType.OTC, ScaleFactor = Number(element, "scaleFactor") }
                     : kind == "Future" ? new InstrumentDefinitionFuture()
                     : kind == "MTF" ? new InstrumentDefinitionIGMTF()
@@ -442,13 +474,18 @@ namespace L2.Business
                 instrument.Hybrid = StandInData.Attribute(element, "hybrid") == "true";
                 instrument.Period = StandInData.Attribute(element, "period");
                 instrument.SiteTypes = StandInData.Attribute(element, "siteTypes");
+                instrument.IsKnockout = StandInData.Attribute(element, "knockout") == "true";
                 instrument.IsEnabledForRSP = StandInData.Attribute(element, "rsp") == "true";
                 instrument.IsOrderBook = StandInData.Attribute(element, "book") == "order";
                 instrument.IsQuoteBook = StandInData.Attribute(element, "book") == "quote";
                 if (instrument is InstrumentDefinitionOTC) ((InstrumentDefinitionOTC)instrument).InstrumentType = StandInData.Attribute(element, "instrumentType");
+                if (instrument is InstrumentDefinitionOTC && StandInData.Attribute(element, "expires") != null)
+                    ((InstrumentDefinitionOTC)instrument).ExpireDate = DateTime.Parse(StandInData.Attribute(element, "expires"), CultureInfo.InvariantCulture);
                 instrument.TickMatrix = new TickMatrix();
                 foreach (XElement tick in element.Elements("Tick"))
                     instrument.TickMatrix.AddBand(Number(tick, "from"), Number(tick, "size"));
+                if (StandInData.Attribute(element, "premiumFactor") != null) instrument.LRPremiumFactor = (double)Number(element, "premiumFactor");
+                if (StandInData.Attribute(element, "premiumUnit") != null) instrument.LRPremiumFactorUnit = (LimitedRiskPremiumFactorUnit)Enum.Parse(typeof(LimitedRiskPremiumFactorUnit), StandInData.Attribute(element, "premiumUnit"));
                 instruments[instrument.Symbol] = instrument;
             }
 

@@ -286,12 +286,12 @@ namespace L2.Business.OrderManager
             return _instance;
         }
 
-        /// <summary>An OTC order for an OTC instrument, and for a Dordalix user's instrument of a Dordalix exchange (the desk deals it).</summary>
+        /// <summary>A futures order for a future; an OTC order for an OTC instrument, and for a Dordalix user's instrument of a Dordalix exchange (the desk deals it).</summary>
         public L2Order NewOrder(InstrumentDefinitionClass instrument)
         {
             bool desk = instrument is InstrumentDefinitionOTC
                         || (instrument != null && UserManager.Instance.IsDordalixUser && L2.Business.InstrumentDefinition.Core.Misc.InstrumetHelperCls.IsDordaLixExchange(instrument.SymbolSfx));
-            return desk ? new L2Order_OTC(instrument) : new L2Order_Fix(instrument);
+            return instrument is InstrumentDefinitionFuture ? new L2Order_Future(instrument) : desk ? new L2Order_OTC(instrument) : new L2Order_Fix(instrument);
         }
 
         /// <summary>An amend of the working order: placing it replaces the order, DeleteOrder cancels it.</summary>
@@ -406,6 +406,7 @@ namespace L2.Business
         Unknown,
         New,
         NewOrder = New,
+        Order = New,
         NewWave,
         NewChildWave,
         AmendChild,
@@ -623,6 +624,7 @@ namespace L2.Business
             Side = new OrderSide { Changed = OnSideChanged };
             ActionMode = EActionModes.New;
             ParentQuantity = decimal.MinValue;
+            LimitedRiskPremiumFactor = instrument == null ? null : instrument.LRPremiumFactor;
         }
 
         /// <summary>Raised after a field of the order changes.</summary>
@@ -679,6 +681,8 @@ namespace L2.Business
         public IAllocationIdentifier SubAccountProfile { get; set; }
         /// <summary>A guaranteed (controlled-risk) stop.</summary>
         public bool ControlledRisk { get; set; }
+        /// <summary>The premium factor of a guaranteed stop: at first the instrument's; null when none.</summary>
+        public double? LimitedRiskPremiumFactor { get; set; }
         public bool? ForceOpen { get; set; }
         /// <summary>Who decided the deal under a power of attorney (null: the client).</summary>
         public string POA { get; set; }
@@ -802,6 +806,17 @@ namespace L2.Business
             get { return _workingOrderId != null; }
         }
 
+        /// <summary>A knockout market (the data's knockout="true"; instrumentType KNOCKOUTS_V2 for the second kind).</summary>
+        public static bool IsKnockoutInstrument(L2Order_Fix order)
+        {
+            return order != null && order.Instrument != null && order.Instrument.IsKnockout;
+        }
+
+        public static bool IsKnockoutV2Instrument(L2Order_Fix order)
+        {
+            return order != null && order.Instrument is InstrumentDefinitionOTC && ((InstrumentDefinitionOTC)order.Instrument).InstrumentType == "KNOCKOUTS_V2";
+        }
+
         public override bool IsValid
         {
             get
@@ -896,16 +911,29 @@ namespace L2.Business
         public double TrailingStep { get; set; } = double.NaN;
         /// <summary>Whether the guaranteed stop's settings are overridden.</summary>
         public bool CRSOverride { get; set; }
+        /// <summary>The local date and time the trade is booked at; DateTime.MaxValue: not back-dated (now).</summary>
+        public DateTime BackdatedDateAndTime { get; set; } = DateTime.MaxValue;
 
-        /// <summary>The premium of a guaranteed stop, as a factor of the stake: the instrument's.</summary>
-        public double LimitedRiskPremiumFactor
+        /// <summary>A price of the order as the instrument shows it: times the instrument's scale factor (none or 0: as it is).</summary>
+        public static double ScaleOTCPrice(InstrumentDefinitionOTC instrument, L2Order_OTC order, double price)
         {
-            get { return Instrument is InstrumentDefinitionOTC ? ((InstrumentDefinitionOTC)Instrument).LimitedRiskPremiumFactor : 0; }
+            return instrument == null || instrument.ScaleFactor == 0 ? price : price * (double)instrument.ScaleFactor;
         }
     }
 
+    /// <summary>An order in a future, dealt on its exchange.</summary>
+    public class L2Order_Future : L2Order_Fix
+    {
+        public L2Order_Future(InstrumentDefinitionClass instrument) : base(instrument)
+        {
+        }
+
+        /// <summary>The deal is done for a client (not on the firm's own account).</summary>
+        public bool ClientTrade { get; set; }
+    }
+
     /// <summary>An order booked for a client's account (bet input).</summary>
-    public class L2Order_BetInput : L2Order_OTC
+    public class L2Order_BetInput : L2Order_OTC, L2.Business.BetInput.IL2Order_BetInput
     {
         public L2Order_BetInput(InstrumentDefinitionClass instrument) : base(instrument)
         {
@@ -916,6 +944,23 @@ namespace L2.Business
         public bool ExcludeTransactionReport { get; set; }
         /// <summary>The knockout's distance from the price, as shown in place of the price.</summary>
         public string KnockoutPriceDiff { get; set; }
+
+        /// <summary>A booking on a physical (share-dealing) account.</summary>
+        public bool IsPhysicalTrade
+        {
+            get { return AccountProfile is AccountDefinition && ((AccountDefinition)AccountProfile).IsPhysicalAccount; }
+        }
+
+        /// <summary>"O": the booking reverses the linked order (LinkedOrderId) dealt on TradeDate.</summary>
+        public string TransactionType { get; set; }
+        public string LinkedOrderId { get; set; }
+        public bool IsLinkedOrderIdValid { get; set; }
+        /// <summary>yyyy-MM-dd</summary>
+        public string TradeDate { get; set; } = DateTime.Today.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+        /// <summary>yyyy-MM-dd, or empty when not known.</summary>
+        public string SettlementDate { get; set; }
+        /// <summary>Raised when the premium factor of the order's instrument changes (the stand-in instruments keep theirs).</summary>
+        public event EventHandler LimitedRiskPremiumFactorChanged;
     }
 
     /// <summary>Currencies by ISO code.</summary>

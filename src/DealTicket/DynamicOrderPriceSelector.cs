@@ -87,10 +87,11 @@ namespace L2.CommonControls.DealTicket
             }
         }
 
+        /// <summary>A box bound to no order (its owner writes the order) can be edited and checked too.</summary>
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public override bool Enabled
         {
-            get { return base.Enabled && !_disableControl; }
+            get { return !DisableOverride && !_disableControl; }
         }
 
         /// <summary>The order's property named by OrderPropertyName; NaN when there is none.</summary>

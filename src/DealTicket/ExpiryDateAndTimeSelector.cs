@@ -74,7 +74,7 @@ namespace L2.CommonControls.DealTicket
 
         #region IValidatable Members
         
-        public event Delegates.TwoParamsDelegate<IValidatable, bool> ValidationChanged;
+        public event TwoParamsDelegate<IValidatable, bool> ValidationChanged;
 
         public event EventHandler<TradeDateChangedEventArgs> TradeDateChanged;
         public void OnTradeDateChanged(TradeDateChangedEventArgs e)
@@ -90,11 +90,11 @@ namespace L2.CommonControls.DealTicket
         {
             set
             {
-                // The disable applies in the designer or when an entry assembly exists. Setting
-                // false does the same as setting true, because the value is not read.
+                // The value applies in the designer or when an entry assembly exists: true
+                // disables the selectors and false enables them.
                 if (DesignMode || Assembly.GetEntryAssembly() != null)
                 {
-                    simpleDateSelector1.Enabled = simpleTimeSelector1.Enabled = Enabled = false;
+                    simpleDateSelector1.Enabled = simpleTimeSelector1.Enabled = Enabled = !value;
                 }
             }
         }
@@ -307,13 +307,13 @@ namespace L2.CommonControls.DealTicket
 
         private void simpleDateSelector1_ValueChanged(object sender, EventArgs e)
         {
-            // An hour or minute of 0 or less is replaced, so hours 0 and minutes 30 give 23:30 on
-            // the selected day, and hours 14 with minutes 0 give 14:59.
-            var hh = (simpleTimeSelector1.Hours > 0) ? simpleTimeSelector1.Hours : 23;
-            var mm = (simpleTimeSelector1.Mins > 0) ? simpleTimeSelector1.Mins : 59;
+            // A negative hour or minute (no usable time) is replaced, so an empty time gives 23:59
+            // on the selected day, and hours 14 with minutes 0 stay 14:00.
+            var hh = (simpleTimeSelector1.Hours >= 0) ? simpleTimeSelector1.Hours : 23;
+            var mm = (simpleTimeSelector1.Mins >= 0) ? simpleTimeSelector1.Mins : 59;
             var newTime = new DateTime(simpleDateSelector1.Value.Year, simpleDateSelector1.Value.Month,
                                        simpleDateSelector1.Value.Day, hh, mm, 0, DateTimeKind.Local);
-            var t = L2OrderFix.Type.TimeInForce as ITimeInForce_Date;
+            var t = L2OrderFix?.Type?.TimeInForce as ITimeInForce_Date;
             if (t != null)
             {
                 t.Date = newTime;
@@ -323,9 +323,9 @@ namespace L2.CommonControls.DealTicket
             OnTradeDateChanged(new TradeDateChangedEventArgs(simpleDateSelector1.Value));
             
 
-            // The time selector receives the UTC form of the new local time, while the order's
-            // date and the backdated time keep the local form.
-            simpleTimeSelector1.SelectedDate = newTime.ToUniversalTime();
+            // The time selector receives the new local time, in the same local form as the
+            // order's date and the backdated time.
+            simpleTimeSelector1.SelectedDate = newTime;
 
             // In DordaLix mode the same local time is also stored as the backdated time of an
             // OTC order, and the time entry is validated again against the new date.

@@ -19,7 +19,6 @@ namespace L2.CommonControls.DealTicket
         private bool _disableOverride;
         private bool _disableControl;
         private bool _showTrailingZeros;
-        private decimal _quantumSize;
         private IVolumeFormatter _volumeFormatter;
         private bool _showingOrderValue;
 
@@ -102,17 +101,6 @@ namespace L2.CommonControls.DealTicket
             {
                 _disableControl = value;
                 RefreshEnabled();
-            }
-        }
-
-        /// <summary>The lot: a size that is not a whole number of lots is in error (0: any size).</summary>
-        public decimal QuantumSize
-        {
-            get { return _quantumSize; }
-            set
-            {
-                _quantumSize = value;
-                CheckRange();
             }
         }
 
@@ -199,15 +187,6 @@ namespace L2.CommonControls.DealTicket
         #endregion
 
         #region Range Checking and Display
-
-        protected override void CheckRange()
-        {
-            base.CheckRange();
-            if (_quantumSize > 0 && Value % _quantumSize != 0)
-            {
-                RangeError = new RangeErrorDefault();
-            }
-        }
 
         /// <summary>A size is never negative, so '+' and '-' ask for a buy or a sell instead of being typed.</summary>
         protected override void OnTextBoxKeyPress(object source, KeyPressEventArgs e)

@@ -28,9 +28,9 @@ namespace L2.CommonControls.BetInput.Stacker
                 }
 
                 // Unregister event handler.
-                _ordersHandler.CapCheckResponse -= OnCapCheckResponse;
+                if (_ordersHandler != null) _ordersHandler.CapCheckResponse -= OnCapCheckResponse;
                 // It should decrement instance counter.
-                _ordersHandler.ReleaseInstanceReference();
+                _ordersHandler?.ReleaseInstanceReference();
             }
 
             base.Dispose(disposing);

@@ -254,7 +254,7 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             this.proceedButton.LabelColor = System.Drawing.Color.White;
             this.proceedButton.LabelFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold);
             this.proceedButton.LabelText = "Proceed";
-            this.proceedButton.Location = new System.Drawing.Point(449, 6);
+            this.proceedButton.Location = new System.Drawing.Point(315, 6);
             this.proceedButton.Name = "proceedButton";
             this.proceedButton.Size = new System.Drawing.Size(66, 24);
             this.proceedButton.TabIndex = 0;
@@ -266,7 +266,7 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             this.cancelButton.LabelColor = System.Drawing.Color.White;
             this.cancelButton.LabelFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold);
             this.cancelButton.LabelText = "Cancel";
-            this.cancelButton.Location = new System.Drawing.Point(380, 6);
+            this.cancelButton.Location = new System.Drawing.Point(246, 6);
             this.cancelButton.Name = "cancelButton";
             this.cancelButton.Normal = global::L2.CommonControls.Properties.Resources.InstGreyButton;
             this.cancelButton.Size = new System.Drawing.Size(59, 24);
@@ -281,7 +281,7 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             this.Font = new System.Drawing.Font("Arial", 8.25F);
             this.ForeColor = System.Drawing.Color.White;
             this.Name = "ActionPanel";
-            this.Size = new System.Drawing.Size(537, 40);
+            this.Size = new System.Drawing.Size(403, 40);
             this.ResumeLayout(false);
         }
 

@@ -121,12 +121,12 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             }
             else
             {
-                _btnStack.Visible = !account.Details.IsPhysicalAccount &&
+                _btnStack.Visible = !account.Details.IsPhysicalAccount && !account.Details.IsIGUSAccount &&
                                     L2OrderFix != null && L2OrderFix.ActionMode == EActionModes.Order;
             }
 
-            // Removed again in Dispose.
-            if (L2OrderFix != null) L2OrderFix.OrderChangedEvent += L2OrderFixOrderChangedEvent;
+            // Removed again in Dispose; taken off first, so another init doesn't add it twice.
+            if (L2OrderFix != null) { L2OrderFix.OrderChangedEvent -= L2OrderFixOrderChangedEvent; L2OrderFix.OrderChangedEvent += L2OrderFixOrderChangedEvent; }
         }
 
         private void L2OrderFixOrderChangedEvent(L2Order param)

@@ -139,7 +139,7 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             BeginInvoke(new MethodInvoker(() =>
             {
                 //--Update client trade
-                lblClientTrade.Enabled = enabled;
+                checkClientTrade.Enabled = enabled;
             }));
         }
 
@@ -228,6 +228,8 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             // ActionPanelFutures
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 14F);
+            this.Controls.Add(this.checkClientTrade);
+            this.Controls.Add(this.lblClientTrade);
             this.Controls.Add(this.poaCheckPanel1);
             this.Name = "ActionPanelFutures";
             this.Controls.SetChildIndex(this.proceedButton, 0);

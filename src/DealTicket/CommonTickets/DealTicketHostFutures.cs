@@ -4,17 +4,11 @@ using System;
 using System.Windows.Forms;
 
 using L2.Business;
-using L2.Business.Security.Authorisations;
-using L2.Business.UtilityClasses;
 
-using L2.CommonControls.AccountControls;
 using L2.CommonControls.DealTicket;
-using L2.CommonControls.DealTicket.CommonDealTicketControls;
 using L2.GeneralFunctionLibrary;
 using L2.GeneralFunctionLibrary.EnumTypes;
-using L2.GeneralFunctionLibrary.EventArgs;
 using L2.GeneralFunctionLibrary.Logger;
-using L2.GeneralFunctionLibrary.UtilityClasses.GlobalValues;
 
 #endregion
 

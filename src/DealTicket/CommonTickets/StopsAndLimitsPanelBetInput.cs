@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using Autofac;
-using GeneralFunctionLibrary;
 using L2.Business;
 using L2.Business.AccountManagement;
 using L2.Business.AccountManagement.Coordination;
@@ -14,9 +13,7 @@ using L2.Business.InstrumentDefinition.InstrumentTypes;
 using L2.Business.OrderManager;
 using L2.Business.TradeBook.DataModel;
 using L2.CommonControls.Properties;
-using L2.GeneralFunctionLibrary.Containers;
 using L2.GeneralFunctionLibrary.EnumTypes;
-using L2.GeneralFunctionLibrary.Logging;
 using L2.GeneralFunctionLibrary.Translator;
 #endregion
 
@@ -536,7 +533,7 @@ namespace L2.CommonControls.DealTicket.CommonTickets
                     {
                         if (L2OrderFix.Type is OrderType_AtQuote type)
                         {
-                            double l2OrderPrice = type.OptionalPrice * ScaleFactor;
+                            double l2OrderPrice = type.OptionalPrice;
 
                             // With no usable quote the previous ranges and order values stay as
                             // they were, and the tooltips are not refreshed.

@@ -17,6 +17,9 @@ namespace L2.CommonControls.DealTicket.CommonTickets
 
         private bool _updating;
 
+        /// <summary>The pop-up of the instrument's distance rules.</summary>
+        protected readonly StopDistanceRulesForm _stopDistanceRulesForm = new StopDistanceRulesForm();
+
         #endregion
 
         #region Construction
@@ -35,13 +38,26 @@ namespace L2.CommonControls.DealTicket.CommonTickets
         /// <summary>The message under the stops and limits, e.g. a distance rule that is broken.</summary>
         public MessagePanel MessagePanel
         {
-            get { return messagePanel; }
+            get { return _messagePanel; }
         }
 
-        /// <summary>The OTC scale factor of the order's instrument, or 1.</summary>
-        protected double ScaleFactor
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public override L2Order_Fix L2OrderFix
         {
-            get { return (double)PriceSelector.ScaleFactorToApply(L2OrderFix == null ? null : L2OrderFix.Instrument, false); }
+            get { return base.L2OrderFix; }
+            set
+            {
+                if (base.L2OrderFix != null)
+                {
+                    base.L2OrderFix.SideChanged -= OrderSideChanged;
+                }
+                base.L2OrderFix = value;
+                if (value != null)
+                {
+                    value.SideChanged += OrderSideChanged;
+                }
+            }
         }
 
         private L2Order_OTC OrderOTC
@@ -49,24 +65,28 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             get { return L2OrderFix as L2Order_OTC; }
         }
 
+        /// <summary>The stop distance, or the stop level while the order's stop and limit are absolute levels.</summary>
         public override double StopValue
         {
-            get { return OrderOTC == null ? double.NaN : OrderOTC.StopDistance; }
+            get { return OrderOTC == null ? double.NaN : OrderOTC.AbsoluteStopLimit ? OrderOTC.AbsStopDistance : OrderOTC.StopDistance; }
             set
             {
                 if (OrderOTC == null) return;
-                OrderOTC.StopDistance = value;
+                if (OrderOTC.AbsoluteStopLimit) OrderOTC.AbsStopDistance = value;
+                else OrderOTC.StopDistance = value;
                 StopDisplayValue = value;
             }
         }
 
+        /// <summary>The limit distance, or the limit level while the order's stop and limit are absolute levels.</summary>
         public override double LimitValue
         {
-            get { return OrderOTC == null ? double.NaN : OrderOTC.LimitDistance; }
+            get { return OrderOTC == null ? double.NaN : OrderOTC.AbsoluteStopLimit ? OrderOTC.AbsLimitDistance : OrderOTC.LimitDistance; }
             set
             {
                 if (OrderOTC == null) return;
-                OrderOTC.LimitDistance = value;
+                if (OrderOTC.AbsoluteStopLimit) OrderOTC.AbsLimitDistance = value;
+                else OrderOTC.LimitDistance = value;
                 LimitDisplayValue = value;
             }
         }
@@ -141,6 +161,23 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             GlobalValidateOrder();
         }
 
+        /// <summary>Called on the order's thread after the order's side changed.</summary>
+        protected virtual void OrderSideChanged(object sender, SideChangedEventArgs e)
+        {
+        }
+
+        /// <summary>Names the stop box, e.g. a distance or a level.</summary>
+        protected void StopDisplayLabel(string text)
+        {
+            labelStop.Text = text;
+        }
+
+        /// <summary>Names the limit box, e.g. a distance or a level.</summary>
+        protected void LimitDisplayLabel(string text)
+        {
+            labelLimit.Text = text;
+        }
+
         /// <summary>A distance can't be below zero, and a trailing stop needs its step.</summary>
         public override bool ValidateOrder()
         {
@@ -158,7 +195,7 @@ namespace L2.CommonControls.DealTicket.CommonTickets
 
         public override void SubAccountChanged(string subAccount)
         {
-            messagePanel.HideMessage();
+            _messagePanel.HideMessage();
         }
 
         #endregion
@@ -171,7 +208,7 @@ namespace L2.CommonControls.DealTicket.CommonTickets
         protected DynamicOrderPriceSelector stopSelector;
         protected DynamicOrderPriceSelector limitSelector;
         protected TrailingStepSelector trailingStep;
-        private MessagePanel messagePanel;
+        protected MessagePanel _messagePanel;
         private IContainer components = null;
 
         protected override void Dispose(bool disposing)
@@ -179,6 +216,10 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                _stopDistanceRulesForm.Dispose();
             }
             base.Dispose(disposing);
         }
@@ -191,7 +232,7 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             this.stopSelector = new L2.CommonControls.DealTicket.DynamicOrderPriceSelector();
             this.limitSelector = new L2.CommonControls.DealTicket.DynamicOrderPriceSelector();
             this.trailingStep = new L2.CommonControls.DealTicket.TrailingStepSelector();
-            this.messagePanel = new L2.CommonControls.MessagePanel();
+            this._messagePanel = new L2.CommonControls.MessagePanel();
             ((System.ComponentModel.ISupportInitialize)(this.stopSelector)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.limitSelector)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.trailingStep)).BeginInit();
@@ -233,10 +274,15 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             // 
             // stopSelector
             // 
+            this.stopSelector.DoNotScaleOTC = true;
+            this.stopSelector.GetMessageDetails = new L2.CommonControls.DealTicket.DynamicOrderPriceSelector.OrderPriceValidationDelegate(this.PriceThresholdSelectorMessage);
+            this.stopSelector.IsLimitHighInvalid = true;
             this.stopSelector.Location = new System.Drawing.Point(68, 33);
+            this.stopSelector.MessagePanelControl = this._messagePanel;
             this.stopSelector.Name = "stopSelector";
             this.stopSelector.Size = new System.Drawing.Size(110, 22);
             this.stopSelector.TabIndex = 2;
+            this.stopSelector.ThresholdsType = L2.Business.TradeBook.DataModel.PriceThresholds.SmartDistance;
             this.stopSelector.ValueChanged += new System.EventHandler(this.StopSelectorValueChanged);
             // 
             // labelLimit
@@ -250,18 +296,23 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             // 
             // limitSelector
             // 
+            this.limitSelector.DoNotScaleOTC = true;
+            this.limitSelector.GetMessageDetails = new L2.CommonControls.DealTicket.DynamicOrderPriceSelector.OrderPriceValidationDelegate(this.PriceThresholdSelectorMessage);
+            this.limitSelector.IsLimitHighInvalid = true;
             this.limitSelector.Location = new System.Drawing.Point(234, 33);
+            this.limitSelector.MessagePanelControl = this._messagePanel;
             this.limitSelector.Name = "limitSelector";
             this.limitSelector.Size = new System.Drawing.Size(110, 22);
             this.limitSelector.TabIndex = 3;
+            this.limitSelector.ThresholdsType = L2.Business.TradeBook.DataModel.PriceThresholds.Distance;
             this.limitSelector.ValueChanged += new System.EventHandler(this.LimitSelectorValueChanged);
             // 
-            // messagePanel
+            // _messagePanel
             // 
-            this.messagePanel.Location = new System.Drawing.Point(4, 60);
-            this.messagePanel.Name = "messagePanel";
-            this.messagePanel.Size = new System.Drawing.Size(395, 0);
-            this.messagePanel.Visible = false;
+            this._messagePanel.Location = new System.Drawing.Point(4, 60);
+            this._messagePanel.Name = "_messagePanel";
+            this._messagePanel.Size = new System.Drawing.Size(395, 0);
+            this._messagePanel.Visible = false;
             // 
             // StopsAndLimitsPanelOTC
             // 
@@ -272,7 +323,7 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             this.Controls.Add(this.stopSelector);
             this.Controls.Add(this.labelLimit);
             this.Controls.Add(this.limitSelector);
-            this.Controls.Add(this.messagePanel);
+            this.Controls.Add(this._messagePanel);
             this.Font = new System.Drawing.Font("Arial", 8.25F);
             this.ForeColor = System.Drawing.Color.White;
             this.Name = "StopsAndLimitsPanelOTC";
