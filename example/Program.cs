@@ -167,6 +167,13 @@ namespace Launcher
                 if (working == null) throw new ArgumentException("No working order " + argument);
                 return L2OrderManager.GetInstance(true).NewOrder(working);
             }
+            if (pluginType == typeof(L2.CommonControls.TradeReport.TradeReportAmend))
+            {
+                // ORDERID names a booked trade report of the trade book
+                var booked = TradeBook.Instance.Repository.GetOrder(argument);
+                if (booked == null) throw new ArgumentException("No trade report " + argument);
+                return new object[] { L2OrderManager.GetInstance(true).NewOrder(booked) };
+            }
             if (pluginType == typeof(L2.CommonControls.Dordalix.DordalixForm))
             {
                 // the symbol string, which the window looks up itself

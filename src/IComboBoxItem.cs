@@ -9,5 +9,10 @@ namespace L2.CommonControls
         /// The account or profile definition the entry shows.
         /// </summary>
         object objectItem { get; }
+
+        /// <summary>
+        /// The text the entries are sorted by.
+        /// </summary>
+        string SortKey { get; }
     }
 }

@@ -73,6 +73,9 @@ namespace L2.Business
         /// <summary>The user deals on the account under a power of attorney (the data's poa="true").</summary>
         public bool IsPOA { get; set; }
 
+        /// <summary>The funding restrictions on the account (the data's restrictions), or null.</summary>
+        public string AccountFundingRestrictions { get; set; }
+
         public override string ToString()
         {
             return Account;
@@ -106,6 +109,18 @@ namespace L2.Business
             get { return new MasterAccountDefinition(StandInData.UserAttribute("account")); }
         }
 
+        /// <summary>The user deals on the account (one of the sub-accounts).</summary>
+        public bool HasAccount(string account)
+        {
+            return GetAccount(account) != null;
+        }
+
+        /// <summary>The sub-account of that name, or null.</summary>
+        public AccountDefinition GetAccount(string account)
+        {
+            return SubAccounts.FirstOrDefault(a => a.Account == account);
+        }
+
         public bool HasSubAccounts
         {
             get { return SubAccounts.Count > 0; }
@@ -127,7 +142,7 @@ namespace L2.Business
             {
                 XElement accounts = StandInData.Document.Root.Element("Accounts");
                 if (accounts == null) return new List<AccountDefinition>();
-                return accounts.Elements("Account").Select(a => new AccountDefinition(StandInData.Attribute(a, "id"), StandInData.Attribute(a, "siteType")) { IsPOA = StandInData.Attribute(a, "poa") == "true" }).ToList();
+                return accounts.Elements("Account").Select(a => new AccountDefinition(StandInData.Attribute(a, "id"), StandInData.Attribute(a, "siteType")) { IsPOA = StandInData.Attribute(a, "poa") == "true", AccountFundingRestrictions = StandInData.Attribute(a, "restrictions") }).ToList();
             }
         }
     }

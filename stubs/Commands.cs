@@ -85,6 +85,10 @@ namespace L2.Business
         /// <summary>A feature is switched on for the user (the data's features list).</summary>
         bool HasFeature(string feature);
         string L2UserName { get; }
+        /// <summary>A staff user, who reports trades against counterparties.</summary>
+        bool TorsaTor { get; }
+        /// <summary>The user may choose the clearing account of a physical sale.</summary>
+        bool OverrideClearingAccounts { get; }
     }
 
     /// <summary>The logged-in user, from the stand-in data.</summary>
@@ -126,6 +130,16 @@ namespace L2.Business
         public string L2UserName
         {
             get { return StandInData.UserAttribute("name"); }
+        }
+
+        public bool TorsaTor
+        {
+            get { return StandInData.UserAttribute("staff") == "true"; }
+        }
+
+        public bool OverrideClearingAccounts
+        {
+            get { return StandInData.UserAttribute("overrideClearing") == "true"; }
         }
 
         /// <summary>The user may not force a new position open beside an opposite one.</summary>

@@ -259,7 +259,11 @@ namespace L2.GeneralFunctionLibrary.EnumTypes
         Buy,
         Sell,
         CloseTotalPosition,
-        Unknown
+        Unknown,
+        /// <summary>Both sides at once (a cross).</summary>
+        Cross,
+        /// <summary>A sale of shares not held.</summary>
+        SellShort
     }
 
     public enum TickDirection
@@ -302,6 +306,12 @@ namespace L2.GeneralFunctionLibrary.Extension
 {
     public static class ExtensionMethods
     {
+        /// <summary>The value converted to the type.</summary>
+        public static T ConvertTo<T>(this object value)
+        {
+            return (T)System.Convert.ChangeType(value, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
+        }
+
         /// <summary>The double as a decimal; one beyond the decimal's range gives decimal.MaxValue or MinValue.</summary>
         public static decimal ToDecimal(this double value)
         {

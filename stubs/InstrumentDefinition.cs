@@ -182,6 +182,12 @@ namespace L2.Business
         {
             get { return Symbol; }
         }
+
+        /// <summary>The currency the instrument is priced in.</summary>
+        public Currency Currency
+        {
+            get { return CurrencyMappingFactory.Instance.GetCurrency(((InstrumentDefinitionClass)this).Currency); }
+        }
     }
 
     public class InstrumentDefinitionClass : InstrumentDefinitionFields
@@ -190,7 +196,7 @@ namespace L2.Business
         public InstrumentDefinitionClass AltInstrument { get; set; }
         public string MTFTicker { get; set; }
         public string SecurityDescription { get; set; }
-        public string Currency { get; set; }
+        public new string Currency { get; set; }
         public string Isin { get; set; }
         public ExchangeDefinition Exchange { get; set; }
 

@@ -115,6 +115,11 @@ namespace L2.Business.OrderManager.Orders
             get { return BaseOrder == null ? null : BaseOrder.StopType; }
         }
 
+        public string Account
+        {
+            get { return BaseOrder == null ? null : BaseOrder.Account; }
+        }
+
         public MultipleOrder(IEnumerable<L2Order_Fix> orders) : base(orders.First().Instrument)
         {
             Orders = orders.ToList();
@@ -150,6 +155,7 @@ namespace L2.Business.OrderManager
         string DealID { get; }
         /// <summary>"N" for a non-guaranteed stop, else guaranteed.</summary>
         string StopType { get; }
+        string Account { get; }
     }
 
     public interface IOrderType_LimitPrice
@@ -221,6 +227,8 @@ namespace L2.Business.OrderManager
             if (id == OrderType_StopOTC.Type) return new OrderType_StopOTC(instrument) { StopPrice = price };
             if (id == OrderType_StopLimit.Type) return new OrderType_StopLimit(instrument) { LimitPrice = price, StopPrice = price };
             if (id == OrderType_Pegged.Type) return new OrderType_Pegged(instrument) { LimitPrice = price };
+            if (id == OrderType_InternalTradeReport.Type) return new OrderType_InternalTradeReport(instrument) { Price = price };
+            if (id == OrderType_ClientTradeReport.Type) return new OrderType_ClientTradeReport(instrument) { Price = price };
             return null;
         }
 
@@ -308,7 +316,7 @@ namespace L2.Business.OrderManager
 namespace L2.Business.TradeBook.DataModel
 {
     /// <summary>The working orders of the trade book.</summary>
-    public class TradeBookRepository
+    public partial class TradeBookRepository
     {
         private readonly List<BaseOrder> _orders = new List<BaseOrder>();
 
@@ -455,7 +463,7 @@ namespace L2.Business
     }
 
     /// <summary>One order as sent to or reported by the order server.</summary>
-    public class BaseOrder : IOrder
+    public partial class BaseOrder : IOrder
     {
         public string OrderId { get; set; }
         public string ClientOrderId { get; set; }
@@ -606,7 +614,7 @@ namespace L2.Business
     }
 
     /// <summary>A new order, or an amend of a working order (IsAmend), as the tickets fill it in.</summary>
-    public class L2Order_Fix : L2Order, IL2Order, IValidatable
+    public partial class L2Order_Fix : L2Order, IL2Order, IValidatable
     {
         private string _workingOrderId;
         private OrderType _type;
@@ -856,7 +864,17 @@ namespace L2.Business
         }
 
         /// <summary>Sends the order (or the amend) to the order server; the answer comes as a report.</summary>
-        public virtual void PlaceOrderWithOptionalOrderId(string orderId)
+        public virtual void PlaceOrderWithOptionalOrderId(string orderId = null)
+        {
+            LastOrder = NewRequest(orderId);
+            RaisePlaced(LastOrder.ClientOrderId);
+            OrderServer.Send(this, LastOrder, IsAmend ? "amend" : "new");
+        }
+
+        partial void AddTradeReport(BaseOrder request);
+
+        /// <summary>The request for the order as it stands (an amend of the working order when no id is given).</summary>
+        private BaseOrder NewRequest(string orderId)
         {
             double price = Type is IOrderType_LimitPrice ? ((IOrderType_LimitPrice)Type).LimitPrice
                            : Type is IOrderType_StopPrice ? ((IOrderType_StopPrice)Type).StopPrice : 0;
@@ -876,8 +894,8 @@ namespace L2.Business
                 PositionIDs = ListOfPositionOrderIDs.ToList(),
                 ParentClientOrderId = ParentOrder == null ? null : ParentOrder.ClientOrderId
             };
-            RaisePlaced(LastOrder.ClientOrderId);
-            OrderServer.Send(this, LastOrder, IsAmend ? "amend" : "new");
+            AddTradeReport(LastOrder);
+            return LastOrder;
         }
 
         /// <summary>Asks the order server to cancel the working order.</summary>
@@ -994,6 +1012,17 @@ namespace L2.Business
             return ConsiderationCurrency(currency.IsoCode);
         }
 
+        /// <summary>What a price times a size is divided by to give the consideration: 100 for a price in pence.</summary>
+        public static double ConsiderationFactor(string isoCode)
+        {
+            return isoCode == "GBX" ? 100 : 1;
+        }
+
+        public static double ConsiderationFactor(Currency currency)
+        {
+            return ConsiderationFactor(currency.IsoCode);
+        }
+
         /// <summary>What is shown before an amount: the currency's sign, or its code and a space.</summary>
         public string Prefix
         {
@@ -1034,7 +1063,7 @@ namespace L2.StandIn
         {
             StandInData.Print("Orders", "request: {0} {1} {2} {3} {4} {5} at {6} ({7}){8}", action, request.Account, request.Side.Direction,
                 request.Quantity, request.Symbol, request.OrderTypeFriendly, request.Price, request.ClientOrderId,
-                request.PositionIDs.Count == 0 ? "" : " closing " + string.Join(", ", request.PositionIDs));
+                (request.PositionIDs.Count == 0 ? "" : " closing " + string.Join(", ", request.PositionIDs)) + (request.Counterparty == null ? "" : " with " + request.Counterparty));
             var report = new FixMessage();
             report.Set(FixTag.msgType, "8");
             report.Set(FixTag.clOrdID, request.ClientOrderId);
@@ -1090,7 +1119,7 @@ namespace L2.StandIn
         }
 
         /// <summary>Why the server refuses the order, or null.</summary>
-        private static string Check(BaseOrder request)
+        internal static string Check(BaseOrder request)
         {
             if (InstrumentDefinitionService.Instance.GetInstrument(request.Symbol) == null) return "Unknown instrument " + request.Symbol;
             if (request.Account == null

@@ -83,6 +83,7 @@ namespace L2.Business.Pricing.L1
     public interface IPriceHandlerL1 : IPriceHandler
     {
         IPriceUpdateL1 AddInterest(string symbol, string symbolSfx);
+        IPriceUpdateL1 AddInterest(string symbol, string symbolSfx, L2.GeneralFunctionLibrary.Fid.FidTag[] fields);
         void RemoveInterest(string symbol);
     }
 
@@ -106,6 +107,12 @@ namespace L2.Business.Pricing.L1
             // The feed also sends the subscribed instrument's image through the callback.
             Push(snapshot);
             return snapshot;
+        }
+
+        /// <summary>Interest in the given fields only; the stand-in feed sends the whole quote.</summary>
+        public IPriceUpdateL1 AddInterest(string symbol, string symbolSfx, L2.GeneralFunctionLibrary.Fid.FidTag[] fields)
+        {
+            return AddInterest(symbol, symbolSfx);
         }
 
         public void RemoveInterest(string symbol)
@@ -298,5 +305,15 @@ namespace L2.StandIn
         {
             return double.Parse(StandInData.Attribute(element, name) ?? "0", CultureInfo.InvariantCulture);
         }
+    }
+}
+
+namespace L2.GeneralFunctionLibrary.Fid
+{
+    /// <summary>The fields of a quote a subscription can ask for.</summary>
+    public enum FidTag
+    {
+        Bid,
+        Ask
     }
 }

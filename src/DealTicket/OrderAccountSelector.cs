@@ -247,6 +247,15 @@ namespace L2.CommonControls.DealTicket
         }
 
         /// <summary>
+        /// Lists every account and profile, whatever its site type.
+        /// </summary>
+        public void InitialiseNonSiteType()
+        {
+            _physicalOnly = false;
+            Initialise();
+        }
+
+        /// <summary>
         /// Adds an account the list doesn't hold, and selects it when asked to.
         /// </summary>
         public void AddAccount(AccountDefinition account, bool select)
@@ -286,6 +295,19 @@ namespace L2.CommonControls.DealTicket
         public void SetSelection(string account)
         {
             SelectedItem = Items.OfType<IAllocationIdentifier>().FirstOrDefault(a => string.Equals(a.Account, account, StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>
+        /// Selects the order's profile when the list holds it, else the account of that name.
+        /// </summary>
+        public void SetSelection(string account, IAllocationIdentifier accountProfile)
+        {
+            if (accountProfile is ProfileDefinition && FindItem(accountProfile) != null)
+            {
+                SelectedItem = FindItem(accountProfile);
+                return;
+            }
+            SetSelection(account);
         }
 
         /// <summary>

@@ -9,24 +9,24 @@ namespace L2.CommonControls.DealTicket
     /// <summary>
     /// Size box bound to one size of an order: the value typed goes to the order through
     /// OrderAttributeVolume, and the order's size shows in the box when the order is bound or its
-    /// quantity changes. '+' and '-' typed in the box are reported as PlusEntered and MinusEntered.
+    /// quantity changes.
     /// </summary>
-    public abstract class OrderAttributeVolumeSelector : NumericSelector, IOrderBoundControl
+    public abstract class OrderAttributeVolumeSelector : TradeReport.VolumeSelector, IOrderBoundControl
     {
         #region Private Data Members
 
         protected L2Order_Fix m_l2OrderFix;
         private bool _disableOverride;
         private bool _disableControl;
-        private bool _showTrailingZeros;
         private IVolumeFormatter _volumeFormatter;
         private bool _showingOrderValue;
+        private bool _writingOrderValue;
 
         #endregion
 
         #region Construction
 
-        protected OrderAttributeVolumeSelector() : base(false)
+        protected OrderAttributeVolumeSelector()
         {
         }
 
@@ -38,13 +38,6 @@ namespace L2.CommonControls.DealTicket
             }
             base.Dispose(disposing);
         }
-
-        #endregion
-
-        #region Events
-
-        public event EventHandler PlusEntered;
-        public event EventHandler MinusEntered;
 
         #endregion
 
@@ -104,17 +97,6 @@ namespace L2.CommonControls.DealTicket
             }
         }
 
-        /// <summary>Shows the zeros after the decimal point, e.g. 10.50 rather than 10.5.</summary>
-        public bool ShowTrailingZeros
-        {
-            get { return _showTrailingZeros; }
-            set
-            {
-                _showTrailingZeros = value;
-                UpdateEditText();
-            }
-        }
-
         #endregion
 
         #region Order Binding
@@ -149,6 +131,7 @@ namespace L2.CommonControls.DealTicket
                 }
                 return;
             }
+            if (_writingOrderValue) return;
             ShowOrderValue();
             CheckRange();
         }
@@ -179,7 +162,16 @@ namespace L2.CommonControls.DealTicket
         {
             if (!_showingOrderValue && m_l2OrderFix != null)
             {
-                OrderAttributeVolume = Value;
+                // The order's echo of the size being written is not shown back.
+                _writingOrderValue = true;
+                try
+                {
+                    OrderAttributeVolume = Value;
+                }
+                finally
+                {
+                    _writingOrderValue = false;
+                }
             }
             base.OnValueChanged(e);
         }
@@ -188,27 +180,11 @@ namespace L2.CommonControls.DealTicket
 
         #region Range Checking and Display
 
-        /// <summary>A size is never negative, so '+' and '-' ask for a buy or a sell instead of being typed.</summary>
-        protected override void OnTextBoxKeyPress(object source, KeyPressEventArgs e)
-        {
-            if (e.KeyChar == '+' || e.KeyChar == '-')
-            {
-                e.Handled = true;
-                EventHandler handler = e.KeyChar == '+' ? PlusEntered : MinusEntered;
-                if (handler != null)
-                {
-                    handler(this, EventArgs.Empty);
-                }
-                return;
-            }
-            base.OnTextBoxKeyPress(source, e);
-        }
-
         /// <summary>The size reads as the formatter writes it, without trailing zeros unless ShowTrailingZeros.</summary>
         protected override void UpdateEditText()
         {
             if (ParsingTypedText) return;
-            if (_volumeFormatter == null && _showTrailingZeros)
+            if (_volumeFormatter == null && ShowTrailingZeros)
             {
                 base.UpdateEditText();
                 return;
@@ -223,7 +199,7 @@ namespace L2.CommonControls.DealTicket
                               ? _volumeFormatter.FormatVolume(Value)
                               : Value.ToString((ThousandsSeparator ? "N" : "F") + DecimalPlaces, CultureInfo.CurrentCulture);
             string separator = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
-            if (!_showTrailingZeros && text.Contains(separator))
+            if (!ShowTrailingZeros && text.Contains(separator))
             {
                 // 10.50 reads 10.5 and 10.00 reads 10.
                 text = text.TrimEnd('0');

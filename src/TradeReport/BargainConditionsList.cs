@@ -66,6 +66,7 @@ namespace L2.CommonControls.TradeReport
         private void UpdateOrder()
         {
             if (L2OrderFix == null) return;
+            ((OrderType_TradeReport)L2OrderFix.Type).BargainConditions.Clear();
             foreach(string s in SelectedItems)
             {
                 ((OrderType_TradeReport)(OrderType_InternalTradeReport)L2OrderFix.Type).BargainConditions.Add(Regex.Match(s, "([A-Z]*?) - .*").Groups[1].Value);

@@ -214,8 +214,8 @@ namespace L2.CommonControls.TradeReport
         {
             // Only internal trade report orders get the counterparty written to them. Other order
             // types are left untouched.
-            if(L2OrderFix != null && _comboBox.SelectedItem != null && L2OrderFix.Type is OrderManager.OrderType_InternalTradeReport)
-                ((OrderManager.OrderType_InternalTradeReport)L2OrderFix.Type).PartyDetails = Value;
+            if(L2OrderFix != null && _comboBox.SelectedItem != null && L2OrderFix.Type is L2.Business.OrderManager.OrderType_InternalTradeReport)
+                ((L2.Business.OrderManager.OrderType_InternalTradeReport)L2OrderFix.Type).PartyDetails = Value;
             CounterpartyOld = Value;
         }
 

@@ -16,9 +16,9 @@ namespace L2.CommonControls.TradeReport
             set
             {
                 // A null instrument, or one with the same currency, leaves the caption unchanged.
-                if (value?.Currency != _currency && value != null)
+                if (((InstrumentDefinitionFields)value)?.Currency != _currency && value != null)
                 {
-                    Currency = value.Currency;
+                    Currency = ((InstrumentDefinitionFields)value).Currency;
                 }
             }
         }

@@ -11,12 +11,12 @@ using L2.Business.OrderManager;
 using L2.Business.TradeCaptureService;
 using L2.CommonControls.AccountControls;
 using L2.CommonControls.DealTicket;
+using L2.CommonControls.DealTicket.CommonTickets;
 using L2.CommonControls.Enums;
 using L2.CommonControls.TradeReport;
 using L2.GeneralFunctionLibrary;
 using L2.GeneralFunctionLibrary.EnumTypes;
 using L2.GeneralFunctionLibrary.Extension;
-using L2.GeneralFunctionLibrary.InternalHelpers;
 using L2.GeneralFunctionLibrary.Translator;
 
 namespace L2.CommonControls.TradeReport
@@ -604,7 +604,7 @@ namespace L2.CommonControls.TradeReport
 
         public void Reset()
         {
-            orderSideSelector.Side = TradeDirection.Undefined;
+            orderSideSelector.Side = TradeDirection.NotSet;
             sizeSelector.Value = 0;
             sizeSelector.ResetText();
             sizeSelector.ResetText();
@@ -721,7 +721,7 @@ namespace L2.CommonControls.TradeReport
         private bool InputValid()
         {
             // Only a definite Buy or Sell is accepted.
-            if (orderSideSelector.Side == TradeDirection.Undefined || orderSideSelector.Side == TradeDirection.Both)
+            if (orderSideSelector.Side == TradeDirection.NotSet || orderSideSelector.Side == TradeDirection.Cross)
                 return false;
 
             if (sizeSelector.Value == 0)
@@ -788,7 +788,7 @@ namespace L2.CommonControls.TradeReport
             }
             else
             {
-                orderType.CommissionType = CommissionOverride.CommissionType.None;
+                orderType.CommissionType = L2.Business.OrderManager.CommissionOverride.CommissionType.None;
                 orderType.CommissionAmount = 0;
                 orderType.CommissionComment = null;
             }
@@ -822,6 +822,12 @@ namespace L2.CommonControls.TradeReport
 
             else
                 L2OrderFix.PlaceOrderWithOptionalOrderId();
+        }
+
+        /// <summary>Books the report through the trade capture service; the order report shows its answer.</summary>
+        private async Task PlaceOrderRest()
+        {
+            await L2OrderFix.TryPlaceOrderAsync(L2.Business.Rest.Comms.TradeReportServiceFactory.CreateTradeCaptureRestService());
         }
 
         private string GetBookingType()
@@ -880,12 +886,12 @@ namespace L2.CommonControls.TradeReport
         protected GraphicsButton btnCancel;
         private System.Windows.Forms.Label conditionsLbl;
         protected System.Windows.Forms.PictureBox pictureMatrix;
-        protected L2.CommonControls.TradeReport.PopupVolumeMatrixSelector matrixSelector;
+        protected L2.CommonControls.DealTicket.PopupVolumeMatrixSelector matrixSelector;
         protected L2.CommonControls.DealTicket.QuickProfileButton quickProfileButton;
         private System.Windows.Forms.CheckBox chkBookSwap;
         private System.Windows.Forms.CheckBox checkBoxBedAndIsa;
         private L2.CommonControls.DealTicket.CommonTickets.DirectedOrderPanel directedOrderPanel1;
-        private L2.CommonControls.DealTicket.CommonTickets.POACheckPanel poaCheckPanel1;
+        private L2.CommonControls.POACheckPanel poaCheckPanel1;
         private L2.CommonControls.DealTicket.CommonTickets.PriceDiscoveryPanel priceDiscoveryPanel1;
         private ClearingAccountSelector comboClearingAccounts;
         private System.Windows.Forms.Label labelClearingAccounts;
@@ -928,10 +934,10 @@ namespace L2.CommonControls.TradeReport
             this.chkBookSwap = new System.Windows.Forms.CheckBox();
             this.checkBoxBedAndIsa = new System.Windows.Forms.CheckBox();
             this.priceDiscoveryPanel1 = new L2.CommonControls.DealTicket.CommonTickets.PriceDiscoveryPanel();
-            this.poaCheckPanel1 = new L2.CommonControls.DealTicket.CommonTickets.POACheckPanel();
+            this.poaCheckPanel1 = new L2.CommonControls.POACheckPanel();
             this.directedOrderPanel1 = new L2.CommonControls.DealTicket.CommonTickets.DirectedOrderPanel();
             this.quickProfileButton = new L2.CommonControls.DealTicket.QuickProfileButton();
-            this.matrixSelector = new L2.CommonControls.TradeReport.PopupVolumeMatrixSelector();
+            this.matrixSelector = new L2.CommonControls.DealTicket.PopupVolumeMatrixSelector();
             this.btnProceed = new L2.CommonControls.DealTicket.ConfirmButton();
             this.btnCancel = new GraphicsButton();
             this.priceLbl = new L2.CommonControls.TradeReport.CurrencyPriceLabel();
@@ -1393,7 +1399,7 @@ namespace L2.CommonControls.TradeReport
             this.orderSideSelector.Margin = new System.Windows.Forms.Padding(4);
             this.orderSideSelector.Name = "orderSideSelector";
             this.orderSideSelector.ShortCheckControl = null;
-            this.orderSideSelector.Side = L2.GeneralFunctionLibrary.EnumTypes.TradeDirection.Undefined;
+            this.orderSideSelector.Side = L2.GeneralFunctionLibrary.EnumTypes.TradeDirection.NotSet;
             this.orderSideSelector.Size = new System.Drawing.Size(79, 161);
             this.orderSideSelector.TabIndex = 1;
             this.orderSideSelector.SideSelected += new L2.GeneralFunctionLibrary.Delegates.ObjectEventHandler(this.orderSideSelector_SideSelected);

@@ -133,7 +133,7 @@ namespace L2.CommonControls.TradeReport
             foreach (var priceUpdate in prices)
             {
                 // A failed subscription is skipped and leaves the previous bid and ask in place.
-                if (priceUpdate.SubscriptionDetails.Status == SubscriptionStatus.SubscriptionFailed)
+                if (priceUpdate.SubscriptionDetails.Status == SubscriptionStatus.Failed)
                 {
                     Logger.LogError($"{LOG_PREFIX}Price sub failed for : {priceUpdate.Symbol ?? "null"}");
                     continue;

@@ -2,7 +2,6 @@ using L2.Business;
 using L2.Business.OrderManager.CommissionOverride;
 using L2.CommonControls.DealTicket.CommissionOverride;
 using L2.GeneralFunctionLibrary.EnumTypes;
-using L2.GeneralFunctionLibrary.IG;
 using L2.GeneralFunctionLibrary.Translator;
 using System;
 using System.Drawing;

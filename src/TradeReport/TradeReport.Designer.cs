@@ -21,7 +21,7 @@ namespace L2.CommonControls.TradeReport
             this.miniPositions1 = new L2.CommonControls.MiniPositions.MiniPositions();
             this.orderReportControl = new L2.CommonControls.OrderReportControl();
             this.sectionControlMiniPositions = new L2.CommonControls.SectionControl();
-            this.tradeReportCtrl = new L2.CommonControls.TradeReportControl();
+            this.tradeReportCtrl = new L2.CommonControls.TradeReport.TradeReportControl();
             this.tradeReportSectionCtrl = new L2.CommonControls.SectionControl();
             this.yellowStripCtrl = new L2.CommonControls.YellowStripControl();
             this.panelWithBorderSearchEtc = new L2.CommonControls.PanelWithBorder();
@@ -287,7 +287,7 @@ namespace L2.CommonControls.TradeReport
         private L2.CommonControls.YellowStripControl yellowStripCtrl;
         private L2.CommonControls.SectionControl tradeReportSectionCtrl;
         private L2.CommonControls.L2TradingContextMenuBase l2ContextMenu1;
-        private L2.CommonControls.TradeReportControl tradeReportCtrl;
+        private L2.CommonControls.TradeReport.TradeReportControl tradeReportCtrl;
         private L2.CommonControls.SectionControl sectionControlMiniPositions;
         private L2.CommonControls.PanelWithBorder panelWithBorderSearchEtc;
         private L2.CommonControls.SummaryPanel summaryPnl;

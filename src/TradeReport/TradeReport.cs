@@ -1,7 +1,7 @@
 using L2.Business;
+using L2.CommonControls.Algos.AlgoSectionControl;
 using L2.CommonControls.TradeReport.Misc;
 using L2.GeneralFunctionLibrary;
-using L2.GeneralFunctionLibrary.ErrorReporting;
 using L2.GeneralFunctionLibrary.Launcher;
 using L2.GeneralFunctionLibrary.Translator;
 using System;
@@ -130,8 +130,8 @@ namespace L2.CommonControls.TradeReport
                 c.KeyPress += KeyPressHandler;
             }
             miniPositions1.PositionsLoaded += miniPositions1_PositionsLoaded;
-            // Called here and again in OnLoad; with false it contracts the positions section only
-            // when it is already contracted, so neither call changes the layout on startup.
+            // Called here and again in OnLoad: the positions section starts contracted and is
+            // expanded once PositionsLoaded fires.
             DoMiniPosExpansionChange(false);
         }
 
@@ -272,7 +272,7 @@ namespace L2.CommonControls.TradeReport
             if (c != null)
             {
                 // Typeable means text entry controls, where keystrokes must stay with the control.
-                return ((c is TextBox) || (c is ComboBox) || (c is AccountComboBox)) ? true : false;
+                return ((c is TextBox) || (c is ComboBox) || (c is DealTicket.OrderAccountSelector)) ? true : false;
             }
             else
                 return true;
@@ -495,11 +495,10 @@ namespace L2.CommonControls.TradeReport
         {
             if (miniPositions1.Enabled)
             {
-                // Expands only when asked and not already expanded; with false it rewrites
-                // Contracted only when already contracted, so it never contracts an expanded
-                // section.
+                // Expands only when asked and not already expanded; contracts only when asked and
+                // not already contracted.
                 if ( (e && sectionControlMiniPositions.ExpandState != SectionControl.State.Expanded) ||
-                    (!e && sectionControlMiniPositions.ExpandState == SectionControl.State.Contracted) )
+                    (!e && sectionControlMiniPositions.ExpandState != SectionControl.State.Contracted) )
                     sectionControlMiniPositions.ExpandState = e ? SectionControl.State.Expanded : SectionControl.State.Contracted;
             }
         }

@@ -15,18 +15,15 @@ using L2.Business;
 using L2.GeneralFunctionLibrary.Translator;
 using L2.GeneralFunctionLibrary;
 using L2.Business.Instruments;
-using L2.Business.PriceQuery;
 using L2.GeneralFunctionLibrary.EnumTypes;
 using System.Globalization;
-using L2.GeneralFunctionLibrary.SendFeedBackGeneric.TableManager;
-using L2.GeneralFunctionLibrary.PersistantDataCaching;
-using L2.GeneralFunctionLibrary.Grids;
 using L2.GeneralFunctionLibrary.Launcher;
 using L2.Business.Rest.Comms;
 using Syncfusion.Windows.Forms;
 using L2.Business.AccountManagement;
 using L2.Business.OrderManager.Orders;
 using L2.CommonControls.Properties;
+using L2.CommonControls.Algos.AlgoSectionControl;
 
 namespace L2.CommonControls.TradeReport
 {
@@ -175,10 +172,7 @@ namespace L2.CommonControls.TradeReport
             //If the order report control is resized
             //the the status reports window should be minimised (hide it). 
 
-            orderReportControl.SizeChanged += (s, er) =>
-                {
-                    orderReportControl.HideReport();
-                };
+            orderReportControl.SizeChanged += OrderReportControl_SizeChanged;
 
             //The key handler processing has to be added to the child controls that
             //dont have the 'keypreview' variable set to true
@@ -302,8 +296,8 @@ namespace L2.CommonControls.TradeReport
             // the form unchanged.
             if ((price != "") &&
                 (vol != "") &&
-                (direction != TradeDirection.Initiator) &&
-                (direction != TradeDirection.Any))
+                (direction != TradeDirection.Unknown) &&
+                (direction != TradeDirection.Cross))
             {
                 tradeReportCtrl.OrderPrice = double.Parse(price);
                 // AllowThousands alone accepts group separators only. "1,500" gives 1500 in a
@@ -316,9 +310,10 @@ namespace L2.CommonControls.TradeReport
         private void tradeReportCtrl_OrderChanged()
         {
             orderReportControl.ConnectOrder(tradeReportCtrl.L2OrderFix);
-            // The order is tied to the current default account, then passed to the positions
-            // panel.
-            tradeReportCtrl.L2OrderFix.AccountProfile = AccountManager.Instance.GetAccount(m_defaultAccount);
+            // An order without an account (a booked report keeps its own) is tied to the current
+            // default account, then passed to the positions panel.
+            if (tradeReportCtrl.L2OrderFix.AccountProfile == null)
+                tradeReportCtrl.L2OrderFix.AccountProfile = AccountManager.Instance.GetAccount(m_defaultAccount);
             miniPositions1.L2OrderFix = tradeReportCtrl.L2OrderFix;
         }
 
@@ -346,7 +341,7 @@ namespace L2.CommonControls.TradeReport
             Control cnt = GetFocusedControl();
 
             if (cnt != null)
-                return (cnt is TextBox || cnt is ComboBox || cnt is AccountComboBox) == true;
+                return (cnt is TextBox || cnt is ComboBox || cnt is DealTicket.OrderAccountSelector) == true;
             return true;
         }
 
@@ -443,10 +438,7 @@ namespace L2.CommonControls.TradeReport
 
             KeyPress -= KeyPressHandler; // key press handling
 
-            orderReportControl.SizeChanged -= (s, er) =>
-            {
-                orderReportControl.HideReport();
-            };
+            orderReportControl.SizeChanged -= OrderReportControl_SizeChanged;
 
             //The key handler processing has to be added to the child controls that
             //dont have the 'keypreview' variable set to true
@@ -460,6 +452,11 @@ namespace L2.CommonControls.TradeReport
             }
 
             miniPositions1.PositionsLoaded -= miniPositions1_PositionsLoaded;
+        }
+
+        private void OrderReportControl_SizeChanged(object sender, EventArgs e)
+        {
+            orderReportControl.HideReport();
         }
 
         private void TradeReport_OnDefaultAccountChanged(string param)
@@ -732,7 +729,7 @@ namespace L2.CommonControls.TradeReport
             this.tradeReportCtrl.Location = new System.Drawing.Point(1, 133);
             this.tradeReportCtrl.Name = "tradeReportCtrl";
             this.tradeReportCtrl.OrderPrice = 0D;
-            this.tradeReportCtrl.OrderSide = TradeDirection.Any;
+            this.tradeReportCtrl.OrderSide = TradeDirection.Unknown;
             this.tradeReportCtrl.OrderSize = 0;
             this.tradeReportCtrl.Size = new System.Drawing.Size(407, 10);
             this.tradeReportCtrl.TabIndex = 1;

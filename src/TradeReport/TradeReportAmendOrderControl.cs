@@ -4,16 +4,13 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using LORROTEC.L2.FrontEnd.DealingRest.Controllers.Exceptions;
 using L2.Business;
 using L2.Business.AccountManagement;
-using L2.Business.DealingRest.Request;
 using L2.Business.InstrumentDefinition;
 using L2.Business.InstrumentDefinition.InstrumentTypes;
 using L2.Business.OrderManager;
 using L2.Business.OrderManager.Orders;
 using L2.Business.Rest.Comms;
-using L2.Business.RestModel.Request;
 using L2.Business.TradeBook;
 using L2.Business.TradeBook.DataModel;
 using L2.CommonControls.AccountControls;
@@ -204,6 +201,7 @@ namespace L2.CommonControls.TradeReport
 				InputExistingData(L2OrderFix);
                 SetFormIfAmendTradereport();
                 OrderChanged();
+                InputChanged();
 	        }
         }
 
@@ -587,7 +585,7 @@ namespace L2.CommonControls.TradeReport
 			_counterpartyController.L2OrderFix = L2OrderFix;
 			_bargainConditionsController.L2OrderFix = L2OrderFix;
             _accountSelector.L2OrderFix = L2OrderFix;
-            _accountSelector.AddAccount((AccountDefinition)(object)L2OrderFix.AccountProfile, true);
+            if (L2OrderFix.AccountProfile is AccountDefinition) _accountSelector.AddAccount((AccountDefinition)L2OrderFix.AccountProfile, true);
             quickProfileButton.L2OrderFix = L2OrderFix;
             _directedOrdersController.L2Order = L2OrderFix;
             _pOACheckController.L2Order = L2OrderFix;
@@ -754,7 +752,7 @@ namespace L2.CommonControls.TradeReport
         {
 
             if (orderSideSelector.Side == TradeDirection.Unknown ||
-                orderSideSelector.Side == TradeDirection.NotSelected)
+                orderSideSelector.Side == TradeDirection.NotSet)
                 return false;
             if (sizeSelector.Value == 0)
                 return false;
@@ -824,7 +822,7 @@ namespace L2.CommonControls.TradeReport
                 {
                     order.PartyDetails = _counterpartyController.Value;
                 }
-                L2OrderFix.NotContributingToPriceDiscovery = L2OrderFix.NotContributingToPriceDiscovery;
+                L2OrderFix.NotContributingToPriceDiscovery = priceDiscoveryPanel1.CheckBox.Checked;
             }
             //add CommissionOverride if user has entered
             if (_confirmForm != null && _confirmForm.CommissionOverride != null)
@@ -1002,7 +1000,7 @@ namespace L2.CommonControls.TradeReport
         private void InitializeComponent()
         {
 	        System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(InternalTradeReportControl));
-	        L2.GeneralFunctionLibrary.EnumTypes.RangeErrorDefault rangeErrorDefault1 = new L2.GeneralFunctionLibrary.EnumTypes.RangeErrorDefault();
+	        RangeErrorDefault rangeErrorDefault1 = new RangeErrorDefault();
 	        this.sizeLbl = new System.Windows.Forms.Label();
 	        this.tradeTypeLbl = new System.Windows.Forms.Label();
 	        this.counterpartyLbl = new System.Windows.Forms.Label();
@@ -1019,22 +1017,22 @@ namespace L2.CommonControls.TradeReport
 	        this.chkBookSwap = new System.Windows.Forms.CheckBox();
 	        this.checkBoxBedAndIsa = new System.Windows.Forms.CheckBox();
 	        this.priceDiscoveryPanel1 = new L2.CommonControls.DealTicket.CommonTickets.PriceDiscoveryPanel();
-	        this.poaCheckPanel1 = new L2.CommonControls.DealTicket.CommonTickets.POACheckPanel();
+	        this.poaCheckPanel1 = new L2.CommonControls.POACheckPanel();
 	        this.directedOrderPanel1 = new L2.CommonControls.DealTicket.CommonTickets.DirectedOrderPanel();
 	        this.quickProfileButton = new L2.CommonControls.DealTicket.QuickProfileButton();
 	        this.matrixSelector = new PopupVolumeMatrixSelector();
 	        this.btnAmend = new L2.CommonControls.DealTicket.ConfirmButton();
-	        this.btnCancel = new L2.CommonControls.DealTicket.GraphicsButton();
-	        this.priceLbl = new L2.CommonControls.DealTicket.CurrencyPriceLabel();
+	        this.btnCancel = new GraphicsButton();
+	        this.priceLbl = new CurrencyPriceLabel();
 	        this.conditionsBox = new System.Windows.Forms.ListBox();
-	        this.settlementDateSelector = new L2.CommonControls.DealTicket.SettlementDateSelector();
+	        this.settlementDateSelector = new SettlementDateSelector();
 	        this.counterpartyCombo = new System.Windows.Forms.ComboBox();
 	        this.tradeTypeCombo = new System.Windows.Forms.ComboBox();
 	        this.btnReset = new L2.CommonControls.DealTicket.ResetButton();
 	        this.ladderPriceSelector = new L2.CommonControls.DealTicket.LadderPriceSelector();
-	        this.sizeSelector = new L2.CommonControls.DealTicket.VolumeSelector();
+	        this.sizeSelector = new VolumeSelector();
 	        this.orderSideSelector = new L2.CommonControls.DealTicket.OrderSideSelector();
-	        this.comboClearingAccounts = new L2.CommonControls.DealTicket.ClearingAccountSelector();
+	        this.comboClearingAccounts = new ClearingAccountSelector();
 	        this.labelClearingAccounts = new System.Windows.Forms.Label();
 	        ((System.ComponentModel.ISupportInitialize)(this.pictureMatrix)).BeginInit();
 	        ((System.ComponentModel.ISupportInitialize)(this.sizeSelector)).BeginInit();
