@@ -21,9 +21,16 @@ namespace L2.GeneralFunctionLibrary
     public abstract class WorkerQueueWrapper<T> : IDisposable
     {
         private readonly BlockingCollection<T> _items = new BlockingCollection<T>();
+        private readonly int _batchSize;
 
-        protected WorkerQueueWrapper()
+        protected WorkerQueueWrapper() : this(1)
         {
+        }
+
+        /// <summary>Hands the queued items to ProcessItems in batches of at most batchSize.</summary>
+        protected WorkerQueueWrapper(int batchSize)
+        {
+            _batchSize = batchSize;
             new Thread(Run) { IsBackground = true, Name = GetType().Name }.Start();
         }
 
@@ -32,15 +39,26 @@ namespace L2.GeneralFunctionLibrary
             if (!_items.IsAddingCompleted) _items.Add(item);
         }
 
-        protected abstract bool ProcessItem(T item);
+        protected virtual bool ProcessItem(T item)
+        {
+            return false;
+        }
+
+        protected virtual bool ProcessItems(System.Collections.Generic.IList<T> items)
+        {
+            return items.Count(ProcessItem) == items.Count;
+        }
 
         private void Run()
         {
             foreach (T item in _items.GetConsumingEnumerable())
             {
+                var batch = new System.Collections.Generic.List<T> { item };
+                T next;
+                while (batch.Count < _batchSize && _items.TryTake(out next)) batch.Add(next);
                 try
                 {
-                    if (!ProcessItem(item)) Logger.Logger.LogError(GetType().Name + ": item not processed");
+                    if (!ProcessItems(batch)) Logger.Logger.LogError(GetType().Name + ": item not processed");
                 }
                 catch (Exception ex)
                 {

@@ -165,6 +165,16 @@ namespace L2.GeneralFunctionLibrary.Logger
             Error(exception.ToString());
         }
 
+        public void Error(string message, Exception exception)
+        {
+            Error(message + ": " + exception.Message);
+        }
+
+        public void Debug(string format, params object[] args)
+        {
+            if (IsDebugEnabled()) Log(LogLevel.Debug, _type.Name + ": " + string.Format(format, args));
+        }
+
         public void Warn(string format, params object[] args)
         {
             Log(LogLevel.WARN, _type.Name + ": " + string.Format(format, args));
@@ -400,6 +410,12 @@ namespace L2.GeneralFunctionLibrary.RemoteConfigSystem
         public string GetUserAccount()
         {
             return StandInData.UserAttribute("account") ?? string.Empty;
+        }
+
+        /// <summary>Tells the remote settings that the exposure-hedge store was written.</summary>
+        public void SetExposureHedge()
+        {
+            StandInData.Print("RemoteConfig", "exposure hedge store saved for {0}", GetUserAccount());
         }
     }
 }

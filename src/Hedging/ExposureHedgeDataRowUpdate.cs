@@ -6,15 +6,6 @@ using System.Text;
 namespace L2.CommonControls.Hedging
 {
     /// <summary>
-    /// Bit flags, so further values must be powers of two to combine with DeleteNullValues.
-    /// </summary>
-    public enum UpdateFlags
-    {
-        None = 0x000,
-        DeleteNullValues = 0x001,
-    }
-
-    /// <summary>
     /// A partial snapshot of one hedge order row. A null property means "not supplied" unless
     /// DeleteNullValues is set, in which case the merge clears that column.
     /// </summary>

@@ -353,14 +353,14 @@ namespace L2.CommonControls.Hedging
                     target.BeginEdit();
 
                     // The stored priority only ever yields to an update of equal or higher
-                    // priority, or to Undefined. When a lower one arrives, no field changes, but
+                    // priority, or to Unknown. When a lower one arrives, no field changes, but
                     // the row is still ended and accepted below. For a row being created, that
                     // means it is never added to the table.
                     ExposureHedgeUpdatePriority oldPriority = (ExposureHedgeUpdatePriority)target.UpdatePriority;
                     ExposureHedgeUpdatePriority newPriority = r.UpdatePriority;
-                    // ignore UpdatePriority given as ExposureHedgeUpdatePriority.Undefined
+                    // ignore UpdatePriority given as ExposureHedgeUpdatePriority.Unknown
                     // ignore older update
-                    if (newPriority == ExposureHedgeUpdatePriority.Undefined || newPriority >= oldPriority)
+                    if (newPriority == ExposureHedgeUpdatePriority.Unknown || newPriority >= oldPriority)
                     {
                         target.UpdatePriority = (int)newPriority;
 
@@ -426,7 +426,7 @@ namespace L2.CommonControls.Hedging
                // only if ExposureHedgeGateway is not below the row's stored priority.
                ExposureHedgeDataRowUpdate m = new ExposureHedgeDataRowUpdate(e.ExposureId, UpdateFlags.DeleteNullValues);
                m.UpdatePriority = ExposureHedgeUpdatePriority.ExposureHedgeGateway;
-               m.Client = e.LockedOrRejectedBy;
+               m.LockedBy = e.LockedOrRejectedBy;
                m.Account = target.Account;
                m.OrderRef = target.OrderRef;
                m.Symbol = target.Symbol;
@@ -465,7 +465,7 @@ namespace L2.CommonControls.Hedging
             _bottomDataView.RowFilter = bottomFilter;
         }
 
-        private static readonly Logger Logger = new Logger(typeof(ExposureHedgeModel));
+        private static readonly Logger Logger = new Logger(typeof(ExposureHedgeModelDex));
 
         public string AssetColumnName { get { return _dataSet.HedgingFromExposureFields.AssetClassColumn.ColumnName; } }
     }
