@@ -412,10 +412,10 @@ namespace L2.GeneralFunctionLibrary.RemoteConfigSystem
             return StandInData.UserAttribute("account") ?? string.Empty;
         }
 
-        /// <summary>Tells the remote settings that the exposure-hedge store was written.</summary>
+        /// <summary>Tells the remote settings that the exposure-hedge store was used.</summary>
         public void SetExposureHedge()
         {
-            StandInData.Print("RemoteConfig", "exposure hedge store saved for {0}", GetUserAccount());
+            StandInData.Print("RemoteConfig", "exposure hedge set for {0}", GetUserAccount());
         }
     }
 }
