@@ -165,6 +165,16 @@ namespace L2.GeneralFunctionLibrary.Logger
             Error(exception.ToString());
         }
 
+        public void Error(string message, Exception exception)
+        {
+            Error(message + ": " + exception.Message);
+        }
+
+        public void Debug(string format, params object[] args)
+        {
+            if (IsDebugEnabled()) Log(LogLevel.Debug, _type.Name + ": " + string.Format(format, args));
+        }
+
         public void Warn(string format, params object[] args)
         {
             Log(LogLevel.WARN, _type.Name + ": " + string.Format(format, args));
@@ -410,6 +420,12 @@ namespace L2.GeneralFunctionLibrary.RemoteConfigSystem
         public string GetUserAccount()
         {
             return StandInData.UserAttribute("account") ?? string.Empty;
+        }
+
+        /// <summary>Tells the remote settings that the exposure-hedge store was used.</summary>
+        public void SetExposureHedge()
+        {
+            StandInData.Print("RemoteConfig", "exposure hedge set for {0}", GetUserAccount());
         }
     }
 }
