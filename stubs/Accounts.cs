@@ -26,6 +26,12 @@ namespace L2.Business.AccountManagement
 
         public string Account { get; private set; }
 
+        /// <summary>The name of the account's client (the data's client on the account).</summary>
+        public string ClientName
+        {
+            get { return AccountAttribute("client"); }
+        }
+
         public bool IsEmptyAccount
         {
             get { return string.IsNullOrEmpty(Account); }

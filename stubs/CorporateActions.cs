@@ -1,7 +1,8 @@
 // Stand-in for the account details service of L2.Business.AccountManagement.Accounts
-// (AccountDetailsService) as the corporate actions dialog uses it, whose server can't be had:
-// an account's corporate actions are the CorporateAction records of the stand-in data with that
-// account. It answers on its own thread and prints one line per request and answer.
+// (AccountDetailsService) as the corporate actions dialog and the bet split form use it, whose
+// server can't be had: an account's corporate actions are the CorporateAction records of the
+// stand-in data with that account, answered on its own thread; an account's details (its client)
+// are looked up at once. It prints one line per request and answer.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -35,6 +36,15 @@ namespace L2.Business.AccountManagement.Accounts
                 if (callback != null) callback(answer.Task);
             });
             return answer.Task;
+        }
+
+        /// <summary>The account's details, looked up at once.</summary>
+        public AccountDetails AccountLookup(string account)
+        {
+            StandInData.Print("AccountDetails", "request: details of {0}", account);
+            var details = new AccountDetails(account);
+            StandInData.Print("AccountDetails", "answer: {0} is {1}'s", account, details.ClientName ?? "no client");
+            return details;
         }
 
         public IList<CorporateActionDetails> EndCorporateActionsLookup(IAsyncResult result)

@@ -1032,6 +1032,7 @@ namespace L2.StandIn
         /// <summary>The execution report for a new order, an amend or a delete.</summary>
         public static FixMessage Answer(BaseOrder request, string action)
         {
+            if (action == "split") return AnswerSplit(request);
             StandInData.Print("Orders", "request: {0} {1} {2} {3} {4} {5} at {6} ({7}){8}", action, request.Account, request.Side.Direction,
                 request.Quantity, request.Symbol, request.OrderTypeFriendly, request.Price, request.ClientOrderId,
                 request.PositionIDs.Count == 0 ? "" : " closing " + string.Join(", ", request.PositionIDs));
@@ -1086,6 +1087,34 @@ namespace L2.StandIn
                 StandInData.Print("Orders", "answer: {0} {1} ({2})", action == "amend" ? "amended" : "accepted", orderId, request.ClientOrderId);
             }
             report.Set(FixTag.price, price.ToString(CultureInfo.InvariantCulture));
+            return report;
+        }
+
+        /// <summary>
+        /// The report for a split of part of an open position (the request's PositionIDs): refused
+        /// without a size or with a stop on the wrong side of the market (at or above the bid for a
+        /// long position, at or below the offer for a short one).
+        /// </summary>
+        private static FixMessage AnswerSplit(BaseOrder request)
+        {
+            string dealId = request.PositionIDs.FirstOrDefault();
+            StandInData.Print("Orders", "request: split {0} {1}: {2} stop {3} {4} limit {5} ({6})", request.Account, dealId,
+                request.Quantity, request.StopLevel, request.StopType, request.LimitLevel, request.ClientOrderId);
+            var position = L2.Business.Positions.PositionsController.Instance.Find(request.Account, dealId);
+            double stop;
+            bool hasStop = double.TryParse(request.StopLevel, NumberStyles.Float, CultureInfo.InvariantCulture, out stop) && stop > 0;
+            string reason = position == null ? "No open position " + dealId
+                            : request.Quantity <= 0 ? "The split size must be above zero"
+                            : hasStop && (position.Direction == "-" ? stop <= CurrentPrice(request.Symbol, TradeDirection.Buy) : stop >= CurrentPrice(request.Symbol, TradeDirection.Sell))
+                                ? "The stop " + request.StopLevel + " is on the wrong side of the market" : null;
+            var report = new FixMessage();
+            report.Set(FixTag.msgType, "8");
+            report.Set(FixTag.clOrdID, request.ClientOrderId);
+            report.Set(FixTag.orderID, dealId);
+            report.Set(FixTag.ordStatus, reason == null ? "0" : "8");
+            report.Set(FixTag.execType, reason == null ? "0" : "8");
+            report.Set(FixTag.text, reason);
+            StandInData.Print("Orders", reason == null ? "answer: split of {0} accepted ({1})" : "answer: rejected ({1}): {2}", dealId, request.ClientOrderId, reason);
             return report;
         }
 

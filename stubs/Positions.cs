@@ -22,11 +22,13 @@ using L2.StandIn;
 namespace L2.Business.Positions.XMLBinding
 {
     /// <summary>An entry of the position keeper; its changes are reported by property name.</summary>
-    public class PosKeeperEntry : INotifyPropertyChanged
+    public abstract class PosKeeperEntry : PositionDefinition, INotifyPropertyChanged
     {
         public string PrimaryKey { get; protected set; }
         public string Account { get; protected set; }
         public string Symbol { get; protected set; }
+        /// <summary>"+" long, "-" short (TradeDirectionSymbol).</summary>
+        public string Direction { get; protected set; }
 
         public event PropertyChangedEventHandler PropertyChanged;
 
@@ -35,7 +37,10 @@ namespace L2.Business.Positions.XMLBinding
             if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs(name));
         }
     }
+}
 
+namespace L2.Business
+{
     /// <summary>
     /// An open position as the position keeper sends it: texts as they come over the wire (sizes
     /// and levels with '.' as the decimal point), Direction "+" for long and "-" for short.
@@ -56,11 +61,15 @@ namespace L2.Business.Positions.XMLBinding
             OpenLevel = StandInData.Attribute(element, "level");
             StopLoss = StandInData.Attribute(element, "stop");
             Limit = StandInData.Attribute(element, "limit");
+            StopType = StandInData.Attribute(element, "stopType") ?? string.Empty;
             LockingDMAOrder = StandInData.Attribute(element, "lockingOrder");
             IsPositionLocked = StandInData.Attribute(element, "triggered") == "true";
             OrderCurrency = new Currency { IsoCode = instrument == null ? null : instrument.Currency };
             ScaleFactor = otc == null || otc.ScaleFactor == 0 ? 1 : otc.ScaleFactor;
             IsShare = otc == null || otc.IsShare;
+            Name = instrument == null ? null : instrument.Name;
+            SymbolSfx = instrument == null ? null : instrument.SymbolSfx;
+            Period = instrument == null ? null : instrument.Period;
             DateTime opened;
             if (DateTime.TryParse(StandInData.Attribute(element, "opened"), CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out opened))
             {
@@ -71,8 +80,6 @@ namespace L2.Business.Positions.XMLBinding
 
         public string DealID { get; private set; }
         public Currency OrderCurrency { get; private set; }
-        /// <summary>"+" long, "-" short (TradeDirectionSymbol).</summary>
-        public string Direction { get; private set; }
         public string OpenLevel { get; private set; }
         public decimal ScaleFactor { get; private set; }
         public string StopLoss { get; private set; }
@@ -85,6 +92,33 @@ namespace L2.Business.Positions.XMLBinding
         public string LockingDMAOrder { get; private set; }
         /// <summary>A stop or limit of the position has triggered.</summary>
         public bool IsPositionLocked { get; private set; }
+
+        /// <summary>The instrument's name, suffix and period (prompt).</summary>
+        public string Name { get; private set; }
+        public string SymbolSfx { get; private set; }
+        public string Period { get; private set; }
+        public override string StopType { get; }
+
+        /// <summary>The opening level.</summary>
+        public decimal Price
+        {
+            get { return decimal.Parse(OpenLevel, CultureInfo.InvariantCulture); }
+        }
+
+        public override string Quantity
+        {
+            get { return OpenSize; }
+        }
+
+        public override string StopPrice
+        {
+            get { return StopLoss; }
+        }
+
+        public override string LimitPrice
+        {
+            get { return Limit; }
+        }
 
         /// <summary>The size still open, unsigned.</summary>
         public string OpenSize
@@ -280,6 +314,12 @@ namespace L2.Business.Positions
                 _lists.Remove(list);
                 list.Unbind();
             }
+        }
+
+        /// <summary>The open position with that deal id, or null.</summary>
+        public OpenPositionDefinition GetPosition(string dealId)
+        {
+            lock (_lists) return Positions.FirstOrDefault(p => p.DealID == dealId);
         }
 
         /// <summary>The open position of the account with that deal id, or null.</summary>

@@ -12,7 +12,6 @@ using L2.Business.Rest.Session;
 using L2.CommonControls.BetSplits.Grid;
 using L2.CommonControls.Properties;
 using L2.GeneralFunctionLibrary;
-using L2.GeneralFunctionLibrary.Applications;
 using L2.GeneralFunctionLibrary.Launcher;
 
 using DevExpress.Utils;
@@ -83,6 +82,7 @@ namespace L2.CommonControls.BetSplits
                 if (item.OrderResponse != null)
                 {
                     btnSplit.Enabled = false;
+                    btnCancel.Enabled = true;
                     if (tradeStatus != null)
                     {
                         tradeStatus.SetStatus(item.OrderResponse.TradeStatus, item.OrderResponse.Message, item.OrderResponse.ClientOrderId);
@@ -111,8 +111,8 @@ namespace L2.CommonControls.BetSplits
                     tradeStatus.SetStatus(ETradeStatus.Processing, string.Empty, string.Empty);
                 }
 
-                // Cancel stays disabled after submission, so the dialog cannot be closed here
-                // while the order is processed.
+                // Cancel stays disabled until the server answers, so the dialog cannot be closed
+                // here while the order is processed.
                 btnCancel.Enabled = false;
             }
         }
@@ -143,7 +143,7 @@ namespace L2.CommonControls.BetSplits
         private void BetSplitForm_Format_BackColor(object sender, ConvertEventArgs e)
         {
             // Buy shows blue; any other direction string shows orange-red.
-            if (((PosKeeperEntry)_position).Direction ==EnumHelper.GetEnumDescription(EnumTypes.TradeDirectionSymbol.Buy))
+            if (((PosKeeperEntry)_position).Direction ==EnumHelper.GetEnumDescription(GeneralFunctionLibrary.EnumTypes.TradeDirectionSymbol.Buy))
             {
                 e.Value = Color.CornflowerBlue;
             }

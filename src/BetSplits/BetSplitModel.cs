@@ -59,15 +59,13 @@ namespace L2.CommonControls.BetSplits
                 _isShare = _openPosition.IsShare;
 
                 AccountId = _openPosition.Account;
+                _symbolSfx = _openPosition.SymbolSfx ?? string.Empty;
                 
-                // The suffix is read only when the position has a date, so an undated position
-                // leaves it null for the price calls below.
                 if (_openPosition.Date.HasValue)
                 {
                     // Converted to local time and shown as day-month-two-digit-year, for example
                     // 05-03-24.
                     TradeDate = _openPosition.Date.Value.ToLocalTime().ToString("dd-MM-yy");
-                    _symbolSfx = _openPosition.SymbolSfx ?? string.Empty;
                 }
 
                 DealId = _openPosition.DealID ?? string.Empty;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using L2.Business;
 using L2.Business.BetSplits;
-using L2.Business.OrderManager.OrderStateMonitor;
+using L2.Business.OrderManager.Orders;
 using L2.GeneralFunctionLibrary.Fix;
 
 namespace L2.CommonControls.BetSplits

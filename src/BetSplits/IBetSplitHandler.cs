@@ -1,6 +1,6 @@
 using L2.Business;
 using L2.Business.AccountManagement;
-using L2.Business.OrderManager.OrderStateMonitor;
+using L2.Business.OrderManager.Orders;
 using L2.GeneralFunctionLibrary;
 using L2.GeneralFunctionLibrary.Delegates;
 using L2.GeneralFunctionLibrary.Fix;

@@ -1,6 +1,6 @@
 using System.Globalization;
 using L2.Business;
-using L2.Business.OrderManager.OrderStateMonitor;
+using L2.Business.OrderManager.Orders;
 using L2.GeneralFunctionLibrary.Delegates;
 using L2.GeneralFunctionLibrary.Fix;
 
