@@ -121,7 +121,11 @@ namespace Launcher
             Type type = typeof(SnapableForm).Assembly.GetTypes().FirstOrDefault(t =>
                 (t.Name == className || t.FullName == className) && typeof(Control).IsAssignableFrom(t) && !typeof(IL2DotNetLauncherPlugin).IsAssignableFrom(t));
             if (type == null) return null;
-            var control = (Control)Activator.CreateInstance(type);
+            // A screen made for an open position (its constructor takes a PositionDefinition) gets the store's position of that deal id.
+            var byPosition = type.GetConstructor(new[] { typeof(PositionDefinition) });
+            PositionDefinition position = byPosition == null || argument == null ? null : L2.Business.Positions.PositionsController.Instance.GetPosition(argument);
+            if (byPosition != null && position == null) throw new ArgumentException("No open position " + argument);
+            var control = (Control)(byPosition != null ? byPosition.Invoke(new object[] { position }) : Activator.CreateInstance(type));
             InstrumentDefinitionClass instrument = InstrumentDefinitionService.Instance.GetInstrument(argument);
             var property = type.GetProperty("Instrument", typeof(InstrumentDefinitionClass));
             if (instrument != null && property != null)
