@@ -121,6 +121,12 @@ namespace L2.Business
             get { return SubAccounts.Any(a => a.SiteType == AccountSiteType.SiteTypePhysicalAbr); }
         }
 
+        /// <summary>The user's account of that id, or null.</summary>
+        public AccountDefinition GetAccount(string account)
+        {
+            return SubAccounts.FirstOrDefault(a => a.Account == account);
+        }
+
         public List<AccountDefinition> SubAccounts
         {
             get

@@ -70,6 +70,7 @@ namespace L2.Business.AccountManagement
     /// <summary>What the client-details service knows of a client's account.</summary>
     public interface IAccountDetails
     {
+        string Account { get; }
         /// <summary>The account is booked with the US business.</summary>
         bool IsIGUSAccount { get; }
         bool IsBettingAccount { get; }

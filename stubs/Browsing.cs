@@ -27,6 +27,16 @@ namespace CefSharp.WinForms
 
         /// <summary>The address the browser was sent to.</summary>
         public string Address { get; private set; }
+
+        /// <summary>The page last loaded from text.</summary>
+        public string Html { get; private set; }
+
+        public void LoadHtml(string html)
+        {
+            Html = html;
+            _address.Text = html;
+            StandInData.Print("Browser", "load page of {0} characters", html.Length);
+        }
     }
 }
 

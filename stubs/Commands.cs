@@ -61,6 +61,21 @@ namespace L2.Business
             LauncherCommands.Record("TickChart", symbol);
         }
 
+        public static void ShowTickChart(InstrumentDefinitionClass instrument)
+        {
+            ShowTickChart(instrument.Symbol);
+        }
+
+        public static void ShowAlert(string symbol)
+        {
+            LauncherCommands.Record("Alert", symbol);
+        }
+
+        public static void ShowAlert(InstrumentDefinitionClass instrument)
+        {
+            ShowAlert(instrument.Symbol);
+        }
+
         public static void ShowReutersNews(InstrumentDefinitionClass instrument)
         {
             LauncherCommands.Record("NewsForm", "<SYMBOL>" + instrument.Symbol + "</SYMBOL>");
@@ -80,6 +95,8 @@ namespace L2.Business
         bool IsBetInputUser { get; }
         bool IsDordalixUser { get; }
         bool IGUser { get; }
+        /// <summary>The internal-user flag under its other name.</summary>
+        bool TorsaTor { get; }
         /// <summary>The account the user logged in with.</summary>
         string AccountStatic { get; }
         /// <summary>A feature is switched on for the user (the data's features list).</summary>
@@ -111,6 +128,11 @@ namespace L2.Business
         public bool IGUser
         {
             get { return StandInData.UserAttribute("igUser") == "true"; }
+        }
+
+        public bool TorsaTor
+        {
+            get { return IGUser; }
         }
 
         public string AccountStatic

@@ -32,5 +32,48 @@ namespace L2.Business.Hedging
     /// <summary>A client exposure that an order hedges.</summary>
     public class ExposureHedgeDefinition
     {
+        public ExposureHedgeDefinition()
+        {
+        }
+
+        public ExposureHedgeDefinition(string symbol, L2.GeneralFunctionLibrary.EnumTypes.TradeDirection direction, decimal size, double price, string account,
+                                       string exposureId, string currency, string orderType, string timeInForce)
+        {
+            Symbol = symbol;
+            Direction = direction;
+            Size = size;
+            Price = price;
+            Account = account;
+            ExposureId = exposureId;
+            Currency = currency;
+            OrderType = orderType;
+            TimeInForce = timeInForce;
+        }
+
+        public string Symbol { get; set; }
+        public L2.GeneralFunctionLibrary.EnumTypes.TradeDirection Direction { get; set; }
+        public decimal Size { get; set; }
+        public double Price { get; set; }
+        public string Account { get; set; }
+        public string ExposureId { get; set; }
+        public string Currency { get; set; }
+        public string OrderType { get; set; }
+        public string TimeInForce { get; set; }
+        public L2.Business.InstrumentDefinitionClass InstrumentDefinition { get; set; }
+
+        public static string MyType()
+        {
+            return typeof(ExposureHedgeDefinition).AssemblyQualifiedName;
+        }
+    }
+
+    /// <summary>An exposure hedged by an FX deal.</summary>
+    public class FxExposureHedgeDefinition : ExposureHedgeDefinition
+    {
+        public FxExposureHedgeDefinition(string symbol, L2.GeneralFunctionLibrary.EnumTypes.TradeDirection direction, decimal size, double price, string account,
+                                         string exposureId, string currency, string orderType, string timeInForce)
+            : base(symbol, direction, size, price, account, exposureId, currency, orderType, timeInForce)
+        {
+        }
     }
 }

@@ -70,9 +70,15 @@ namespace L2.Business.BetInputAccountService
     }
 
     /// <summary>Asks the margin server for an account's tiered margins; a disposed requester drops late answers.</summary>
-    public class AccountTieredMarginsRequester : IDisposable
+    public class AccountTieredMarginsRequester : IAccountMarginDataProvider
     {
         private volatile bool _disposed;
+
+        /// <summary>The tiers do not depend on the deal size (the lot size of the market-info window).</summary>
+        public void GetTieredMargins(string account, string epic, string lotSize, Action<AccountTieredMarginsV2> callback)
+        {
+            GetTieredMargins(account, epic, callback);
+        }
 
         public void GetTieredMargins(string account, string epic, Action<AccountTieredMarginsV2> callback)
         {

@@ -214,6 +214,15 @@ namespace L2.GeneralFunctionLibrary.Logger
 
 namespace L2.GeneralFunctionLibrary
 {
+    public static class MathsHelper
+    {
+        /// <summary>The two numbers differ by less than a millionth.</summary>
+        public static bool DoublesEqual(double a, double b)
+        {
+            return Math.Abs(a - b) < 1e-6;
+        }
+    }
+
     /// <summary>Formats an instrument's period for display: a dated period "yyyyMM" as "MMM-yy"; anything else (DFB, a name) as it is.</summary>
     public static class PeriodFormatter
     {
@@ -256,6 +265,8 @@ namespace L2.GeneralFunctionLibrary.EnumTypes
     public enum TradeDirection
     {
         NotSet,
+        /// <summary>Either side: an order whose side is not chosen yet.</summary>
+        BuySell = NotSet,
         Buy,
         Sell,
         CloseTotalPosition,

@@ -62,6 +62,8 @@ namespace L2.Business.InstrumentDefinition
     {
         public string ExchangeID { get; set; }
         public string Name { get; set; }
+        /// <summary>The exchange takes orders (the data's tradable="false" says it doesn't).</summary>
+        public bool Tradable { get; set; } = true;
         /// <summary>The smallest part of a unit that can be dealt (1: whole units).</summary>
         public double FractionalSize { get; set; } = 1;
 
@@ -221,6 +223,22 @@ namespace L2.Business
         public double? LRPremiumFactor { get; set; }
         public LimitedRiskPremiumFactorUnit LRPremiumFactorUnit { get; set; }
 
+        /// <summary>The denominator of the price's fractional part (FX pips), as text.</summary>
+        public string TickDenominator { get; set; }
+
+        /// <summary>
+        /// The level a stop (or, for the order threshold, a limit) reaches at the distance from the
+        /// price: a buyer's stop lies below the price, by the distance and any guaranteed-stop
+        /// premium; a buyer's limit above it; the other way round for a seller.
+        /// </summary>
+        public double CalculateEstimatedCRPLevel(double price, double distance, double premium, L2.GeneralFunctionLibrary.EnumTypes.TradeDirection direction, L2.Business.TradeBook.DataModel.PriceThresholds type)
+        {
+            int below = direction == L2.GeneralFunctionLibrary.EnumTypes.TradeDirection.Buy ? -1 : 1;
+            return type == L2.Business.TradeBook.DataModel.PriceThresholds.OrderPriceThreshold
+                ? price - below * distance
+                : price + below * (distance + premium);
+        }
+
         public bool IsCFD
         {
             get { return (SiteTypes ?? string.Empty).Contains(AccountSiteType.SiteTypeCfdAbr); }
@@ -300,6 +318,15 @@ namespace L2.Business
     public class InstrumentDefinitionOTC : InstrumentDefinitionClass
     {
         public decimal ScaleFactor { get; set; }
+        /// <summary>The size of one contract (the data's lotSize).</summary>
+        public decimal LotSize { get; set; }
+
+        /// <summary>The dealing period as the market shows it: the period, else DFB (daily funded).</summary>
+        public string DisplayPeriod
+        {
+            get { return string.IsNullOrEmpty(Period) ? "DFB" : Period; }
+        }
+
         /// <summary>The kind of market, e.g. SHARES, INDICES or EQUITY_OPTION.</summary>
         public string InstrumentType { get; set; }
 
@@ -450,6 +477,8 @@ namespace L2.Business
                 InstrumentDefinitionClass instrument =
                     kind == "OTC" ? new InstrumentDefinitionOTC { Type = InstrumentDefinitionType.OTC, ScaleFactor = Number(element, "scaleFactor"), IsMarketOrderAllowed = StandInData.Attribute(element, "marketOrders") == "true", TraillingStopsEnabled = StandInData.Attribute(element, "trailingStops") == "true" }
                     : kind == "OTCBinary" ? new InstrumentDefinitionOTCBinary { Type = InstrumentDefinitionType.OTC, ScaleFactor = Number(element, "scaleFactor") }
+                    : kind == "FX" ? new InstrumentDefinitionForex()
+                    : kind == "HS" ? new InstrumentDefinitionHS()
                     : kind == "Future" ? new InstrumentDefinitionFuture()
                     : kind == "MTF" ? new InstrumentDefinitionIGMTF()
                     : kind == "LSE" ? new InstrumentDefinitionLSE()
@@ -462,7 +491,8 @@ namespace L2.Business
                 instrument.SecurityDescription = StandInData.Attribute(element, "description");
                 instrument.Currency = StandInData.Attribute(element, "currency");
                 instrument.Isin = StandInData.Attribute(element, "isin");
-                instrument.Exchange = new ExchangeDefinition { ExchangeID = StandInData.Attribute(element, "exchange"), Name = StandInData.Attribute(element, "exchangeName") };
+                instrument.Exchange = new ExchangeDefinition { ExchangeID = StandInData.Attribute(element, "exchange"), Name = StandInData.Attribute(element, "exchangeName"), Tradable = StandInData.Attribute(element, "tradable") != "false" };
+                instrument.TickDenominator = StandInData.Attribute(element, "tickDenominator");
                 instrument.Country = StandInData.Attribute(element, "country");
                 instrument.Segment = StandInData.Attribute(element, "segment");
                 instrument.Sector = StandInData.Attribute(element, "sector");
@@ -479,6 +509,7 @@ namespace L2.Business
                 instrument.IsOrderBook = StandInData.Attribute(element, "book") == "order";
                 instrument.IsQuoteBook = StandInData.Attribute(element, "book") == "quote";
                 if (instrument is InstrumentDefinitionOTC) ((InstrumentDefinitionOTC)instrument).InstrumentType = StandInData.Attribute(element, "instrumentType");
+                if (instrument is InstrumentDefinitionOTC) ((InstrumentDefinitionOTC)instrument).LotSize = Number(element, "lotSize");
                 if (instrument is InstrumentDefinitionOTC && StandInData.Attribute(element, "expires") != null)
                     ((InstrumentDefinitionOTC)instrument).ExpireDate = DateTime.Parse(StandInData.Attribute(element, "expires"), CultureInfo.InvariantCulture);
                 instrument.TickMatrix = new TickMatrix();
@@ -542,6 +573,11 @@ namespace L2.Business
             _service = service;
         }
 
+        public InstrumentDefinition_Handler(IInstrumentDefinitionService service)
+            : this((InstrumentDefinitionService)service)
+        {
+        }
+
         public event InstrumentUpdateDelegate InstrumentUpdateEvent;
 
         private readonly HashSet<string> _symbols = new HashSet<string>();
@@ -561,6 +597,12 @@ namespace L2.Business
         public void RemoveInstrument(string symbol)
         {
             lock (_symbols) _symbols.Remove(symbol);
+        }
+
+        /// <summary>Stops following every instrument.</summary>
+        public void Dispose()
+        {
+            lock (_symbols) _symbols.Clear();
         }
     }
 }

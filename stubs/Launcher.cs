@@ -39,6 +39,8 @@ namespace L2.GeneralFunctionLibrary.Launcher
         string GetOption(string optionName);
         void InformLauncherOfConfigChange(string optionName, string optionValue);
         void SubscribeToGlobalConfigOption(string optionName, PluginConfigChangeEventDelegate callback);
+        /// <summary>Raised on every change of an option this handle declared.</summary>
+        event PluginConfigChangeEventDelegate ConfigChanged;
     }
 
     /// <summary>A plug-in that the launcher can hand new parameters while it is open.</summary>
@@ -67,6 +69,8 @@ namespace L2.GeneralFunctionLibrary.Launcher
 
         private readonly Dictionary<string, string> _defaults = new Dictionary<string, string>();
         private readonly Dictionary<string, PluginConfigChangeEventDelegate> _callbacks = new Dictionary<string, PluginConfigChangeEventDelegate>();
+
+        public event PluginConfigChangeEventDelegate ConfigChanged;
 
         public void AddConfigOption(string optionName, string defaultValue)
         {
@@ -109,6 +113,7 @@ namespace L2.GeneralFunctionLibrary.Launcher
                 {
                     PluginConfigChangeEventDelegate callback;
                     if (handle._callbacks.TryGetValue(optionName, out callback)) callbacks.Add(callback);
+                    if (handle.ConfigChanged != null && handle._defaults.ContainsKey(optionName)) callbacks.Add(handle.ConfigChanged);
                 }
                 callbacks.AddRange(_global.Where(g => g.Key == optionName).Select(g => g.Value));
             }
@@ -159,7 +164,7 @@ namespace L2.GeneralFunctionLibrary
             Parameters = parameters;
         }
 
-        public string Parameters { get; protected set; }
+        public virtual string Parameters { get; protected set; }
     }
 
     /// <summary>The launcher's option store: one value per option name for the run.</summary>

@@ -495,6 +495,17 @@ namespace L2.Business
             get { return OrderId; }
         }
 
+        /// <summary>The order is on an FX pair, or on an instrument of the HS desk.</summary>
+        public bool IsFX
+        {
+            get { return InstrumentDefinitionService.Instance.GetInstrument(Symbol) is InstrumentDefinitionForex; }
+        }
+
+        public bool IsHS
+        {
+            get { return InstrumentDefinitionService.Instance.GetInstrument(Symbol) is InstrumentDefinitionHS; }
+        }
+
         public TradeDirection Direction
         {
             get { return Side.Direction; }
@@ -534,6 +545,9 @@ namespace L2.Business
     public abstract class L2Order : IDisposable
     {
         public InstrumentDefinitionClass Instrument { get; protected set; }
+
+        /// <summary>The side the order deals.</summary>
+        public OrderSide Side { get; protected set; }
 
         /// <summary>The order as the server last reported it (null before the first report).</summary>
         public IOrder BaseOrder { get; protected set; }
@@ -757,7 +771,6 @@ namespace L2.Business
             }
         }
 
-        public OrderSide Side { get; private set; }
 
         public decimal Quantity
         {

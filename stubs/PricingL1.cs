@@ -27,7 +27,11 @@ namespace L2.Business.Pricing.Common
         Open,
         Auction,
         Closed,
-        TRADE_AT_LAST
+        TRADE_AT_LAST,
+        /// <summary>A call period (an auction call).</summary>
+        Call,
+        /// <summary>Closed, with edits to orders still taken.</summary>
+        Edits
     }
 
     public interface ISubscriptionDetails
@@ -67,6 +71,12 @@ namespace L2.Business.Pricing.L1
         long AuctionVolume { get; }
         double HiNetchange(double close, bool isSets);
         double LoNetchange(double close, bool isSets);
+        /// <summary>The time of the last trade and of the last change of the prices (HH:mm:ss).</summary>
+        string TradeTime { get; }
+        string UpdateTime { get; }
+        /// <summary>The best prices as the feed sends them as text.</summary>
+        string BestBidText { get; }
+        string BestAskText { get; }
     }
 
     public interface IPriceUpdateL1
@@ -187,6 +197,10 @@ namespace L2.StandIn
             public double HiNetchange(double close, bool isSets) { return TradeHigh - close; }
             public double LoNetchange(double close, bool isSets) { return TradeLow - close; }
             public bool SlotExpired { get; set; }
+            public string TradeTime { get; set; } = DateTime.Now.ToString("HH:mm:ss", CultureInfo.InvariantCulture);
+            public string UpdateTime { get { return TradeTime; } }
+            public string BestBidText { get { return BestBid.ToString(CultureInfo.InvariantCulture); } }
+            public string BestAskText { get { return BestAsk.ToString(CultureInfo.InvariantCulture); } }
             public Prices Copy() { return (Prices)MemberwiseClone(); }
         }
 
@@ -285,6 +299,7 @@ namespace L2.StandIn
                 if (!All.TryGetValue(symbol, out prices)) All[symbol] = prices = new Prices { ClosingPrice = (bid + ask) / 2, TradeHigh = (bid + ask) / 2, TradeLow = (bid + ask) / 2 };
                 prices.BestBid = bid;
                 prices.BestAsk = ask;
+                prices.TradeTime = DateTime.Now.ToString("HH:mm:ss", CultureInfo.InvariantCulture);
                 prices.TradeHigh = Math.Max(prices.TradeHigh, prices.MidPrice);
                 prices.TradeLow = Math.Min(prices.TradeLow, prices.MidPrice);
                 handlers = _handlers.Where(h => h.IsInterestedIn(symbol)).ToList();

@@ -106,6 +106,14 @@ namespace L2.Business.SORLookupService
             get { return _instance; }
         }
 
+        /// <summary>The instrument an OTC market is priced from (its alternative instrument), else the market itself.</summary>
+        public InstrumentDefinitionClass GetOTCParentInstrument(InstrumentDefinitionClass instrument)
+        {
+            InstrumentDefinitionClass parent = instrument.AltInstrument ?? instrument;
+            StandInData.Print("SORLookup", "OTC parent of {0}: {1}", instrument.Symbol, parent.Symbol);
+            return parent;
+        }
+
         /// <summary>The ISIN under which holdings of the routed instrument are kept, or null.</summary>
         public string GetParent(string symbol)
         {

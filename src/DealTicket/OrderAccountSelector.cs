@@ -185,6 +185,9 @@ namespace L2.CommonControls.DealTicket
         /// <summary>Only the user's sub-accounts may be chosen.</summary>
         public bool OnlySelectSubAccounts { get; set; }
 
+        /// <summary>The selector chooses the default account of the options rather than an order's.</summary>
+        public bool IsDefaultAccountSelector { get; set; }
+
         /// <summary>
         /// The selector is worth showing when there is a choice to make, or for an internal user.
         /// </summary>
@@ -286,6 +289,16 @@ namespace L2.CommonControls.DealTicket
         public void SetSelection(string account)
         {
             SelectedItem = Items.OfType<IAllocationIdentifier>().FirstOrDefault(a => string.Equals(a.Account, account, StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>
+        /// Selects the item that is the allocator (an account or profile another panel chose), else
+        /// the first of that name.
+        /// </summary>
+        public void SetSelection(string account, IAllocationIdentifier allocator)
+        {
+            if (Items.Contains(allocator)) SelectedItem = allocator;
+            else SetSelection(account);
         }
 
         /// <summary>

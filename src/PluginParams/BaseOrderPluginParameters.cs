@@ -4,9 +4,8 @@ using L2.GeneralFunctionLibrary;
 using L2.GeneralFunctionLibrary.Logger;
 using L2.Business.OrderManager.Orders;
 using L2.Business.OrderManager;
-using L2.GeneralFunctionLibrary.Forex;
 using L2.Business.Hedging;
-using BaseOrder = L2.Business.TradeBook.DataModel.BaseOrder;
+using BaseOrder = L2.Business.BaseOrder;
 
 namespace L2.CommonControls.PluginParams
 {

@@ -4,7 +4,6 @@ using L2.GeneralFunctionLibrary;
 using L2.GeneralFunctionLibrary.Logger;
 using L2.Business.OrderManager.Orders;
 using L2.Business.OrderManager;
-using L2.GeneralFunctionLibrary.Forex;
 using L2.Business.Hedging;
 
 namespace L2.CommonControls.PluginParams

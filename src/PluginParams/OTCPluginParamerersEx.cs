@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 
 using L2.Business;
+using L2.Business.Instruments;
 using L2.GeneralFunctionLibrary;
 using L2.GeneralFunctionLibrary.Logger;
 

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using L2.Business;
 using L2.Business.Hedging;
 using L2.Business.InstrumentDefinition.InstrumentTypes;
-using L2.Business.InstrumentDefinition.Settlement;
 using L2.Business.OrderManager;
 using L2.CommonControls.MiniInstrument.ContextMenu;
 using L2.GeneralFunctionLibrary;
@@ -249,7 +248,7 @@ namespace L2.CommonControls.MiniInstrument.Panels
                     return d.InstrumentDefinition.Exchange.Tradable;
                 else
                 {
-                    var order = o as Business.TradeBook.DataModel.BaseOrder;
+                    var order = o as Business.BaseOrder;
                     if (order != null && order.IsFX)
                         return true;
                     else
@@ -588,7 +587,7 @@ namespace L2.CommonControls.MiniInstrument.Panels
 		this.Definition = new System.Windows.Forms.Label();
 		this.label1 = new System.Windows.Forms.Label();
 		this.LastUpdateTime = new System.Windows.Forms.Label();
-		this.Direction = new L2.CommonControls.MiniInstrument.ContextMenu.DirectionTriangle();
+		this.Direction = new L2.CommonControls.DirectionTriangle();
 		this.Title = new L2.CommonControls.SectionControlMarketInfo();
 		this.SuspendLayout();
 		// 

@@ -17,6 +17,7 @@ using L2.Business.OrderManager;
 using L2.Business.Pricing;
 using L2.Business.Pricing.L1;
 using L2.Business.TradeBook.DataModel;
+using L2.CommonControls.Equities;
 using L2.CommonControls.MiniInstrument.ContextMenu;
 using SectionControl=L2.CommonControls.SectionControl;
 using L2.Business.InstrumentDefinition;
@@ -67,8 +68,8 @@ namespace L2.CommonControls.MiniInstrument.Panels
             if (Instrument != null)
                 if (Instrument.Exchange.Tradable == false) return;
 
-            // A new strip is created on every call, and this is called each time Instrument is
-            // set, with event handlers attached to each new strip.
+            // The strip is created once; later Instrument sets reuse it.
+            if (_bidAskStrip != null) return;
             _bidAskStrip = new FXOneClickDealing { ExposureHedge = ExposureHedge };
             SuspendLayout();
             _bidAskStrip.AutoSizeMode = AutoSizeMode.GrowAndShrink;

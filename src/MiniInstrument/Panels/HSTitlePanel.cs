@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Collections;
-using L2.Business.Timers;
 using L2.Business.Pricing.L1;
 using L2.Business.Pricing.Common;
 using L2.Business.Pricing;
@@ -10,7 +9,6 @@ using System.Drawing;
 using L2.Business;
 using L2.Business.InstrumentDefinition.InstrumentTypes;
 using L2.Business.OrderManager;
-using NumUtil = L2.Business.NumUtil;
 using L2.Business.TradeBook.DataModel;
 using L2.GeneralFunctionLibrary.Launcher;
 using L2.CommonControls.MiniInstrument.Panels;
@@ -214,7 +212,7 @@ namespace L2.CommonControls.MiniInstrument.Panels
             {
                 return true;
             }
-            var order = o as L2.Business.TradeBook.DataModel.BaseOrder;
+            var order = o as L2.Business.BaseOrder;
             if (order != null && order.IsHS)
             {
                 return true;
@@ -474,7 +472,7 @@ namespace L2.CommonControls.MiniInstrument.Panels
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(HSTitlePanel));
-            this.Direction = new L2.CommonControls.MiniInstrument.Panels.DirectionTriangle();
+            this.Direction = new L2.CommonControls.DirectionTriangle();
             this.Definition = new System.Windows.Forms.Label();
             this.Status = new System.Windows.Forms.PictureBox();
             this.Title = new L2.CommonControls.SectionControl();

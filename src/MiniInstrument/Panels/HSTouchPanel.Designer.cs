@@ -17,14 +17,14 @@ namespace L2.CommonControls.MiniInstrument.Panels
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(HSTouchPanel));
-			this.priceBarSideBuy = new L2.CommonControls.MiniInstrument.Panels.PriceBarSide();
-			this.priceBarSideSell = new L2.CommonControls.MiniInstrument.Panels.PriceBarSide();
+			this.priceBarSideBuy = new L2.CommonControls.PriceBarSide();
+			this.priceBarSideSell = new L2.CommonControls.PriceBarSide();
 			this.SuspendLayout();
 			// 
 			// priceBarSideBuy
 			// 
 			this.priceBarSideBuy.AboveLine = 5;
-			this.priceBarSideBuy.AmountAlignment = L2.CommonControls.MiniInstrument.Panels.PriceBarSide.Alignment.Center;
+			this.priceBarSideBuy.AmountAlignment = L2.CommonControls.PriceBarSide.Alignment.Center;
 			this.priceBarSideBuy.AmountAlignPadding = 0;
 			this.priceBarSideBuy.AmountFont = new System.Drawing.Font("Arial", 18F, System.Drawing.FontStyle.Bold);
 			this.priceBarSideBuy.AmountFontSmallFX = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold);
@@ -46,7 +46,7 @@ namespace L2.CommonControls.MiniInstrument.Panels
 			this.priceBarSideBuy.FXDenominator = 0;
 			this.priceBarSideBuy.FXMode = false;
 			this.priceBarSideBuy.FXQtyFont = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Bold);
-			this.priceBarSideBuy.FXQtyPos = L2.CommonControls.MiniInstrument.Panels.PriceBarSide.Alignment.TopRight;
+			this.priceBarSideBuy.FXQtyPos = L2.CommonControls.PriceBarSide.Alignment.TopRight;
 			this.priceBarSideBuy.FXQtyVal = "5";
 			this.priceBarSideBuy.HighlightEnabled = false;
 			this.priceBarSideBuy.HighlightPermanently = false;
@@ -69,7 +69,7 @@ namespace L2.CommonControls.MiniInstrument.Panels
 			// priceBarSideSell
 			// 
 			this.priceBarSideSell.AboveLine = 5;
-			this.priceBarSideSell.AmountAlignment = L2.CommonControls.MiniInstrument.Panels.PriceBarSide.Alignment.Center;
+			this.priceBarSideSell.AmountAlignment = L2.CommonControls.PriceBarSide.Alignment.Center;
 			this.priceBarSideSell.AmountAlignPadding = 0;
 			this.priceBarSideSell.AmountFont = new System.Drawing.Font("Arial", 18F, System.Drawing.FontStyle.Bold);
 			this.priceBarSideSell.AmountFontSmallFX = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold);
@@ -91,7 +91,7 @@ namespace L2.CommonControls.MiniInstrument.Panels
 			this.priceBarSideSell.FXDenominator = 0;
 			this.priceBarSideSell.FXMode = false;
 			this.priceBarSideSell.FXQtyFont = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Bold);
-			this.priceBarSideSell.FXQtyPos = L2.CommonControls.MiniInstrument.Panels.PriceBarSide.Alignment.TopLeft;
+			this.priceBarSideSell.FXQtyPos = L2.CommonControls.PriceBarSide.Alignment.TopLeft;
 			this.priceBarSideSell.FXQtyVal = "5";
 			this.priceBarSideSell.HighlightEnabled = false;
 			this.priceBarSideSell.HighlightPermanently = false;

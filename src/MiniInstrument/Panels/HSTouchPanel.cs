@@ -5,16 +5,13 @@ using System.Windows.Forms;
 using L2.Business;
 using L2.Business.AccountManagement;
 using L2.CommonControls.MiniInstrument.ContextMenu;
-using L2.CommonControls.MiniInstrument.ColorProviders;
 using L2.CommonControls.MiniInstrument.PricingWrappers;
-using L2.CommonControls.MiniInstrument.Announcements;
 using L2.GeneralFunctionLibrary;
 using L2.GeneralFunctionLibrary.Delegates;
 using L2.GeneralFunctionLibrary.Launcher;
 using L2.Business.Pricing.L1;
 using L2.Business.OrderManager;
 using L2.Business.TradeBook.DataModel;
-using L2.Business.Cache;
 using L2.GeneralFunctionLibrary.Logger;
 
 namespace L2.CommonControls.MiniInstrument.Panels
@@ -64,6 +61,7 @@ namespace L2.CommonControls.MiniInstrument.Panels
 		/// </summary>
 		private void InsertBidAskStrip()
 		{
+			if(bidAskStrip != null) return;
 			bidAskStrip = new HSOneClickDealing();
 			this.SuspendLayout();
 
@@ -197,8 +195,7 @@ namespace L2.CommonControls.MiniInstrument.Panels
 		}
 		private void UpdateDefinition()
 		{
-			// Each call builds and adds a new strip, so every instrument change adds another child
-			// control and another set of event subscriptions.
+			// The strip is built on the first call only; later instrument changes reuse it.
 			InsertBidAskStrip();
 			if(bidAskStrip != null)
 			{

@@ -1,4 +1,5 @@
 using System;
+using L2.CommonControls.Equities;
 
 namespace L2.CommonControls.MiniInstrument.Panels
 {

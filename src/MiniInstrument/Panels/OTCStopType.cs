@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using L2.Business;
 using L2.Business.InstrumentDefinition.InstrumentTypes;
 using L2.Business.InstrumentDistanceRules;
-using L2.Business.InstrumentStopDistanceRules;
 using L2.Business.OrderManager;
 using L2.Business.Pricing.L1;
 using L2.Business.Rest.Session;
@@ -214,13 +213,13 @@ namespace L2.CommonControls.MiniInstrument.Panels
                         if (!_userManager.TorsaTor && (MainSessionView.SessionState.CurrentAccount.LimitedRisk))
                         {
                             cbStopType.Enabled = false;
-                            cbStopType.SelectedItem = EStopTypes.Guaranteed;
+                            cbStopType.SelectedItem = OTCStopTypeComboBox.StopType_G;
                             L2OrderFix.ControlledRisk = true;
                         }
                         else
                         {
                             cbStopType.Enabled = true;
-                            cbStopType.SelectedItem = EStopTypes.NonGuaranteed;
+                            cbStopType.SelectedItem = OTCStopTypeComboBox.StopType_NG;
                             L2OrderFix.ControlledRisk = false;
                         }
                     }
@@ -314,7 +313,7 @@ namespace L2.CommonControls.MiniInstrument.Panels
 
             // The stop distance is locked when there is no order. It is also locked for a
             // multiple-order type with a Guaranteed stop whose stop distance is still NaN.
-            stopDistSelector.DisableControl = L2OrderFix == null || (L2OrderFix.Type is MultipleOrderType && ((EStopTypes)cbStopType.SelectedItem == EStopTypes.Guaranteed) && double.IsNaN(L2OrderFix.StopDistance));
+            stopDistSelector.DisableControl = L2OrderFix == null || (L2OrderFix.Type is MultipleOrderType && (GetStopTypeFromDescription(cbStopType.SelectedItem.ToString()) == EStopTypes.Guaranteed) && double.IsNaN(L2OrderFix.StopDistance));
         }
 
         private void OnValidationChanged(IValidatable param1, bool param2)

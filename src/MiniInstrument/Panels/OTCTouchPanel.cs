@@ -11,13 +11,10 @@ using L2.Business;
 using L2.Business.OrderManager;
 using L2.Business.OrderManager.Orders;
 using L2.Business.AccountManagement;
-using L2.Business.FixOrderManager;
 using L2.Business.Pricing.L1;
 using L2.GeneralFunctionLibrary;
 using L2.GeneralFunctionLibrary.Delegates;
-using L2.Business.OrderRestrictions;
 using L2.CommonControls.MiniInstrument.PricingWrappers;
-using L2.CommonControls.Dialogs;
 using L2.GeneralFunctionLibrary.Launcher;
 using L2.GeneralFunctionLibrary.Translator;
 

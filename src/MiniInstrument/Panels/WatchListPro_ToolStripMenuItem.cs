@@ -61,7 +61,7 @@ namespace L2.CommonControls.MiniInstrument.Panels
             }
             catch (Exception ex)
             {
-                Logger.Log(LogLevel.ERROR, "Error adding stocks to watchlist", ex);
+                Logger.Log(LogLevel.Error, "Error adding stocks to watchlist", ex);
             }
         }
         #endregion
@@ -109,9 +109,8 @@ namespace L2.CommonControls.MiniInstrument.Panels
                     else
                     {
                         DropDownItems.Add(_context_menu_NoWatchLists);
-                        // Index 0 is the entry just added here, so this disables the new-watchlist
-                        // entry, not the placeholder.
-                        DropDownItems[0].Enabled = false;
+                        // The placeholder just added is shown disabled.
+                        DropDownItems[DropDownItems.Count - 1].Enabled = false;
                     }
                 }
                 else
@@ -124,7 +123,7 @@ namespace L2.CommonControls.MiniInstrument.Panels
             }
             catch (Exception ex)
             {
-                Logger.Log(LogLevel.ERROR, "Error getting watchlist list", ex);
+                Logger.Log(LogLevel.Error, "Error getting watchlist list", ex);
             }
         }
         #endregion

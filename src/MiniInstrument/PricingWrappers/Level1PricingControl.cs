@@ -4,8 +4,6 @@ using L2.Business;
 using L2.Business.Pricing.L1;
 using L2.GeneralFunctionLibrary.Logger;
 using System.Reflection;
-using L2.MessagingLibrary;
-using L2.Business.Messaging;
 
 namespace L2.CommonControls.MiniInstrument.PricingWrappers
 {
