@@ -61,7 +61,7 @@ namespace Launcher
                 }
 
                 IL2DotNetLauncherPlugin plugin = CreatePlugin(pluginClass, argument);
-                Form form = plugin as Form ?? new Form { Text = pluginClass, Controls = { (Control)plugin } };
+                Form form = plugin as Form ?? new Form { Text = pluginClass, AutoSize = true, Controls = { (Control)plugin } };
                 // The launcher disposes a closed plug-in's window; a window may cancel its own close
                 // and leave that to the launcher.
                 bool closed = false;
@@ -108,6 +108,9 @@ namespace Launcher
                 plugin.PluginParam = plugin2.CreatePluginParams(launchObject, string.Empty);
             else if (!takesArgument)
                 plugin.PluginParam = new PluginParameters(argument ?? string.Empty);
+            // A groupable plug-in control loads its parameters when the launcher places it.
+            var groupable = plugin as IL2GroupablePluginCtrl;
+            if (groupable != null) groupable.InitialiseControlsOnLoad();
             return plugin;
         }
 
@@ -172,7 +175,8 @@ namespace Launcher
                 // the symbol string, which the window looks up itself
                 return argument;
             }
-            return null;
+            // else the store's instrument of that symbol, or the working order of that id
+            return (object)InstrumentDefinitionService.Instance.GetInstrument(argument) ?? TradeBook.Instance.Repository.GetOrder(argument);
         }
     }
 }

@@ -76,7 +76,7 @@ namespace L2.CommonControls
         protected override void OnLayout(LayoutEventArgs e)
         {
             base.OnLayout(e);
-            _marketInfoLink.Location = new Point(Width - _marketInfoLink.Width - 4, (Height - _marketInfoLink.Height) / 2);
+            if (_marketInfoLink != null) _marketInfoLink.Location = new Point(Width - _marketInfoLink.Width - 4, (Height - _marketInfoLink.Height) / 2);
         }
     }
 }
