@@ -285,7 +285,10 @@ namespace L2.CommonControls.MiniInstrument.Panels
             // 
             // Qty
             // 
+            this.Qty.LimitHigh = new decimal(new int[] { 2147483647, 0, 0, 0 });
+            this.Qty.LimitLow = new decimal(new int[] { 1, 0, 0, 0 });
             this.Qty.Location = new System.Drawing.Point(4, 2);
+            this.Qty.Maximum = new decimal(new int[] { 2147483647, 0, 0, 0 });
             this.Qty.Name = "Qty";
             this.Qty.Size = new System.Drawing.Size(100, 23);
             this.Qty.TabIndex = 0;

@@ -19,10 +19,12 @@ namespace L2.CommonControls.MiniInstrument.Panels
             Height += _stopType.Height;
         }
 
+        /// <summary>The stop type follows the order once the ticket has given it an account (its rules are the account's).</summary>
         protected override void SetOrder(L2Order_Fix order)
         {
             base.SetOrder(order);
-            _stopType.L2OrderFix = order;
+            _stopType.L2OrderFix = order != null && order.AccountProfile != null ? order : null;
+            if (order != null) order.AccountProfileChanged += account => { if (account != null && _stopType.L2OrderFix != order) _stopType.L2OrderFix = order; };
         }
 
         internal static bool IsSupported(object o)
