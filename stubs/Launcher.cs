@@ -82,7 +82,10 @@ namespace L2.GeneralFunctionLibrary.Launcher
             lock (_lock)
             {
                 _defaults[optionName] = defaultValue;
-                if (callback != null) _callbacks[optionName] = callback;
+                // Several panels of one window may declare the same option on the window's handle.
+                PluginConfigChangeEventDelegate existing;
+                _callbacks.TryGetValue(optionName, out existing);
+                if (callback != null) _callbacks[optionName] = (existing - callback) + callback;
             }
         }
 
