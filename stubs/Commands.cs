@@ -61,6 +61,21 @@ namespace L2.Business
             LauncherCommands.Record("TickChart", symbol);
         }
 
+        public static void ShowTickChart(InstrumentDefinitionClass instrument)
+        {
+            ShowTickChart(instrument.Symbol);
+        }
+
+        public static void ShowAlert(string symbol)
+        {
+            LauncherCommands.Record("Alert", symbol);
+        }
+
+        public static void ShowAlert(InstrumentDefinitionClass instrument)
+        {
+            ShowAlert(instrument.Symbol);
+        }
+
         public static void ShowReutersNews(InstrumentDefinitionClass instrument)
         {
             LauncherCommands.Record("NewsForm", "<SYMBOL>" + instrument.Symbol + "</SYMBOL>");

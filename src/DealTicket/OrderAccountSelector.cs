@@ -185,6 +185,9 @@ namespace L2.CommonControls.DealTicket
         /// <summary>Only the user's sub-accounts may be chosen.</summary>
         public bool OnlySelectSubAccounts { get; set; }
 
+        /// <summary>The selector chooses the default account of the options rather than an order's.</summary>
+        public bool IsDefaultAccountSelector { get; set; }
+
         /// <summary>
         /// The selector is worth showing when there is a choice to make, or for an internal user.
         /// </summary>
@@ -298,16 +301,14 @@ namespace L2.CommonControls.DealTicket
         }
 
         /// <summary>
-        /// Selects the order's profile when the list holds it, else the account of that name.
+        /// Selects the item for the allocator (an account or profile another panel chose, or the
+        /// order's profile) when the list holds it, else the first of that name.
         /// </summary>
-        public void SetSelection(string account, IAllocationIdentifier accountProfile)
+        public void SetSelection(string account, IAllocationIdentifier allocator)
         {
-            if (accountProfile is ProfileDefinition && FindItem(accountProfile) != null)
-            {
-                SelectedItem = FindItem(accountProfile);
-                return;
-            }
-            SetSelection(account);
+            object item = allocator == null ? null : FindItem(allocator);
+            if (item != null) SelectedItem = item;
+            else SetSelection(account);
         }
 
         /// <summary>
