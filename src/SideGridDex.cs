@@ -111,6 +111,8 @@ namespace L2.CommonControls
 			DragEnter += SideGridOnDragEnter;
 			DragOver += SideGridOnDragOver;
 			DragDrop += SideGridOnDragDrop;
+			MouseDown += SideGridOnMouseDown;
+			MouseMove += SideGridOnMouseMove;
 
 			// The flash lasts TotalBlinkLengthInSeconds (1 s) and is only judged when a cell is
 			// painted. This 1 s repaint clears the flash colour even when no new data arrives.
@@ -156,7 +158,7 @@ namespace L2.CommonControls
 					decimal cumVol = this.SumVolumesForRows(dataRows, sideString);
 
 					if (this.OnDoubleClickedControl != null)
-						this.OnDoubleClickedControl(price, cumVol, sideString.CompareTo("Ask") == 0 ? TradeDirection.ORDER_TYPE_OFFER : TradeDirection.ORDER_TYPE_BID);
+						this.OnDoubleClickedControl(price, cumVol, sideString.CompareTo("Ask") == 0 ? TradeDirection.Buy : TradeDirection.Sell);
 				}
 			}	
 		}
@@ -246,6 +248,51 @@ namespace L2.CommonControls
 
 		private void SideGridOnDragOver(object sender, DragEventArgs e)
 		{
+			// The pop-up follows the cursor and takes the mode, and the level, of the cell under it.
+			var hit = gridView.CalcHitInfo(PointToClient(new Point(e.X, e.Y)));
+			var row = gridView.GetRow(hit.RowHandle) as DataRowView;
+			if (!DragDropInProgress || row == null || !IsDropAllowedAtCurrentMouseCoords(hit)) return;
+			string field = hit.Column.FieldName;
+			if (field == Common.DELETE_COL_NAME) m_amendControl.Mode = DragDropAmendControl.EMode.Delete;
+			else if (field == Common.BID_AMEND_COL_NAME) m_amendControl.Mode = DragDropAmendControl.EMode.BuyLadder;
+			else if (field == Common.ASK_AMEND_COL_NAME) m_amendControl.Mode = DragDropAmendControl.EMode.SellLadder;
+			else if (row[field] != DBNull.Value)
+			{
+				m_amendControl.Mode = DragDropAmendControl.EMode.Amend;
+				m_amendControl.ToPrice = Convert.ToString(row[field]);
+			}
+			m_amendControl.Location = new Point(e.X + 10, e.Y + 10);
+		}
+
+		/// <summary>
+		/// A press on the price of one of the user's working orders (a highlighted price) picks
+		/// the order up: the amend pop-up shows it, and the drag starts when the mouse leaves the
+		/// drag box.
+		/// </summary>
+		private void SideGridOnMouseDown(object sender, MouseEventArgs e)
+		{
+			var hit = gridView.CalcHitInfo(e.Location);
+			var row = gridView.GetRow(hit.RowHandle) as DataRowView;
+			string side = hit.Column == null ? null : hit.Column.FieldName == Common.BID_PRICE_COL_NAME ? "Bid" : hit.Column.FieldName == Common.ASK_PRICE_COL_NAME ? "Ask" : null;
+			if (e.Button != MouseButtons.Left || row == null || side == null || InstrumentDefinition == null || string.IsNullOrEmpty(row[_highlightColLookup[side]] as string)) return;
+			string orderId = Convert.ToString(row[side == "Bid" ? Common.BID_ORDERID_COL_NAME : Common.ASK_ORDERID_COL_NAME]);
+			List<BaseOrder> orders = TradeBook.Instance.Repository.OrderPredicateGetList(InstrumentDefinition.Symbol, order => order.OrderId == orderId);
+			if (orders.Count != 1) return;
+			m_amendControl.CurrentRowDetails = new DragDropAmendControl.RowDetails(orders[0], orders[0].OrderId);
+			m_dragDropValue = Convert.ToDouble(row[PriceColLookup[side]]);
+			m_dragDropDirection = hit.Column.FieldName;
+			m_dragBoxFromMouseDown = new Rectangle(new Point(e.X - SystemInformation.DragSize.Width / 2, e.Y - SystemInformation.DragSize.Height / 2), SystemInformation.DragSize);
+			DragDropInProgress = true;
+			m_amendControl.Show();
+		}
+
+		private void SideGridOnMouseMove(object sender, MouseEventArgs e)
+		{
+			if (DragDropInProgress && e.Button == MouseButtons.Left && !m_dragBoxFromMouseDown.Contains(e.Location))
+			{
+				DoDragDrop(m_dragDropValue, DragDropEffects.Copy);
+				DragDropInProgress = false;
+			}
 		}
 
 		/// <summary>
@@ -278,8 +325,8 @@ namespace L2.CommonControls
 								// which appears to the left of the cursor.
 								ShowLadder(m_amendControl.CurrentRowDetails,
 									m_dragDropDirection == Common.BID_PRICE_COL_NAME
-										? TradeDirection.ORDER_TYPE_OFFER
-										: TradeDirection.ORDER_TYPE_BID);
+										? TradeDirection.Buy
+										: TradeDirection.Sell);
 								if (m_ladder != null) m_ladder.Refresh();
 							}
 							else
@@ -325,8 +372,7 @@ namespace L2.CommonControls
 			{
 				if (e.Action == DragAction.Drop)
 				{
-					// This returns false, so every Drop reaching this branch clears the drag state
-					// here.
+					// A drop off a price, amend or delete cell clears the drag state here.
 					if (!IsDropAllowedAtCurrentMouseCoords())
 					{
 						DragDropInProgress = false;
@@ -707,7 +753,16 @@ namespace L2.CommonControls
 		/// <returns></returns>
 		private bool IsDropAllowedAtCurrentMouseCoords()
 		{
-			return false;
+			return IsDropAllowedAtCurrentMouseCoords(gridView.CalcHitInfo(PointToClient(Control.MousePosition)));
+		}
+
+		/// <summary>
+		/// A drop is taken on a row's price, amend (ladder) or delete cell.
+		/// </summary>
+		private bool IsDropAllowedAtCurrentMouseCoords(DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo hit)
+		{
+			return hit.RowHandle >= 0 && hit.Column != null && (PriceColLookup.ContainsValue(hit.Column.FieldName) || hit.Column.FieldName == Common.DELETE_COL_NAME
+				|| hit.Column.FieldName == Common.BID_AMEND_COL_NAME || hit.Column.FieldName == Common.ASK_AMEND_COL_NAME);
 		}
 
 		//Remove the association of the context menu as soon as it closes. THis frees the right click menu up for drag and drop
@@ -779,7 +834,7 @@ namespace L2.CommonControls
 			// The ladder is centred vertically on the cursor. Width 65 is fixed before placement.
 			m_ladder.Top = Control.MousePosition.Y - Convert.ToInt32((m_ladder.Height * 0.5));
 
-			if (ladderDirection == TradeDirection.ORDER_TYPE_OFFER)
+			if (ladderDirection == TradeDirection.Buy)
 			{
 				m_ladder.LocationOnScreenToAppearAt(Ladder.Ladder.ESideToAppearOn.LEFT, new Point(Control.MousePosition.X, Control.MousePosition.Y));
 			}

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
-using GeneralFunctionLibrary;
 using static L2.CommonControls.Grids.Common;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;

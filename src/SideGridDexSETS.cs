@@ -1,4 +1,3 @@
-using GeneralFunctionLibrary;
 using System.Data;
 using System.Drawing;
 using static L2.CommonControls.Grids.Common;

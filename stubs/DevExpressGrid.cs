@@ -57,6 +57,21 @@ namespace DevExpress.Utils
         False
     }
 
+    public enum FormatType
+    {
+        None,
+        Numeric,
+        DateTime,
+        Custom
+    }
+
+    /// <summary>How a column formats its values for display (the grid applies it).</summary>
+    public class FormatInfo
+    {
+        public FormatType FormatType { get; set; }
+        public string FormatString { get; set; }
+    }
+
     public class TextOptions
     {
         public HorzAlignment HAlignment { get; set; }
@@ -142,6 +157,15 @@ namespace DevExpress.XtraEditors.Controls
 
 namespace DevExpress.LookAndFeel
 {
+    public enum LookAndFeelStyle
+    {
+        Flat,
+        UltraFlat,
+        Style3D,
+        Office2003,
+        Skin
+    }
+
     public partial class UserLookAndFeel
     {
         public UserLookAndFeel()
@@ -154,6 +178,8 @@ namespace DevExpress.LookAndFeel
         public bool UseDefaultLookAndFeel { get; set; } = true;
 
         public string SkinName { get; private set; }
+
+        public LookAndFeelStyle Style { get; set; }
 
         public void SetSkinStyle(string skinName)
         {
@@ -177,6 +203,7 @@ namespace DevExpress.XtraGrid.Columns
     {
         public string Name { get; set; }
         public string FieldName { get; set; }
+        public string Caption { get; set; }
         private bool _visible = true;
 
         /// <summary>A change shows at once in the grid of the column's view.</summary>
@@ -194,6 +221,9 @@ namespace DevExpress.XtraGrid.Columns
         /// <summary>The view the column belongs to.</summary>
         public BaseView View { get; internal set; }
         public int Width { get; set; } = 75;
+        public int MinWidth { get; set; }
+        public int MaxWidth { get; set; }
+        public FormatInfo DisplayFormat { get; } = new FormatInfo();
         public string ToolTip { get; set; }
         public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
         public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();
@@ -206,6 +236,11 @@ namespace DevExpress.XtraGrid.Columns
         public GridColumn this[string fieldName]
         {
             get { return this.FirstOrDefault(c => c.FieldName == fieldName); }
+        }
+
+        public GridColumn ColumnByFieldName(string fieldName)
+        {
+            return this[fieldName];
         }
     }
 }
@@ -246,9 +281,10 @@ namespace DevExpress.XtraGrid.Views.Base
         public int RowHandle { get; internal set; }
         public GridColumn Column { get; internal set; }
         public Rectangle Bounds { get; internal set; }
-        public string DisplayText { get; internal set; }
+        /// <summary>The text shown in the cell; a handler may replace it.</summary>
+        public string DisplayText { get; set; }
         /// <summary>The cell's value in the data source.</summary>
-        public object CellValue { get; internal set; }
+        public object CellValue { get; set; }
         public DevExpress.Utils.Drawing.GraphicsCache Cache { get; internal set; }
         public Graphics Graphics
         {
@@ -321,6 +357,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool AllowSort { get; set; } = true;
         public bool AllowFilter { get; set; } = true;
         public bool AllowGroup { get; set; } = true;
+        public bool AllowColumnResizing { get; set; } = true;
     }
 
     public class GridOptionsSelection
@@ -423,6 +460,14 @@ namespace DevExpress.XtraGrid.Views.Grid
         public object GetRow(int rowHandle)
         {
             return List != null && rowHandle >= 0 && rowHandle < List.Count ? List[rowHandle] : null;
+        }
+
+        /// <summary>Writes the value to the field of the row in the data source, if the view has the column and the value differs.</summary>
+        public void SetRowCellValue(int rowHandle, string fieldName, object value)
+        {
+            var row = GetRow(rowHandle) as DataRowView;
+            if (row == null || Columns[fieldName] == null || Equals(row[fieldName], value ?? DBNull.Value)) return;
+            row[fieldName] = value ?? DBNull.Value;
         }
 
         /// <summary>The handles of the rows that have a selected cell, in order.</summary>
@@ -584,6 +629,13 @@ namespace DevExpress.XtraGrid
             _grid.CellToolTipTextNeeded += GridCellToolTipTextNeeded;
             // A press on the rows is the grid's, and so is its context menu.
             _grid.MouseDown += (sender, e) => OnMouseDown(e);
+            _grid.SizeChanged += (sender, e) => ShareWidth();
+            _grid.MouseMove += (sender, e) => OnMouseMove(e);
+            _grid.MouseUp += (sender, e) => OnMouseUp(e);
+            // Drags over the rows are the grid's.
+            _grid.DragEnter += (sender, e) => OnDragEnter(e);
+            _grid.DragOver += (sender, e) => OnDragOver(e);
+            _grid.DragDrop += (sender, e) => OnDragDrop(e);
             _grid.DataBindingComplete += (sender, e) =>
             {
                 ApplyColumns();
@@ -591,7 +643,18 @@ namespace DevExpress.XtraGrid
             };
         }
 
-        public BaseView MainView { get; set; }
+        private BaseView _mainView;
+
+        /// <summary>The view that shows the data; a view without a grid becomes this grid's.</summary>
+        public BaseView MainView
+        {
+            get { return _mainView; }
+            set
+            {
+                _mainView = value;
+                if (value != null && value.GridControl == null) value.GridControl = this;
+            }
+        }
         public ViewCollection ViewCollection { get; } = new ViewCollection();
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public DevExpress.XtraEditors.Repository.RepositoryItemCollection RepositoryItems { get; } = new DevExpress.XtraEditors.Repository.RepositoryItemCollection();
@@ -619,6 +682,12 @@ namespace DevExpress.XtraGrid
 
         public void EndInit()
         {
+        }
+
+        public override bool AllowDrop
+        {
+            get { return base.AllowDrop; }
+            set { base.AllowDrop = _grid.AllowDrop = value; }
         }
 
         protected override void OnContextMenuStripChanged(EventArgs e)
@@ -653,6 +722,21 @@ namespace DevExpress.XtraGrid
                 AppearanceObject header = drawn.Appearance;
                 if (header.ForeColor != Color.Empty) shown.HeaderCell.Style.ForeColor = header.ForeColor;
                 if (header.BackColor != Color.Empty) shown.HeaderCell.Style.BackColor = header.BackColor;
+            }
+            ShareWidth();
+        }
+
+        /// <summary>The shown columns share the grid's width by their widths (Mono's fill mode counts hidden columns too).</summary>
+        private void ShareWidth()
+        {
+            List<DataGridViewColumn> shown = _grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).ToList();
+            float total = shown.Sum(c => c.FillWeight);
+            int width = _grid.ClientSize.Width - 2;
+            if (total <= 0 || width <= 0) return;
+            foreach (DataGridViewColumn column in shown)
+            {
+                column.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
+                column.Width = Math.Max(column.MinimumWidth, (int)(width * column.FillWeight / total));
             }
         }
 
@@ -754,6 +838,14 @@ namespace DevExpress.XtraGrid
             if (e.Handled) return;
             if (args.Appearance.BackColor != e.CellStyle.BackColor && args.Appearance.BackColor != Color.Empty) e.CellStyle.BackColor = args.Appearance.BackColor;
             if (args.Appearance.ForeColor != e.CellStyle.ForeColor && args.Appearance.ForeColor != Color.Empty) e.CellStyle.ForeColor = args.Appearance.ForeColor;
+            // A text the handlers gave is painted in place of the formatted value.
+            if (args.DisplayText != Convert.ToString(e.FormattedValue))
+            {
+                e.PaintBackground(e.CellBounds, false);
+                TextRenderer.DrawText(e.Graphics, args.DisplayText, e.CellStyle.Font, e.CellBounds, e.CellStyle.ForeColor,
+                    TextFormatFlags.VerticalCenter | (column.AppearanceCell.TextOptions.HAlignment == HorzAlignment.Center ? TextFormatFlags.HorizontalCenter : TextFormatFlags.Left));
+                e.Handled = true;
+            }
         }
 
         private void GridCellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
@@ -763,12 +855,16 @@ namespace DevExpress.XtraGrid
             GridColumn column = view.Columns[_grid.Columns[e.ColumnIndex].DataPropertyName];
             if (column == null) return;
 
+            if (view.Appearance.Row.BackColor != Color.Empty) e.CellStyle.BackColor = view.Appearance.Row.BackColor;
+            if (view.Appearance.Row.ForeColor != Color.Empty) e.CellStyle.ForeColor = view.Appearance.Row.ForeColor;
             AppearanceObject row = e.RowIndex % 2 == 0 ? view.Appearance.EvenRow : view.Appearance.OddRow;
             if (row.BackColor != Color.Empty) e.CellStyle.BackColor = row.BackColor;
             if (row.ForeColor != Color.Empty) e.CellStyle.ForeColor = row.ForeColor;
             if (column.AppearanceCell.ForeColor != Color.Empty) e.CellStyle.ForeColor = column.AppearanceCell.ForeColor;
 
-            string text = view.DisplayText(column, e.Value, Convert.ToString(e.Value));
+            string formatted = column.DisplayFormat.FormatType == FormatType.Numeric && e.Value is IFormattable
+                ? ((IFormattable)e.Value).ToString(column.DisplayFormat.FormatString, null) : Convert.ToString(e.Value);
+            string text = view.DisplayText(column, e.Value, formatted);
             if (text != Convert.ToString(e.Value))
             {
                 e.Value = text;

@@ -18,11 +18,9 @@ namespace DevExpress.LookAndFeel
         {
         }
 
-        public SkinStyle Style { get; private set; }
-
         public void SetSkinStyle(SkinStyle style)
         {
-            Style = style;
+            SkinName = style.ToString();
         }
     }
 }

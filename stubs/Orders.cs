@@ -368,6 +368,12 @@ namespace L2.Business.TradeBook
 
         public TradeBookRepository Repository { get; private set; }
 
+        /// <summary>Asks the launcher to open the amend ticket of the working order.</summary>
+        public void AmendOrder(BaseOrder order)
+        {
+            StandInData.Print("TradeBook", "amend ticket for {0}", order.OrderId);
+        }
+
         private void Load()
         {
             _loaded = true;

@@ -33,6 +33,11 @@ namespace L2.Business.Pricing.Level2
         public string OrderId { get; set; }
         public double Price { get; set; }
         public decimal Volume { get; set; }
+        /// <summary>The volume in the alternative (quantity) unit; the stand-in feed has one unit.</summary>
+        public decimal VolumeAlt
+        {
+            get { return Volume; }
+        }
         public DirectionChange DirectionChange { get; set; }
         public string LastUpdateDate { get; set; }
         public bool IsSuspended { get; set; }

@@ -21,7 +21,8 @@ namespace L2.CommonControls.DMABaseControls
 
         public enum EDealingModes
         {
-            NewDeal
+            NewDeal,
+            Amend
         }
 
         #endregion
@@ -48,6 +49,10 @@ namespace L2.CommonControls.DMABaseControls
 
         #region Constructors
 
+        public DMABaseLadderControl() : this(false)
+        {
+        }
+
         public DMABaseLadderControl(bool doNotScaleOTC)
         {
             InitializeComponent();
@@ -72,6 +77,16 @@ namespace L2.CommonControls.DMABaseControls
         }
 
         public EDealingModes DealingMode { get; set; }
+
+        /// <summary>
+        /// The working order an amend ladder is opened for.
+        /// </summary>
+        public DragDropAmendControl.RowDetails OrigRowDetails { get; set; }
+
+        /// <summary>
+        /// Set by the owner just before it closes the ladder.
+        /// </summary>
+        public bool CloseInProgress { get; set; }
 
         public Ladder.Ladder.GFX_MODE SelectionGFX { get; set; }
 

@@ -76,7 +76,7 @@ namespace L2.CommonControls.Grids
         /// </summary>
         protected override bool CustomBidWholeDataSetAddition(DataRowView theBidRow, DataRow theWholeRow)
         {
-           if (theBidRow["AggVol"] != theWholeRow[Common.BID_AGGVOL_COL_NAME])
+           if (theBidRow["AggVol"].ToString() != theWholeRow[Common.BID_AGGVOL_COL_NAME].ToString())
             {
                 theWholeRow[Common.BID_AGGVOL_COL_NAME] = theBidRow["AggVol"];
                 return true;
@@ -100,7 +100,7 @@ namespace L2.CommonControls.Grids
 
         protected override bool CustomAskWholeDataSetAddition(DataRowView theAskRow, DataRow theWholeRow)
         {
-            if (theAskRow["AggVol"]!= theWholeRow[Common.ASK_AGGVOL_COL_NAME])
+            if (theAskRow["AggVol"].ToString() != theWholeRow[Common.ASK_AGGVOL_COL_NAME].ToString())
             {
                 theWholeRow[Common.ASK_AGGVOL_COL_NAME] = theAskRow["AggVol"];
                 return true;

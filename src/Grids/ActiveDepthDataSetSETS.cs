@@ -82,7 +82,7 @@ namespace L2.CommonControls.Grids
         private bool CheckViewForOwnOrder(DataTable theTable, PriceDepthItemUpdate theUpdate, DataRow newRow)
         {
             // Loop through the base order list for OrderId that matches the update.
-            foreach (BaseOrder order in SafeBaseOrderList())
+            foreach (L2.Business.BaseOrder order in SafeBaseOrderList())
             {
                 if (order.OrderId == theUpdate.Item.OrderId)
                 {
@@ -331,7 +331,7 @@ namespace L2.CommonControls.Grids
         protected override bool CustomBidWholeDataSetAddition(DataRowView theBidRow, DataRow theWholeRow)
         {
             //Aggregate count change
-            if (theBidRow["Agg"] != theWholeRow[Common.BID_AGGVOL_COL_NAME])
+            if (!Equals(theBidRow["Agg"], theWholeRow[Common.BID_AGGVOL_COL_NAME]))
             {
                 theWholeRow[Common.BID_AGGVOL_COL_NAME] = theBidRow["Agg"];
                 return true;
@@ -350,7 +350,7 @@ namespace L2.CommonControls.Grids
         protected override bool CustomAskWholeDataSetAddition(DataRowView theAskRow, DataRow theWholeRow)
         {
             //Aggregate count change
-            if (theAskRow["Agg"] != theWholeRow[Common.ASK_AGGVOL_COL_NAME])
+            if (!Equals(theAskRow["Agg"], theWholeRow[Common.ASK_AGGVOL_COL_NAME]))
             {
                 theWholeRow[Common.ASK_AGGVOL_COL_NAME] = theAskRow["Agg"];
                 return true;
