@@ -284,6 +284,7 @@ namespace L2.CommonControls
 			m_dragBoxFromMouseDown = new Rectangle(new Point(e.X - SystemInformation.DragSize.Width / 2, e.Y - SystemInformation.DragSize.Height / 2), SystemInformation.DragSize);
 			DragDropInProgress = true;
 			m_amendControl.Show();
+			m_amendControl.Location = new Point(Control.MousePosition.X + 10, Control.MousePosition.Y + 10);
 		}
 
 		private void SideGridOnMouseMove(object sender, MouseEventArgs e)
