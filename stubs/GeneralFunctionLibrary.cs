@@ -231,6 +231,12 @@ namespace L2.GeneralFunctionLibrary
         {
             return Math.Abs(a - b) < 1e-6;
         }
+
+        /// <summary>False for NaN and the infinities.</summary>
+        public static bool IsValidDouble(double value)
+        {
+            return !double.IsNaN(value) && !double.IsInfinity(value);
+        }
     }
 
     /// <summary>Formats an instrument's period for display: a dated period "yyyyMM" as "MMM-yy"; anything else (DFB, a name) as it is.</summary>
