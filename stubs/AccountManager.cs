@@ -136,6 +136,16 @@ namespace L2.Business
             get { return SubAccounts.Any(a => a.SiteType == AccountSiteType.SiteTypePhysicalAbr); }
         }
 
+        public List<AccountDefinition> CFDSubAccounts
+        {
+            get { return SubAccounts.Where(a => a.SiteType == AccountSiteType.SiteTypeCfdAbr).ToList(); }
+        }
+
+        public List<AccountDefinition> PhysicalSubAccounts
+        {
+            get { return SubAccounts.Where(a => a.SiteType == AccountSiteType.SiteTypePhysicalAbr).ToList(); }
+        }
+
         public List<AccountDefinition> SubAccounts
         {
             get

@@ -42,10 +42,16 @@ namespace DevExpress.XtraEditors.Controls
 namespace DevExpress.XtraEditors.Repository
 {
     /// <summary>The settings of the editors of a grid's cells; the stand-in keeps them.</summary>
-    public class RepositoryItem
+    public class RepositoryItem : IDisposable
     {
         public string Name { get; set; }
         public bool AutoHeight { get; set; } = true;
+        public object Tag { get; set; }
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+        public void Dispose()
+        {
+        }
     }
 
     public class RepositoryItemCheckEdit : RepositoryItem
@@ -62,6 +68,7 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemTextEdit : RepositoryItem
     {
         public bool ReadOnly { get; set; }
+        public ContextImageOptions ContextImageOptions { get; } = new ContextImageOptions();
     }
 
     public class RepositoryItemCollection : List<RepositoryItem>

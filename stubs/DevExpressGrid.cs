@@ -86,6 +86,7 @@ namespace DevExpress.Utils
         public bool UseBackColor { get; set; }
         public bool UseForeColor { get; set; }
         public bool UseBorderColor { get; set; }
+        public bool HighPriority { get; set; }
     }
 
     public class AppearanceObject
@@ -141,6 +142,11 @@ namespace DevExpress.Utils.Drawing
         public void FillRectangle(Brush brush, Rectangle bounds)
         {
             Graphics.FillRectangle(brush, bounds);
+        }
+
+        public void DrawString(string text, Font font, Brush brush, Rectangle bounds)
+        {
+            Graphics.DrawString(text, font, brush, bounds);
         }
     }
 }
@@ -229,6 +235,8 @@ namespace DevExpress.XtraGrid.Columns
         public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();
         public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
         public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
+        public DevExpress.XtraEditors.Repository.RepositoryItem ColumnEdit { get; set; }
+        public string CustomizationCaption { get; set; }
     }
 
     public class GridColumnCollection : List<GridColumn>
@@ -385,8 +393,23 @@ namespace DevExpress.XtraGrid.Views.Grid
     }
 
     /// <summary>The grid's view: its columns (one per field of the data source) and options.</summary>
-    public class GridView : BaseView, ISupportInitialize
+    public partial class GridView : BaseView, ISupportInitialize
     {
+        public GridView()
+        {
+        }
+
+        public GridView(GridControl ownerGrid)
+        {
+            GridControl = ownerGrid;
+        }
+
+        /// <summary>The name the grid's registrators know the view by.</summary>
+        protected virtual string ViewName
+        {
+            get { return "GridView"; }
+        }
+
         public GridColumnCollection Columns { get; } = new GridColumnCollection();
         public GridOptionsView OptionsView { get; } = new GridOptionsView();
         public GridOptionsSelection OptionsSelection { get; } = new GridOptionsSelection();
@@ -478,7 +501,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public ViewInfo.GridViewInfo GetViewInfo()
         {
-            return new ViewInfo.GridViewInfo();
+            return new ViewInfo.GridViewInfo(this);
         }
 
         /// <summary>What lies at the point of the grid: the row and the column.</summary>
@@ -576,7 +599,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
     }
 
     /// <summary>What the view shows where.</summary>
-    public class GridViewInfo
+    public partial class GridViewInfo
     {
         /// <summary>The cell at the hit point, or null when the point is on no cell.</summary>
         public GridCellInfo GetGridCellInfo(GridHitInfo hitInfo)
@@ -593,7 +616,7 @@ namespace DevExpress.XtraGrid
     }
 
     /// <summary>The grid: shows its DataSource through its main view in a DataGridView.</summary>
-    public class GridControl : UserControl, ISupportInitialize
+    public partial class GridControl : UserControl, ISupportInitialize
     {
         private readonly DataGridView _grid = new DataGridView
         {
@@ -609,6 +632,8 @@ namespace DevExpress.XtraGrid
         public GridControl()
         {
             Controls.Add(_grid);
+            MainView = CreateDefaultView();
+            _grid.SelectionChanged += (sender, e) => { if (MainView is GridView) ((GridView)MainView).RaiseSelectionChanged(); };
             _grid.CellFormatting += GridCellFormatting;
             _grid.CellPainting += GridCellPainting;
             _grid.CellMouseClick += (sender, e) => RowCellClicked(e, 1);

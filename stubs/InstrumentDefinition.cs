@@ -223,6 +223,11 @@ namespace L2.Business
         public string Period { get; set; }
         /// <summary>The site types (AccountSiteType abbreviations) the instrument is dealt on.</summary>
         public string SiteTypes { get; set; }
+        /// <summary>The site types it is dealt on (SiteTypes); empty for none.</summary>
+        public string SiteType
+        {
+            get { return SiteTypes; }
+        }
         /// <summary>A knockout: the deal closes when the price reaches the order's knockout level.</summary>
         public bool IsKnockout { get; set; }
         /// <summary>The premium of a guaranteed stop on it (the data's premiumFactor), or null; and its unit (premiumUnit, else points).</summary>

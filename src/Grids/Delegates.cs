@@ -1,4 +1,3 @@
-using L2.GeneralFunctionLibrary.Charting;
 using L2.GeneralFunctionLibrary.EnumTypes;
 using System.Windows.Forms;
 

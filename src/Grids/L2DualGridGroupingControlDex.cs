@@ -4,7 +4,7 @@ using L2.CommonControls.ThemeFactory;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Xceed.SmartUI;
+using L2.CommonControls.Algos.AlgoSectionControl;
 using DevExpress.XtraGrid;
 
 namespace L2.CommonControls.Grids
@@ -522,13 +522,4 @@ namespace L2.CommonControls.Grids
         }
         #endregion
     }
-
-	#region GridTableCellStyleHandler
-
-	/// <summary>
-	/// A event handler delegate for the QueryCellStyleInfo grid event
-	/// </summary>
-    public delegate void GridTableCellStyleHandler( object sender, Syncfusion.Windows.Forms.Grid.Grouping.GridTableCellStyleInfoEventArgs e );
-
-	#endregion
 }

@@ -43,7 +43,7 @@ namespace L2.CommonControls.Grids
         // should not be considered when the users are selecting from 
         // large number of rows.
 
-        private void OnSelectionChanged(object sender, SelectionChangedEventArgs e)
+        private void OnSelectionChanged(object sender, DevExpress.Data.SelectionChangedEventArgs e)
         {
             // Guard against reentrancy
             if (this.isRunning) return;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
@@ -15,7 +14,6 @@ using L2.CommonControls.Grids.Resources;
 using L2.CommonControls.ThemeFactory.Themes;
 using L2.CommonControls.VisualStyle.PreDefinedColours;
 using L2.Business;
-using L2.Business.WatchlistPro.Model;
 
 
 namespace L2.CommonControls.Grids.WatchlistProGrid
@@ -128,11 +126,8 @@ namespace L2.CommonControls.Grids.WatchlistProGrid
             // removed and is disposed in Dispose.
             _sideComboBox = new RepositoryItemComboBox();
 
-            // Items come from Side.ToString(), but the custom draw only colours the exact strings
-            // "BUY" and "SELL". Any other text, such as "Buy", falls through to the neutral
-            // branch.
-            _sideComboBox.Items.Add(Side.Buy.ToString());
-            _sideComboBox.Items.Add(Side.Sell.ToString());
+            _sideComboBox.Items.Add(RSP.Side.Buy.ToString());
+            _sideComboBox.Items.Add(RSP.Side.Sell.ToString());
 
             _sideComboBox.DrawItem += _sideComboBox_DrawItem;
 
@@ -399,7 +394,7 @@ namespace L2.CommonControls.Grids.WatchlistProGrid
             // Set the background color of the item
             switch (item)
             {
-                case "BUY":
+                case "Buy":
                 {
                     // The start and end colours are the same, so this gradient brush paints a
                     // solid fill.
@@ -420,7 +415,7 @@ namespace L2.CommonControls.Grids.WatchlistProGrid
                         e.Bounds);
                     break;
 
-                case "SELL":
+                case "Sell":
                 {
                     using (var brush = new System.Drawing.Drawing2D.LinearGradientBrush(
                                e.Bounds,
