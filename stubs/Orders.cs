@@ -702,9 +702,26 @@ namespace L2.Business
         public EActionModes ActionMode { get; set; }
         public SizeUnitType SizeUnitType { get; set; }
 
+        private double _stopDistance = double.NaN;
+        private double _limitDistance = double.NaN;
+
         /// <summary>Stop and limit distances from the price (NaN when none).</summary>
-        public double StopDistance { get; set; } = double.NaN;
-        public double LimitDistance { get; set; } = double.NaN;
+        public double StopDistance
+        {
+            get { return _stopDistance; }
+            set { if (!_stopDistance.Equals(value)) { _stopDistance = value; OnDistanceChanged(true); } }
+        }
+
+        public double LimitDistance
+        {
+            get { return _limitDistance; }
+            set { if (!_limitDistance.Equals(value)) { _limitDistance = value; OnDistanceChanged(false); } }
+        }
+
+        /// <summary>Called when the stop (true) or limit distance changes.</summary>
+        protected virtual void OnDistanceChanged(bool stop)
+        {
+        }
         /// <summary>The account of a profile's allocation the order is dealt on, if any.</summary>
         public IAllocationIdentifier SubAccountProfile { get; set; }
         /// <summary>A guaranteed (controlled-risk) stop.</summary>
@@ -950,6 +967,15 @@ namespace L2.Business
         public bool CRSOverride { get; set; }
         /// <summary>The local date and time the trade is booked at; DateTime.MaxValue: not back-dated (now).</summary>
         public DateTime BackdatedDateAndTime { get; set; } = DateTime.MaxValue;
+
+        public event SingleParamDelegate<L2Order_OTC> StopDistanceChanged;
+        public event SingleParamDelegate<L2Order_OTC> LimitDistanceChanged;
+
+        protected override void OnDistanceChanged(bool stop)
+        {
+            var handler = stop ? StopDistanceChanged : LimitDistanceChanged;
+            if (handler != null) handler(this);
+        }
 
         /// <summary>A price of the order as the instrument shows it: times the instrument's scale factor (none or 0: as it is).</summary>
         public static double ScaleOTCPrice(InstrumentDefinitionOTC instrument, L2Order_OTC order, double price)

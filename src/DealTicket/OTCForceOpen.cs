@@ -5,6 +5,7 @@ using L2.Business.OrderManager;
 using L2.GeneralFunctionLibrary.Delegates;
 using L2.GeneralFunctionLibrary.Extension;
 using L2.GeneralFunctionLibrary.Logger;
+using OrderManager = L2.Business.OrderManager;
 
 namespace L2.CommonControls.DealTicket
 {

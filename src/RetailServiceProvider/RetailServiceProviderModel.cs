@@ -25,9 +25,9 @@ namespace L2.CommonControls.RetailServiceProvider
         private long _volume;
         private decimal _aggregateVolume;
         /// <summary>
-        /// Starts as NoTrade so a new ticket has no direction until one is chosen.
+        /// Starts as NotSet so a new ticket has no direction until one is chosen.
         /// </summary>
-        private TradeDirection _direction = TradeDirection.NoTrade;
+        private TradeDirection _direction = TradeDirection.NotSet;
         private bool _forceOpen;
         private bool _bedAndIsa;
         private string _defaultAccount;

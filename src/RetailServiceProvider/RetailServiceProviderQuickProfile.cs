@@ -4,7 +4,7 @@ namespace L2.CommonControls.RetailServiceProvider
 
     using System;
     using System.Collections.Generic;
-    using L2.Business.AccountManagement.Coordination;
+    using L2.Business.AccountManagement;
 
     #endregion
 
