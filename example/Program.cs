@@ -128,11 +128,19 @@ namespace Launcher
             var byPosition = type.GetConstructor(new[] { typeof(PositionDefinition) });
             PositionDefinition position = byPosition == null || argument == null ? null : L2.Business.Positions.PositionsController.Instance.GetPosition(argument);
             if (byPosition != null && position == null) throw new ArgumentException("No open position " + argument);
-            var control = (Control)(byPosition != null ? byPosition.Invoke(new object[] { position }) : Activator.CreateInstance(type));
+            // A ticket made for the user (its constructor takes an IUserManager) gets the logged-in user.
+            var byUser = type.GetConstructor(new[] { typeof(IUserManager) });
+            var control = (Control)(byPosition != null ? byPosition.Invoke(new object[] { position })
+                : byUser != null ? byUser.Invoke(new object[] { UserManager.Instance }) : Activator.CreateInstance(type));
             InstrumentDefinitionClass instrument = InstrumentDefinitionService.Instance.GetInstrument(argument);
             var property = type.GetProperty("Instrument", typeof(InstrumentDefinitionClass));
             if (instrument != null && property != null)
                 control.HandleCreated += (sender, e) => property.SetValue(control, instrument);
+            // A ticket that opens on a working order (its WorkingOrder) gets the trade book's order of that id.
+            var workingOrder = type.GetProperty("WorkingOrder", typeof(BaseOrder));
+            BaseOrder order = instrument == null && argument != null && workingOrder != null ? TradeBook.Instance.Repository.GetOrder(argument) : null;
+            if (order != null)
+                control.HandleCreated += (sender, e) => workingOrder.SetValue(control, order);
             // A dialog about an account (its Account) gets the argument.
             var account = type.GetProperty("Account", typeof(string));
             if (instrument == null && argument != null && account != null && account.CanWrite)

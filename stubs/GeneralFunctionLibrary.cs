@@ -237,6 +237,12 @@ namespace L2.GeneralFunctionLibrary
         {
             return !double.IsNaN(value) && !double.IsInfinity(value);
         }
+
+        /// <summary>The decimal places the number needs (trailing zeros dropped): 72.10 has 1.</summary>
+        public static int NumberDecimalPlaces(decimal value)
+        {
+            return (decimal.GetBits(value / 1.000000000000000000000000000000000m)[3] >> 16) & 0xFF;
+        }
     }
 
     /// <summary>Formats an instrument's period for display: a dated period "yyyyMM" as "MMM-yy"; anything else (DFB, a name) as it is.</summary>

@@ -398,6 +398,7 @@ namespace L2.Business.TradeBook
                     Side = new OrderSide { Direction = (TradeDirection)Enum.Parse(typeof(TradeDirection), StandInData.Attribute(element, "side")) },
                     Quantity = decimal.Parse(StandInData.Attribute(element, "quantity"), CultureInfo.InvariantCulture),
                     OrderTypeId = StandInData.Attribute(element, "type"),
+                    Strategy = StandInData.Attribute(element, "strategy"),
                     Price = decimal.Parse(StandInData.Attribute(element, "price"), CultureInfo.InvariantCulture),
                     currentOrderStatus = "0",
                     StatusCode = "0"

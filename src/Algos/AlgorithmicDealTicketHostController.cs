@@ -62,7 +62,7 @@ namespace L2.CommonControls.Algos
         }
 
         /// <summary>
-        /// Returns null only for Unknown, which the caller logs instead of sending; any strategy
+        /// Returns null only for None, which the caller logs instead of sending; any strategy
         /// value without a case throws, so a new enum member needs a case here or in an override.
         /// </summary>
         protected virtual L2AlgoOrderBase CreateOrderBasedOnStrategy(AlgorithmicStrategyType strategy)
@@ -95,7 +95,7 @@ namespace L2.CommonControls.Algos
                 case AlgorithmicStrategyType.UbsTap:
                     order = new UbsTapOrder(this._algorithmicStrategyService);
                     break;
-                case AlgorithmicStrategyType.Unknown:
+                case AlgorithmicStrategyType.None:
                     order = null;
                     break;
                 default:
@@ -162,13 +162,13 @@ namespace L2.CommonControls.Algos
         }
 
         /// <summary>
-        /// Status "8" is the only value treated as a rejection; every other status, including
-        /// partial or interim ones, shows as Accepted.
+        /// New, partly or wholly filled and replaced (FIX "0", "1", "2", "5") show as Accepted;
+        /// every other status shows as Rejected.
         /// </summary>
         private void AlgorithmicOrderServiceOnOrderStatusChanged(object sender, OrderStatusChangedEventArgs orderStatusChangedEventArgs)
         {
             EOrderState eOrderState = EOrderState.Rejected;
-            if (orderStatusChangedEventArgs.OrderStatus != "8")
+            if (Array.IndexOf(new[] { "0", "1", "2", "5" }, orderStatusChangedEventArgs.OrderStatus) >= 0)
             {
                 eOrderState = EOrderState.Accepted;
             }

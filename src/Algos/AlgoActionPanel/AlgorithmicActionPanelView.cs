@@ -156,13 +156,11 @@ namespace L2.CommonControls.Algos.AlgoActionPanel
         }
 
         /// <summary>
-        /// Cancel fires CancelClicked twice: once through the controller's route to CancelInternal
-        /// and once directly here.
+        /// Cancel fires CancelClicked once, through the controller's route to CancelInternal.
         /// </summary>
         private void GraphicsButtonCancelOnClicked( object sender, EventArgs e )
         {
             _controller.Cancel();
-            OnCancelClicked( EventArgs.Empty );
         }
 
         void IAlgorithmicActionPanelView.EnableProceedButton( TradeDirection direction )

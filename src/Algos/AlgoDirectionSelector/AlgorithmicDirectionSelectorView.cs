@@ -99,10 +99,10 @@ namespace L2.CommonControls.Algos.AlgoDirectionSelector
             switch (keyData)
             {
                 case Keys.Up:
-                    this.Controller.Direction = GeneralFunctionLibrary.EnumTypes.TradeDirection.BUY;
+                    this.Controller.Direction = GeneralFunctionLibrary.EnumTypes.TradeDirection.Buy;
                     break;
                 case Keys.Down:
-                    this.Controller.Direction = GeneralFunctionLibrary.EnumTypes.TradeDirection.SEL;
+                    this.Controller.Direction = GeneralFunctionLibrary.EnumTypes.TradeDirection.Sell;
                     break;
             }
             return base.ProcessCmdKey(ref msg, keyData);
@@ -114,21 +114,21 @@ namespace L2.CommonControls.Algos.AlgoDirectionSelector
 
         private void ButtonBuyOnClick(object sender, EventArgs e)
         {
-            this.Controller.Direction = GeneralFunctionLibrary.EnumTypes.TradeDirection.BUY;
+            this.Controller.Direction = GeneralFunctionLibrary.EnumTypes.TradeDirection.Buy;
         }
 
         private void ButtonSellOnClick(object sender, EventArgs e)
         {
-            this.Controller.Direction = GeneralFunctionLibrary.EnumTypes.TradeDirection.SEL;
+            this.Controller.Direction = GeneralFunctionLibrary.EnumTypes.TradeDirection.Sell;
         }
 
         private void ButtonBuyOnMouseEnter(object sender, EventArgs e)
         {
             // Hover previews a side only while nothing is chosen. Once a direction is set,
             // entering or leaving a button leaves the committed look alone.
-            if (Controller.Direction == GeneralFunctionLibrary.EnumTypes.TradeDirection.NONE)
+            if (Controller.Direction == GeneralFunctionLibrary.EnumTypes.TradeDirection.NotSet)
             {
-                Controller.UpdateVisualState(GeneralFunctionLibrary.EnumTypes.TradeDirection.BUY);
+                Controller.UpdateVisualState(GeneralFunctionLibrary.EnumTypes.TradeDirection.Buy);
             }
         }
 
@@ -136,25 +136,25 @@ namespace L2.CommonControls.Algos.AlgoDirectionSelector
         {
             // Leaving a button while still undecided puts back the neutral look that the enter
             // handler replaced.
-            if (Controller.Direction == GeneralFunctionLibrary.EnumTypes.TradeDirection.NONE)
+            if (Controller.Direction == GeneralFunctionLibrary.EnumTypes.TradeDirection.NotSet)
             {
-                Controller.UpdateVisualState(GeneralFunctionLibrary.EnumTypes.TradeDirection.NONE);
+                Controller.UpdateVisualState(GeneralFunctionLibrary.EnumTypes.TradeDirection.NotSet);
             }
         }
 
         private void ButtonSellOnMouseEnter(object sender, EventArgs e)
         {
-            if (Controller.Direction == GeneralFunctionLibrary.EnumTypes.TradeDirection.NONE)
+            if (Controller.Direction == GeneralFunctionLibrary.EnumTypes.TradeDirection.NotSet)
             {
-                Controller.UpdateVisualState(GeneralFunctionLibrary.EnumTypes.TradeDirection.SEL);
+                Controller.UpdateVisualState(GeneralFunctionLibrary.EnumTypes.TradeDirection.Sell);
             }
         }
 
         private void ButtonSellOnMouseLeave(object sender, EventArgs e)
         {
-            if (Controller.Direction == GeneralFunctionLibrary.EnumTypes.TradeDirection.NONE)
+            if (Controller.Direction == GeneralFunctionLibrary.EnumTypes.TradeDirection.NotSet)
             {
-                Controller.UpdateVisualState(GeneralFunctionLibrary.EnumTypes.TradeDirection.NONE);
+                Controller.UpdateVisualState(GeneralFunctionLibrary.EnumTypes.TradeDirection.NotSet);
             }
         }
 
@@ -173,7 +173,7 @@ namespace L2.CommonControls.Algos.AlgoDirectionSelector
                 return;
             }
 
-            if (direction == GeneralFunctionLibrary.EnumTypes.TradeDirection.BUY)
+            if (direction == GeneralFunctionLibrary.EnumTypes.TradeDirection.Buy)
             {
                 // Normal, Highlit and Depressed all get the same image, so the state looks the
                 // same whether or not the mouse is over the button or pressing it.
@@ -183,8 +183,8 @@ namespace L2.CommonControls.Algos.AlgoDirectionSelector
                 labelActionBuy.ForeColor = VisualStyle.PreDefinedColours.L2TickColours.Up;
                 labelActionSell.ForeColor = System.Drawing.Color.Gray;
             }
-            else if (direction == GeneralFunctionLibrary.EnumTypes.TradeDirection.SEL ||
-                     direction == GeneralFunctionLibrary.EnumTypes.TradeDirection.SELS)
+            else if (direction == GeneralFunctionLibrary.EnumTypes.TradeDirection.Sell ||
+                     direction == GeneralFunctionLibrary.EnumTypes.TradeDirection.SellShort)
             {
                 buttonBuy.Normal = buttonBuy.Highlit = buttonBuy.Depressed = Properties.Resources.Buy_inactive;
                 buttonSell.Normal = buttonSell.Highlit = buttonSell.Depressed = Properties.Resources.Sell_active;
@@ -224,7 +224,7 @@ namespace L2.CommonControls.Algos.AlgoDirectionSelector
             }
 
             SuspendLayout();
-            if (direction == GeneralFunctionLibrary.EnumTypes.TradeDirection.BUY)
+            if (direction == GeneralFunctionLibrary.EnumTypes.TradeDirection.Buy)
             {
                 buttonBuy.Normal = buttonBuy.Highlit = buttonBuy.Depressed = Properties.Resources.Buy_active;
                 buttonSell.Normal = buttonSell.Highlit = buttonSell.Depressed = Properties.Resources.Sell_inactive;
@@ -232,8 +232,8 @@ namespace L2.CommonControls.Algos.AlgoDirectionSelector
                 labelActionSell.ForeColor = System.Drawing.Color.Gray;
                 buttonBuy.BringToFront();
             }
-            else if (direction == GeneralFunctionLibrary.EnumTypes.TradeDirection.SEL ||
-                     direction == GeneralFunctionLibrary.EnumTypes.TradeDirection.SELS)
+            else if (direction == GeneralFunctionLibrary.EnumTypes.TradeDirection.Sell ||
+                     direction == GeneralFunctionLibrary.EnumTypes.TradeDirection.SellShort)
             {
                 buttonBuy.Normal = buttonBuy.Highlit = buttonBuy.Depressed = Properties.Resources.Buy_inactive;
                 buttonSell.Normal = buttonSell.Highlit = buttonSell.Depressed = Properties.Resources.Sell_active;

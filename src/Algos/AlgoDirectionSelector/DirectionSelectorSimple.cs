@@ -155,8 +155,8 @@ namespace L2.CommonControls.Algos.AlgoDirectionSelector
         {
             this.labelActionSell = new System.Windows.Forms.Label();
             this.labelActionBuy = new System.Windows.Forms.Label();
-            this.buttonSell = new L2.CommonControls.Algos.AlgoDirectionSelector.GraphicsButton();
-            this.buttonBuy = new L2.CommonControls.Algos.AlgoDirectionSelector.GraphicsButton();
+            this.buttonSell = new L2.CommonControls.GraphicsButton();
+            this.buttonBuy = new L2.CommonControls.GraphicsButton();
             this.SuspendLayout();
             // 
             // labelActionSell

@@ -79,8 +79,8 @@ namespace L2.CommonControls.Algos.AlgoPriceSelector
                 //no price entered so we want to autoincrement based on the section the price is in
                 if (_algorithmicPriceSelectorModel.Direction == TradeDirection.Sell)
                 {
-                    // Sell and Buy both start from the ask; Cross starts from the bid.
-                    decimal price1 = _algorithmicPriceSelectorModel.Ask;
+                    // Sell and Cross start from the bid; Buy starts from the ask.
+                    decimal price1 = _algorithmicPriceSelectorModel.Bid;
                     decimal newPrice = instrument.TickMatrix.Increment(price1);
                     _algorithmicPriceSelectorView.UpdatePrice(newPrice);
                 }
@@ -120,7 +120,7 @@ namespace L2.CommonControls.Algos.AlgoPriceSelector
                 //no price entered so we want to autodecrement based on the section the price is in
                 if (_algorithmicPriceSelectorModel.Direction == TradeDirection.Sell)
                 {
-                    decimal price1 = _algorithmicPriceSelectorModel.Ask;
+                    decimal price1 = _algorithmicPriceSelectorModel.Bid;
                     decimal newPrice = instrument.TickMatrix.Decrement(price1);
                     _algorithmicPriceSelectorView.UpdatePrice(newPrice);
                 }

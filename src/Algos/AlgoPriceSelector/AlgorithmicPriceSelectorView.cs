@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using L2.Business.Algos.EventAggregator;
-using Xceed.SmartUI.Controls.GroupPanel;
 
 namespace L2.CommonControls.Algos.AlgoPriceSelector
 {
