@@ -43,6 +43,9 @@ namespace Launcher
             Application.EnableVisualStyles();
             Directory.CreateDirectory(Path.Combine("Config", RemoteConfigService.Instance.GetUserAccount()));
             CrashCheck crashCheck = CrashCheck.Instance;
+            // The user's choice of account figures is restored at log-in and kept at log-out.
+            var streamingFigures = L2.CommonControls.AccountStreamingFigures.Facade.StreamingFiguresViewStateFacade.Instance;
+            streamingFigures.LoadStreamingFigures();
 
             var builder = new ContainerBuilder();
             builder.RegisterModule(new CommonControlDependencyLoader());
@@ -84,6 +87,7 @@ namespace Launcher
             finally
             {
                 crashCheck.ShutDown();
+                streamingFigures.SaveStreamingFigures();
             }
         }
 

@@ -184,7 +184,7 @@ namespace L2.Business
     }
 
     /// <summary>Converts amounts between two currencies at the data's rates; the style is how the real one formats them.</summary>
-    public class CurrencyConverter
+    public class CurrencyConverter : ICurrencyConverter
     {
         private readonly Currency _from;
         private readonly Currency _to;
@@ -198,6 +198,24 @@ namespace L2.Business
         public decimal Convert(decimal amount)
         {
             return amount / CurrencyMap.Rate(_from.IsoCode) * CurrencyMap.Rate(_to.IsoCode);
+        }
+
+        /// <summary>Units of the target currency per unit of the source, when the data lists both.</summary>
+        public double Rate
+        {
+            get { return IsRateValid ? (double)Convert(1m) : 0; }
+        }
+
+        public bool IsRateValid
+        {
+            get { return _from != null && _to != null && CurrencyMap.Rate(_from.IsoCode) != 0 && CurrencyMap.Rate(_to.IsoCode) != 0; }
+        }
+
+        /// <summary>The data's rates are fixed: a new listener is told of the rate at once.</summary>
+        public event EventHandler ExchangeRateUpdate
+        {
+            add { value(this, EventArgs.Empty); }
+            remove { }
         }
     }
 }

@@ -63,9 +63,6 @@ namespace L2.CommonControls.AccountStreamingFigures.Balances
             // is disposed before a new one replaces it.
             _controller?.Dispose();
             _controller = new BalanceController(this, StreamingFiguresViewStateFacade.Instance, new Logger(typeof(BalanceController)));
-            // The designer already wires this handler, so after this line a single click on Clear
-            // reaches Clear twice.
-            this.graphicsButtonClear.Click += GraphicsButtonClearOnClick;
             this.checkedListBox.ItemCheck += CheckedListBoxOnItemCheck;
         }
 

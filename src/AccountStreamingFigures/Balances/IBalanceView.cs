@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using GeneralFunctionLibrary;
 using L2.Business;
 using L2.CommonControls.AccountStreamingFigures.Facade;
 using Syncfusion.Windows.Forms.Grid.Grouping;
