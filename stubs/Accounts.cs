@@ -12,7 +12,7 @@ using L2.StandIn;
 namespace L2.Business.AccountManagement
 {
     /// <summary>What the account-details service knows of an account.</summary>
-    public class AccountDetails : IAccountDetails
+    public partial class AccountDetails : IAccountDetails
     {
         /// <summary>No account: the details of an empty account.</summary>
         public AccountDetails() : this(string.Empty)
@@ -61,8 +61,7 @@ namespace L2.Business.AccountManagement
         /// <summary>An attribute of the account in the data, or null.</summary>
         private string AccountAttribute(string name)
         {
-            XElement accounts = StandInData.Document.Root.Element("Accounts");
-            XElement account = accounts == null ? null : accounts.Elements("Account").FirstOrDefault(a => StandInData.Attribute(a, "id") == Account);
+            XElement account = StandInData.Document.Root.Descendants("Account").FirstOrDefault(a => StandInData.Attribute(a, "id") == Account);
             return account == null ? null : StandInData.Attribute(account, name);
         }
 
@@ -74,7 +73,7 @@ namespace L2.Business.AccountManagement
     }
 
     /// <summary>What the client-details service knows of a client's account.</summary>
-    public interface IAccountDetails
+    public partial interface IAccountDetails
     {
         string Account { get; }
         /// <summary>The account is booked with the US business.</summary>
@@ -85,55 +84,7 @@ namespace L2.Business.AccountManagement
         /// <summary>No account is chosen.</summary>
         bool IsEmptyAccount { get; }
     }
-
-    /// <summary>An account id and, once looked up, its details.</summary>
-    public class AccountIdentifier : L2.Business.AccountManagement.Coordination.IAbstractIdentifier<IAccountDetails>
-    {
-        public AccountIdentifier(string account, IAccountDetails details)
-        {
-            Account = account;
-            Details = details;
-        }
-
-        public string Account { get; private set; }
-        public IAccountDetails Details { get; private set; }
-
-        /// <summary>The account's details have been looked up.</summary>
-        public bool IsLoaded
-        {
-            get { return Details != null; }
-        }
-    }
-}
-
-namespace L2.Business.AccountManagement.Coordination
-{
-    /// <summary>The client account the desk books for; none until one is looked up.</summary>
-    public class BetInputIdentityCoordinator
-    {
-        private static readonly BetInputIdentityCoordinator _instance = new BetInputIdentityCoordinator();
-
-        public static BetInputIdentityCoordinator Instance
-        {
-            get { return _instance; }
-        }
-
-        private AccountIdentifier _accountIdentifier;
-
-        public event System.EventHandler<AccountIdentifierChangedEventArgs> AccountIdentifierChanged;
-
-        /// <summary>Setting it tells AccountIdentifierChanged's listeners.</summary>
-        public AccountIdentifier AccountIdentifier
-        {
-            get { return _accountIdentifier; }
-            set
-            {
-                _accountIdentifier = value;
-                var handler = AccountIdentifierChanged;
-                if (handler != null) handler(this, new AccountIdentifierChangedEventArgs(value));
-            }
-        }
-    }
+    // AccountIdentifier and BetInputIdentityCoordinator: see AccountLookup.cs.
 }
 
 namespace L2.Business.BetInputAccountService

@@ -18,10 +18,9 @@ namespace L2.Business.BetInput
 namespace L2.Business.AccountManagement.Coordination
 {
     /// <summary>An identifier (an account) and, once looked up, its details.</summary>
-    public interface IAbstractIdentifier<T>
+    public interface IAbstractIdentifier<T> : IAbstractIdentifier
     {
-        bool IsLoaded { get; }
-        T Details { get; }
+        T Details { get; set; }
     }
 
     /// <summary>The coordinator's account changed; Identifier is the new one (or null).</summary>
@@ -33,5 +32,8 @@ namespace L2.Business.AccountManagement.Coordination
         }
 
         public IAbstractIdentifier<IAccountDetails> Identifier { get; private set; }
+
+        /// <summary>Set by the first listener that has shown the account's notes.</summary>
+        public bool AccountNotesShown { get; set; }
     }
 }

@@ -24,7 +24,7 @@ namespace L2.Business.AccountManagement.Accounts
     }
 
     /// <summary>The account details server: looks up the account's records in the stand-in data.</summary>
-    public class AccountDetailsService
+    public partial class AccountDetailsService
     {
         public IAsyncResult BeginCorporateActionsLookup(string account, AsyncCallback callback, object state)
         {

@@ -6,6 +6,6 @@ namespace L2.CommonControls.TradeInput.ClientAccountPanel
     /// Handlers for an account refresh starting and for lookups that succeed or fail.
     /// </summary>
     public delegate void RefreshStartedEventHandler(object sender, RefreshStartedEventArgs args);
-    public delegate void AccountLookupSuccessEventHandler(object sender, AccountLookupSuccessEventArgs args);
-    public delegate void AccountLookupFailureEventHandler(object sender, AccountLookupFailureEventArgs args);
+    public delegate void AccountLookupSuccessEventHandler(object sender, IdentifierLookupSuccessEventArgs args);
+    public delegate void AccountLookupFailureEventHandler(object sender, IdentifierLookupFailureEventArgs args);
 }

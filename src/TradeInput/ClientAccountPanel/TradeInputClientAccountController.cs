@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using L2.Business.AccountManagement;
 using L2.Business.AccountManagement.Accounts;
 using L2.Business.AccountManagement.Clients;
@@ -89,7 +90,7 @@ namespace L2.CommonControls.TradeInput.ClientAccountPanel
 		{
 			if (e.Action == IdentifiersChangedAction.Add)       _accountInfoView.AddIdentifiers(e.Added);
 			if (e.Action == IdentifiersChangedAction.Remove)    _accountInfoView.RemoveIdentifiers(e.Removed);
-			if (e.Action == IdentifiersChangedAction.Refresh)   _accountInfoView.ClearIdentifiers();
+			if (e.Action == IdentifiersChangedAction.Clear)   _accountInfoView.ClearIdentifiers();
 		}
 
 		#endregion
@@ -156,20 +157,20 @@ namespace L2.CommonControls.TradeInput.ClientAccountPanel
 				// exists, and otherwise to an account lookup.
 				switch (clientDetails.IdentifierType) 
 				{
-					case ClientIdentifierType.ClientId: 
-					case ClientIdentifierType.ClientUserName 
+					case ClientIdentifierType.Client: 
+					case ClientIdentifierType.Username 
 						when clientDetails.HasAssociatedClient: 
 						_identityCoordinator.BeginAcquireIdentityCoordinationToken(MillisecondsTimeout, OnCoordinationTokenForClientComplete, clientDetails);
 						break;
-					case ClientIdentifierType.GlobalClientAccountId 
+					case ClientIdentifierType.BetAccount 
 						when clientDetails.HasAssociatedClient: 
-					case ClientIdentifierType.GlobalClientGlobalUserName 
+					case ClientIdentifierType.SubAccount 
 						when clientDetails.HasAssociatedClient: 
 						_identityCoordinator.BeginAcquireIdentityCoordinationToken(MillisecondsTimeout, OnCoordinationTokenForClientComplete, clientDetails);
 						break;
-					case ClientIdentifierType.GlobalClientAccountId 
+					case ClientIdentifierType.BetAccount 
 						when !clientDetails.HasAssociatedClient: 
-					case ClientIdentifierType.GlobalClientGlobalUserName 
+					case ClientIdentifierType.SubAccount 
 						when !clientDetails.HasAssociatedClient: 
 						_accountDetailsService.BeginAccountLookup(clientDetails.QueriedClientIdentifier, OnAccountLookupComplete, null);
 						break;
@@ -247,7 +248,7 @@ namespace L2.CommonControls.TradeInput.ClientAccountPanel
 						// is updated and any shown error stays visible.
 						switch (identifier.IdentifierType) 
 						{
-							case IdentifierType.DeferredIdentifier:
+							case IdentifierType.Deferred:
 							{
 								if (!(identifier is DeferredIdentifier deferredIdentifier)) return;
 
@@ -278,7 +279,7 @@ namespace L2.CommonControls.TradeInput.ClientAccountPanel
 								}
 								break;
 							}
-							case IdentifierType.ClientIdentifier:
+							case IdentifierType.Client:
 							{
 								ClientIdentifier clientIdentifier = identifier as ClientIdentifier;
 
@@ -340,7 +341,7 @@ namespace L2.CommonControls.TradeInput.ClientAccountPanel
 					{
 						switch (identifier.IdentifierType) 
 						{
-							case IdentifierType.DeferredIdentifier:
+							case IdentifierType.Deferred:
 							{
 								if (!(identifier is DeferredIdentifier deferredIdentifier)) return;
 
@@ -371,7 +372,7 @@ namespace L2.CommonControls.TradeInput.ClientAccountPanel
 								}
 								break;
 							}
-							case IdentifierType.AccountIdentifier:
+							case IdentifierType.Account:
 							{
 								AccountIdentifier accountIdentifier = identifier as AccountIdentifier;
 
@@ -449,7 +450,7 @@ namespace L2.CommonControls.TradeInput.ClientAccountPanel
 
 			switch (deferredIdentifier.Details.IdentifierType) 
 			{
-				case IdentifierType.ClientIdentifier:
+				case IdentifierType.Client:
 				{
 					if (!(deferredIdentifier.Details is ClientIdentifier clientIdentifier)) return;
 
@@ -457,8 +458,8 @@ namespace L2.CommonControls.TradeInput.ClientAccountPanel
 					if (queriedClientDetails == null) return;
 					// If the user typed a global account id or user name that has a client, select
 					// that typed account. Otherwise select the client's preferred account.
-					if ((queriedClientDetails.IdentifierType == ClientIdentifierType.GlobalClientAccountId ||
-						 queriedClientDetails.IdentifierType == ClientIdentifierType.GlobalClientGlobalUserName) &&
+					if ((queriedClientDetails.IdentifierType == ClientIdentifierType.BetAccount ||
+						 queriedClientDetails.IdentifierType == ClientIdentifierType.SubAccount) &&
 						queriedClientDetails.HasAssociatedClient) 
 					{
 						///Client details were found for this account. Find the associated account id and proceed
@@ -477,7 +478,7 @@ namespace L2.CommonControls.TradeInput.ClientAccountPanel
 					}
 					break;
 				}
-				case IdentifierType.AccountIdentifier:
+				case IdentifierType.Account:
 				{
 					AccountIdentifier accountIdentifier = deferredIdentifier.Details as AccountIdentifier;
 					if (accountIdentifier == null) return;
@@ -520,8 +521,8 @@ namespace L2.CommonControls.TradeInput.ClientAccountPanel
 			identifierService.UpdateIdentifier(clientIdentifier);
 
 			///Determine which account id is being looked up and update it.
-			if ((queriedClientDetails.IdentifierType == ClientIdentifierType.GlobalClientAccountId || 
-				 queriedClientDetails.IdentifierType == ClientIdentifierType.GlobalClientGlobalUserName) && 
+			if ((queriedClientDetails.IdentifierType == ClientIdentifierType.BetAccount || 
+				 queriedClientDetails.IdentifierType == ClientIdentifierType.SubAccount) && 
 				queriedClientDetails.HasAssociatedClient) 
 			{
 				///Client details were found for this account. Find the associated account id and proceed

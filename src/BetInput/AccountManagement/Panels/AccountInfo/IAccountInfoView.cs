@@ -7,8 +7,8 @@ namespace L2.CommonControls.BetInput.AccountManagement.Panels.AccountInfo
     /// <summary>
     /// Lookup delegates share the sender and event args pattern so handlers can tell panels apart.
     /// </summary>
-    public delegate void AccountLookupFailureEventHandler(object sender, AccountLookupFailureEventArgs args);
-    public delegate void AccountLookupSuccessEventHandler(object sender, AccountLookupSuccessEventArgs args);
+    public delegate void AccountLookupFailureEventHandler(object sender, IdentifierLookupFailureEventArgs args);
+    public delegate void AccountLookupSuccessEventHandler(object sender, IdentifierLookupSuccessEventArgs args);
     public delegate void RefreshStartedEventHandler(object sender, RefreshStartedEventArgs args);
 
     /// <summary>

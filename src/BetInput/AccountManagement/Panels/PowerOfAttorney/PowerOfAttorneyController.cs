@@ -148,15 +148,15 @@ namespace L2.CommonControls.BetInput.AccountManagement.Panels.PowerOfAttorney
         /// </summary>
         private void IdentityCoordinatorOnAvailableAccountIdentifiersChanged(object sender, AvailableIdentifiersChangedEventArgs<IAbstractIdentifier<IAccountDetails>> e)
         {
-            if (e.Action == IdentifiersChangedAction.Added)
+            if (e.Action == IdentifiersChangedAction.Add)
             {
                 _powerOfAttorneyView.AddIdentifiers(e.Added);
             }
-            else if (e.Action == IdentifiersChangedAction.Removed)
+            else if (e.Action == IdentifiersChangedAction.Remove)
             {
                 _powerOfAttorneyView.RemoveIdentifiers(e.Removed);
             }
-            else if (e.Action == IdentifiersChangedAction.Cleared)
+            else if (e.Action == IdentifiersChangedAction.Clear)
             {
                 _powerOfAttorneyView.ClearIdentifiers();
                 _powerOfAttorneyView.HideAccountIdentifierLookupError();
