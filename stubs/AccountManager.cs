@@ -41,7 +41,7 @@ namespace L2.Business.AccountManagement
 
 namespace L2.Business
 {
-    public class AccountDefinition : IAllocationIdentifier
+    public class AccountDefinition : IAllocationIdentifier, System.IComparable<AccountDefinition>
     {
         public AccountDefinition(string account)
             : this(account, null)
@@ -80,10 +80,16 @@ namespace L2.Business
         {
             return Account;
         }
+
+        /// <summary>Accounts sort by their id.</summary>
+        public int CompareTo(AccountDefinition other)
+        {
+            return string.CompareOrdinal(Account, other == null ? null : other.Account);
+        }
     }
 
     /// <summary>The user's master account and its sub-accounts.</summary>
-    public class AccountManager
+    public class AccountManager : IBusinessAccountManager
     {
         private static readonly AccountManager _instance = new AccountManager();
 
@@ -96,6 +102,12 @@ namespace L2.Business
         public bool IGUser
         {
             get { return StandInData.UserAttribute("igUser") == "true"; }
+        }
+
+        /// <summary>The user books for the bet-input desk's clients.</summary>
+        public bool BetInputUser
+        {
+            get { return StandInData.UserAttribute("betInputUser") == "true"; }
         }
 
         /// <summary>The user's account, as the servers know the user.</summary>

@@ -142,6 +142,7 @@ namespace L2.GeneralFunctionLibrary.Logger
     {
         void Error(string message);
         void Error(Exception exception);
+        void Error(string message, Exception exception);
         void Warn(string format, params object[] args);
     }
 

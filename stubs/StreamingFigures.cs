@@ -1,10 +1,11 @@
 // Stand-in for the account streaming figures of L2.Business (the streaming figures service and its
-// subscriptions), the core dealing margin service (L2.Business.Deposit, BetInputAccountService),
-// the currency converter's interface and the repository of the figures a user chose to see
-// (L2.GeneralFunctionLibrary.StreamingFigures), whose servers and files can't be had. The figures
-// are worked out from the store's account balances and the deposit of the account's positions;
-// StreamingFiguresService.ChangeBalance changes a balance and pushes the new figures to the
-// account's subscriptions. The chosen figures are kept per user in a file next to the store.
+// subscriptions, the account manager's interface), the core dealing margin service
+// (L2.Business.Deposit, BetInputAccountService), the currency converter's interface and the
+// repository of the figures a user chose to see (L2.GeneralFunctionLibrary.StreamingFigures), whose
+// servers and files can't be had. The figures are worked out from the store's account balances and
+// the deposit of the account's positions; StreamingFiguresService.ChangeBalance changes a balance
+// and pushes the new figures to the account's subscriptions. The chosen figures are kept per user
+// in a file next to the store.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -19,6 +20,15 @@ using L2.StandIn;
 
 namespace L2.Business
 {
+    /// <summary>The user's accounts and flags (AccountManager).</summary>
+    public interface IBusinessAccountManager
+    {
+        List<AccountDefinition> SubAccounts { get; }
+        bool IGUser { get; }
+        bool BetInputUser { get; }
+        string Account { get; }
+    }
+
     /// <summary>Converts between two currencies and tells when its rate changes.</summary>
     public interface ICurrencyConverter
     {
@@ -280,11 +290,13 @@ namespace L2.Business.BetInputAccountService
         {
             StandInData.Print("Margin", "request: margin of {0}", account);
             var data = new AccountMarginData { Account = account };
+            Dictionary<string, double> deposits = Deposits(account);
             if (!AccountManager.Instance.SubAccounts.Any(a => a.Account == account))
                 data.ErrorMessage = "Unknown account " + account;
             else
-                foreach (var deal in Deposits(account)) data.Add(new DealMarginDetails { DealId = deal.Key, Deposit = deal.Value });
-            StandInData.Print("Margin", "answer: {0}", data.ErrorMessage ?? string.Join(", ", Deposits(account).Select(d => d.Key + " " + d.Value.ToString(CultureInfo.InvariantCulture))));
+                foreach (var deal in deposits) data.Add(new DealMarginDetails { DealId = deal.Key, Deposit = deal.Value });
+            StandInData.Print("Margin", "answer: {0}", data.ErrorMessage ?? (deposits.Count == 0 ? "no margined deals on " + account
+                : string.Join(", ", deposits.Select(d => d.Key + " " + d.Value.ToString(CultureInfo.InvariantCulture)))));
             callback(data);
         }
 

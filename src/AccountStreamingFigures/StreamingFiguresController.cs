@@ -220,7 +220,7 @@ namespace L2.CommonControls.AccountStreamingFigures
                 _streamingFiguresService.BeginSubscribe(accountDetails.Account, StreamingFiguresServiceOnSubscribeComplete, null);
                 // Setting ActiveView raises ActiveViewChanged, which rebuilds the figure list for
                 // the chosen account type.
-                _streamingFiguresViewStateFacade.ActiveView = accountDetails.IsPhysicalAccount ? StreamingFigureViewType.PhysicalAccountView : StreamingFigureViewType.VirtualAccountView;
+                _streamingFiguresViewStateFacade.ActiveView = accountDetails.IsPhysicalAccount ? StreamingFigureViewType.PhysicalView : StreamingFigureViewType.DefaultView;
             }
         }
 
@@ -471,17 +471,17 @@ namespace L2.CommonControls.AccountStreamingFigures
                 var clientDetails = _clientDetailsService.EndClientLookup(ar);
                 var identifierType = clientDetails.IdentifierType;
 
-                if (identifierType == ClientIdentifierType.ClientAccountId || identifierType == ClientIdentifierType.ClientAccountUN)
+                if (identifierType == ClientIdentifierType.BetAccount || identifierType == ClientIdentifierType.SubAccount)
                 {
                     _streamingFiguresModel.AccountIdentifier = GetClientAccountIdentifier(clientDetails);
                 }
 
-                if ((identifierType == ClientIdentifierType.ClientId || identifierType == ClientIdentifierType.ClientUN)
+                if ((identifierType == ClientIdentifierType.Client || identifierType == ClientIdentifierType.Username)
                     && clientDetails.HasAssociatedClient)
                 {
                     _streamingFiguresModel.AccountIdentifier = GetClientAccountIdentifier(clientDetails);
                 }
-                else if ((identifierType == ClientIdentifierType.ClientId || identifierType == ClientIdentifierType.ClientUN)
+                else if ((identifierType == ClientIdentifierType.Client || identifierType == ClientIdentifierType.Username)
                     && !clientDetails.HasAssociatedClient)
                 {
                     _accountDetailsService.BeginAccountLookup(clientDetails.QueriedClientIdentifier, OnAccountLookupComplete, null);

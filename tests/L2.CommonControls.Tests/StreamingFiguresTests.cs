@@ -1,15 +1,23 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using L2.Business;
 using L2.Business.AccountManagement;
+using L2.Business.AccountManagement.Accounts;
+using L2.Business.AccountManagement.Clients;
+using L2.Business.AccountManagement.Coordination;
+using L2.Business.AccountStreamingFigures;
 using L2.Business.BetInputAccountService;
+using L2.CommonControls.AccountStreamingFigures;
 using L2.CommonControls.AccountStreamingFigures.Balances;
 using L2.CommonControls.AccountStreamingFigures.Facade;
 using L2.CommonControls.MarginDetails;
+using L2.GeneralFunctionLibrary.Logger;
 using L2.GeneralFunctionLibrary.StreamingFigures;
 using Xunit;
 
@@ -29,11 +37,85 @@ namespace L2.CommonControls.Tests
             }
         }
 
+        /// <summary>The caller's balances panel: the figures shown, each figure's value and currency, the account.</summary>
+        private class FiguresView : IStreamingFiguresView
+        {
+            public readonly List<string> Shown = new List<string>();
+            public readonly Dictionary<string, string> Values = new Dictionary<string, string>();
+            public string Account;
+
+            public void UpdateAccountText(string account) { }
+            public void ShowNotesIcon() { }
+            public void HideNotesIcon() { }
+            public void ShowAccountLookupIcon() { }
+            public void HideAccountLookupIcon() { }
+            public void AddStreamingFigure(string streamingFigureName, bool isVisible) { if (isVisible) Shown.Add(streamingFigureName); }
+            public void RemoveStreamingFigure(string streamingFigureName) { Shown.Remove(streamingFigureName); }
+            public void ClearStreamingFigures() { Shown.Clear(); }
+            public void UpdateStreamingFigureVisibility(string streamingFigureName, bool isVisible) { }
+            public void UpdateStreamingFigureDisplayName(string streamingFigureName, string displayName, string toolTip) { }
+            public void UpdateStreamingFigureDisplayOrder(string streamingFigureName, int displayOrder) { }
+            public void UpdateStreamingFigureValue(string streamingFigureName, decimal streamingFigure, string currencySymbol)
+            {
+                Values[streamingFigureName] = currencySymbol + " " + streamingFigure.ToString(CultureInfo.InvariantCulture);
+            }
+            public void ResetStreamingFigureValues() { Values.Clear(); }
+            public void ShowTriangleIcon() { }
+            public void HideTriangleIcon() { }
+            public void UpdateSubAccounts(List<AccountDefinition> subAccounts) { }
+            public void ToggleSubAccountsVisibility() { }
+            public void ShowNotes(IAccountDetails accountDetails) { }
+            public void UpdateAccountDetails(IAbstractIdentifier<IAccountDetails> abstractIdentifier) { Account = abstractIdentifier.Details.Account; }
+            public void FocusAccountSearch() { }
+        }
+
+        private static StreamingFiguresController Balances(FiguresView view, IBetInputCoordinator coordinator)
+        {
+            return new StreamingFiguresController(view, new ResourcesAdapter(), AccountManager.Instance, coordinator, new ClientDetailsService(),
+                new AccountDetailsService(), StreamingFiguresService.Instance, StreamingFiguresViewStateFacade.Instance, new Logger(typeof(StreamingFiguresController)));
+        }
+
+        [Fact]
+        public void TheBalancesOfTheCoordinatorsAccountAreShownAndFollowAPushedChange()
+        {
+            StreamingFiguresViewStateFacade.Instance.LoadStreamingFigures();
+            var view = new FiguresView();
+            var coordinator = new BetInputIdentityCoordinator();
+            Balances(view, coordinator);
+
+            coordinator.AccountIdentifier = new AccountIdentifier("ABC123", new AccountDetailsService().AccountLookup("ABC123"));
+            Assert.Equal("ABC123", view.Account);
+            Assert.Equal("GBP 25000.00", view.Values["Funds"]);
+            Assert.Equal("GBP 2037.5", view.Values["Margin"]);
+            Assert.Equal("GBP 24687.50", view.Values["Equity"]);
+
+            StreamingFiguresService.ChangeBalance("ABC123", "cash", 26000m);
+            Assert.Equal("GBP 26000", view.Values["Funds"]);
+            Assert.Equal("GBP 25687.50", view.Values["Equity"]);
+
+            // A share-dealing account switches the panel to the physical figures.
+            coordinator.AccountIdentifier = new AccountIdentifier("XYZ789", new AccountDetailsService().AccountLookup("XYZ789"));
+            Assert.Equal(StreamingFigureViewType.PhysicalView, StreamingFiguresViewStateFacade.Instance.ActiveView);
+            Assert.Contains("Value Of Holdings", view.Shown);
+            Assert.Equal("GBP 7216.00", view.Values["Total Account Value"]);
+        }
+
+        [Fact]
+        public void AnAccountTheUserMayNotSeeIsRefused()
+        {
+            var view = new FiguresView();
+            // HC1002 is a client's account, neither the user's own nor seen by staff.
+            Balances(view, new BetInputIdentityCoordinator()).FindIdentifier("hc1002");
+            Assert.Null(view.Account);
+            Assert.Empty(view.Values);
+        }
+
         [Fact]
         public void UntickingAFigureInTheBalanceViewHidesItThroughTheFacadeAndIsSaved()
         {
             File.Delete(StreamingFiguresRepository.Instance.FilePath);
             IStreamingFiguresViewStateFacade facade = StreamingFiguresViewStateFacade.Instance;
+            facade.ActiveView = StreamingFigureViewType.DefaultView;
             facade.LoadStreamingFigures();
             using (var window = new Form { AutoSize = true, Controls = { (Control)Launcher.Program.CreateControl("BalanceView", null) } })
             {
