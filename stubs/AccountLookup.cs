@@ -625,3 +625,98 @@ namespace L2.Business.AccountManagement.Coordination
         }
     }
 }
+
+namespace L2.Business.BetInputAccountService
+{
+    public delegate void AccountRequesterSearchInitiatedDelegate(string account);
+
+    /// <summary>A control that tells of account lookups it starts, and of their answers.</summary>
+    public interface IAccountServiceMessagePropagator
+    {
+        event AccountRequesterResultDelegate AccountLookupComplete;
+        event AccountRequesterFailedResultDelegate AccountLookupFailed;
+        event AccountRequesterSearchInitiatedDelegate AccountLookupInitiated;
+    }
+
+    /// <summary>Delivers the account service's messages one at a time, in the order sent.</summary>
+    public class AccountDetailsMessageSerializer
+    {
+        private static readonly AccountDetailsMessageSerializer _instance = new AccountDetailsMessageSerializer();
+        private readonly object _lock = new object();
+
+        public static AccountDetailsMessageSerializer Instance
+        {
+            get { return _instance; }
+        }
+
+        internal void Deliver(Action message)
+        {
+            lock (_lock)
+            {
+                message();
+            }
+        }
+    }
+
+    /// <summary>Calls a lookup listener (if any) through the message serializer.</summary>
+    public static class AccountServiceMessageInvoker
+    {
+        public static void InvokeRequesterSearchInitiatedDelegate(AccountRequesterSearchInitiatedDelegate listener, string account, AccountDetailsMessageSerializer queue)
+        {
+            if (listener != null) queue.Deliver(() => listener(account));
+        }
+
+        public static void InvokeAccountRequesterResultDelegate(AccountRequesterResultDelegate listener, L2.Business.AccountManagement.AccountDetails account, AccountDetailsMessageSerializer queue)
+        {
+            if (listener != null) queue.Deliver(() => listener(account));
+        }
+
+        public static void InvokeRequesterFailedResultDelegate(AccountRequesterFailedResultDelegate listener, string account, AccountDetailsMessageSerializer queue)
+        {
+            if (listener != null) queue.Deliver(() => listener(account));
+        }
+    }
+}
+
+namespace L2.GeneralFunctionLibrary
+{
+    /// <summary>Saves an object to a file and reads it back (binary serialisation).</summary>
+    public static class SerializeToFromFile
+    {
+        public static void SaveObj<T>(T obj, string path)
+        {
+            using (var stream = System.IO.File.Create(path))
+            {
+                new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(stream, obj);
+            }
+        }
+
+        public static T RestoreObj<T>(string path)
+        {
+            using (var stream = System.IO.File.OpenRead(path))
+            {
+                return (T)new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(stream);
+            }
+        }
+    }
+
+    /// <summary>Holds a lock for a using block if it can be had within the wait.</summary>
+    public sealed class TimedAccessLock<T> : IDisposable where T : class
+    {
+        private readonly T _lock;
+
+        public TimedAccessLock(T lockObject, int millisecondsTimeout)
+        {
+            _lock = lockObject;
+            LockSuccessful = System.Threading.Monitor.TryEnter(_lock, millisecondsTimeout);
+        }
+
+        public bool LockSuccessful { get; private set; }
+
+        public void Dispose()
+        {
+            if (LockSuccessful) System.Threading.Monitor.Exit(_lock);
+            LockSuccessful = false;
+        }
+    }
+}

@@ -210,6 +210,11 @@ namespace L2.GeneralFunctionLibrary.Logger
             Log(LogLevel.Debug, message);
         }
 
+        public static void LogDebug(string message, Exception exception)
+        {
+            Log(LogLevel.Debug, message, exception);
+        }
+
         public static void LogCritical(string message)
         {
             Log(LogLevel.Critical, message);

@@ -46,6 +46,12 @@ namespace IG.L2.FrontEnd.DealingRest.Factory
         {
             return new T();
         }
+
+        /// <summary>A service of the given environment.</summary>
+        public TService CreateService<TService, TEnvironment>() where TService : new()
+        {
+            return new TService();
+        }
     }
 }
 

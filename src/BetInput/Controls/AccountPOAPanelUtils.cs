@@ -49,7 +49,7 @@ namespace L2.CommonControls.BetInput.Controls
         }
         public static void ShowNotes(Control control, IClientDetails clientDetails, IAccountDetails accountDetails)
         {
-            if (!(_userManager.IGUser || _userManager.BetInputUser))
+            if (!(_userManager.IGUser || _userManager.IsBetInputUser))
             {
                 return;
             }

@@ -1,6 +1,5 @@
 using L2.Business.AccountManagement;
 using L2.Business.AccountManagement.Clients;
-using L2.Business.UserManagement;
 
 namespace L2.CommonControls.BetInput.Controls
 {

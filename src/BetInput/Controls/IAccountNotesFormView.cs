@@ -1,5 +1,4 @@
 using L2.Business.AccountManagement.Clients;
-using L2.Business.UserManagement;
 using System.Windows.Forms;
 
 namespace L2.CommonControls.BetInput.Controls

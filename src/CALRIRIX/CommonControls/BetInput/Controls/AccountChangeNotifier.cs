@@ -1,10 +1,10 @@
 using System.Collections.Generic;
-using CALRIRIX.GeneralFunctionLibrary.Launcher;
-using CALRIRIX.GeneralFunctionLibrary;
-using CALRIRIX.Business.AccountManagement;
-using CALRIRIX.Business.BetInputAccountService;
+using L2.GeneralFunctionLibrary.Launcher;
+using L2.GeneralFunctionLibrary;
+using L2.Business.AccountManagement;
+using L2.Business.BetInputAccountService;
 
-namespace CALRIRIX.CommonControls.BetInput.Controls
+namespace L2.CommonControls.BetInput.Controls
 {
     public class AccountChangeNotifier : IL2PluginConfig
     {
