@@ -66,6 +66,13 @@ namespace L2.Business.AccountManagement
         public string ClientTradingRestrictionsSection { get { return AccountAttribute("clientRestrictions"); } }
         public string AccountTradingRestrictionsSection { get { return AccountAttribute("tradingRestrictions"); } }
 
+        /// <summary>The name of the data's Client the account belongs to, or null.</summary>
+        private string ClientOfAccount()
+        {
+            XElement account = ClientStore.FindAccount(Account);
+            return account == null || account.Parent.Name != "Client" ? null : StandInData.Attribute(account.Parent, "name");
+        }
+
         private IEnumerable<string> Words(string name)
         {
             return (AccountAttribute(name) ?? string.Empty).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);

@@ -29,7 +29,7 @@ namespace L2.Business.AccountManagement
         /// <summary>The name of the account's client (the data's client on the account).</summary>
         public string ClientName
         {
-            get { return AccountAttribute("client"); }
+            get { return AccountAttribute("client") ?? ClientOfAccount(); }
         }
 
         public bool IsEmptyAccount
