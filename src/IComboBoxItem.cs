@@ -14,5 +14,15 @@ namespace L2.CommonControls
         /// The text the entries are sorted by.
         /// </summary>
         string SortKey { get; }
+
+        /// <summary>
+        /// The account id or profile name the entry stands for.
+        /// </summary>
+        string Key { get; }
+
+        /// <summary>
+        /// The entry's name without the decorations of its display text.
+        /// </summary>
+        string RawDisplayName { get; }
     }
 }

@@ -4,6 +4,8 @@
 // and Accounts; the identity coordinator (BetInputIdentityCoordinator) keeps the recent identifiers,
 // the accounts that can be dealt on and the chosen client and account, telling its listeners of each
 // change. Lookups answer at once on the caller's thread and print one line per request and answer.
+// Also the bet-input account service's messages (AccountRequester's delegates and their serializer),
+// the recent-accounts file and timed lock of the GFL, and the trade-input desk's event aggregator.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -725,5 +727,15 @@ namespace L2.GeneralFunctionLibrary
             if (LockSuccessful) System.Threading.Monitor.Exit(_lock);
             LockSuccessful = false;
         }
+    }
+}
+
+namespace L2.Business.TradeInput.EventAggregator
+{
+    /// <summary>Tells the trade-input desk's parts of the instrument chosen.</summary>
+    public interface ITradeInputEventAggregator
+    {
+        event EventHandler InstrumentChanged;
+        InstrumentDefinitionClass InstrumentDefinition { get; }
     }
 }

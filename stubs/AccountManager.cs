@@ -54,6 +54,12 @@ namespace L2.Business
             SiteType = siteType;
         }
 
+        /// <summary>The text has an account id's form: letters and digits only, with a digit.</summary>
+        public static bool IsAccountIDValid(string text)
+        {
+            return !string.IsNullOrEmpty(text) && text.All(char.IsLetterOrDigit) && text.Any(char.IsDigit);
+        }
+
         public string Account { get; private set; }
 
         public string AccountID
@@ -107,6 +113,14 @@ namespace L2.Business
         public MasterAccountDefinition MasterAccount
         {
             get { return new MasterAccountDefinition(StandInData.UserAttribute("account")); }
+        }
+
+        /// <summary>The user's accounts changed: the stand-in data was loaded again.</summary>
+        public event System.Action<L2.GeneralFunctionLibrary.IUpdate> UpdateEvent;
+
+        private AccountManager()
+        {
+            StandInData.Loaded += (sender, e) => UpdateEvent?.Invoke(null);
         }
 
         /// <summary>The user deals on the account (one of the sub-accounts).</summary>

@@ -31,7 +31,11 @@ namespace L2.Business.Pricing.Common
         /// <summary>A call period (an auction call).</summary>
         Call,
         /// <summary>Closed, with edits to orders still taken.</summary>
-        Edits
+        Edits,
+        /// <summary>Not known yet (no price has come).</summary>
+        Unknown,
+        /// <summary>The feed could not tell it (the subscription failed).</summary>
+        Undefined
     }
 
     public interface ISubscriptionDetails
@@ -329,6 +333,13 @@ namespace L2.GeneralFunctionLibrary.Fid
     public enum FidTag
     {
         Bid,
-        Ask
+        Ask,
+        MarketStatus
+    }
+
+    /// <summary>The named fields of the price feed.</summary>
+    public static class FidTags
+    {
+        public const FidTag L1_CURRENT_MARKET_STATUS = FidTag.MarketStatus;
     }
 }

@@ -121,7 +121,7 @@ namespace L2.CommonControls.TradeInput.InstrumentSearch
                 {
                     // Do nothing, wait for status to change
                 }
-                else if (update.SubscriptionDetails.Status == SubscriptionStatus.Subscribed)
+                else if (update.SubscriptionDetails.Status == SubscriptionStatus.SnapshotReceived)
                 {
                     if (update.L1 == null)
                     {

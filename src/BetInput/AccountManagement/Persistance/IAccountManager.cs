@@ -1,5 +1,4 @@
 using L2.Business.AccountManagement;
-using L2.Business.BusinessLogicInterfaces.Infrastructure;
 using L2.Business.Instruments;
 
 namespace L2.CommonControls.BetInput.AccountManagement.Persistance

@@ -1,7 +1,8 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using CALRIRIX.Business.AccountManagement;
+using L2.Business.AccountManagement;
+using L2.CommonControls;
 using System.Drawing;
 
 namespace CALRIRIX.CommonControls.BetInput.Controls
