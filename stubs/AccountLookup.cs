@@ -5,7 +5,8 @@
 // the accounts that can be dealt on and the chosen client and account, telling its listeners of each
 // change. Lookups answer at once on the caller's thread and print one line per request and answer.
 // Also the bet-input account service's messages (AccountRequester's delegates and their serializer),
-// the recent-accounts file and timed lock of the GFL, and the trade-input desk's event aggregator.
+// the recent-accounts file and timed lock of the GFL, the trade-input desk's event aggregator and the
+// profile manager's interface the account pickers resolve.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -737,5 +738,13 @@ namespace L2.Business.TradeInput.EventAggregator
     {
         event EventHandler InstrumentChanged;
         InstrumentDefinitionClass InstrumentDefinition { get; }
+    }
+}
+
+namespace L2.Business
+{
+    /// <summary>The user's stored profiles, as the account pickers resolve them (ProfileManager).</summary>
+    public interface IProfileManager
+    {
     }
 }

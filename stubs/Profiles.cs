@@ -83,7 +83,7 @@ namespace L2.Business
     }
 
     /// <summary>The user's stored profiles.</summary>
-    public class ProfileManager
+    public class ProfileManager : IProfileManager
     {
         private static readonly ProfileManager _instance = new ProfileManager();
         private List<ProfileDefinition> _profiles;
