@@ -1,6 +1,5 @@
-// Stand-in for the account-details service of L2.Business (AccountRequester, AccountDetails), the
-// bet-input identity coordinator (the client account the desk deals for) and the session's
-// current account (MainSessionView.SessionState), whose servers can't be had:
+// Stand-in for the account-details service of L2.Business (AccountRequester, AccountDetails) and
+// the session's current account (MainSessionView.SessionState), whose servers can't be had:
 // an account's details are found among the user's accounts in the stand-in data, and the
 // requester prints one line per request and answer.
 using System;
