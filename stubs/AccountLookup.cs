@@ -4,6 +4,9 @@
 // and Accounts; the identity coordinator (BetInputIdentityCoordinator) keeps the recent identifiers,
 // the accounts that can be dealt on and the chosen client and account, telling its listeners of each
 // change. Lookups answer at once on the caller's thread and print one line per request and answer.
+// Also the bet-input account service's messages (AccountRequester's delegates and their serializer),
+// the recent-accounts file and timed lock of the GFL, the trade-input desk's event aggregator and the
+// profile manager's interface the account pickers resolve.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -65,6 +68,13 @@ namespace L2.Business.AccountManagement
         public string GreenSection { get { return AccountAttribute("green"); } }
         public string ClientTradingRestrictionsSection { get { return AccountAttribute("clientRestrictions"); } }
         public string AccountTradingRestrictionsSection { get { return AccountAttribute("tradingRestrictions"); } }
+
+        /// <summary>The name of the data's Client the account belongs to, or null.</summary>
+        private string ClientOfAccount()
+        {
+            XElement account = ClientStore.FindAccount(Account);
+            return account == null || account.Parent.Name != "Client" ? null : StandInData.Attribute(account.Parent, "name");
+        }
 
         private IEnumerable<string> Words(string name)
         {
@@ -623,5 +633,118 @@ namespace L2.Business.AccountManagement.Coordination
         {
             get { return _instance; }
         }
+    }
+}
+
+namespace L2.Business.BetInputAccountService
+{
+    public delegate void AccountRequesterSearchInitiatedDelegate(string account);
+
+    /// <summary>A control that tells of account lookups it starts, and of their answers.</summary>
+    public interface IAccountServiceMessagePropagator
+    {
+        event AccountRequesterResultDelegate AccountLookupComplete;
+        event AccountRequesterFailedResultDelegate AccountLookupFailed;
+        event AccountRequesterSearchInitiatedDelegate AccountLookupInitiated;
+    }
+
+    /// <summary>Delivers the account service's messages one at a time, in the order sent.</summary>
+    public class AccountDetailsMessageSerializer
+    {
+        private static readonly AccountDetailsMessageSerializer _instance = new AccountDetailsMessageSerializer();
+        private readonly object _lock = new object();
+
+        public static AccountDetailsMessageSerializer Instance
+        {
+            get { return _instance; }
+        }
+
+        internal void Deliver(Action message)
+        {
+            lock (_lock)
+            {
+                message();
+            }
+        }
+    }
+
+    /// <summary>Calls a lookup listener (if any) through the message serializer.</summary>
+    public static class AccountServiceMessageInvoker
+    {
+        public static void InvokeRequesterSearchInitiatedDelegate(AccountRequesterSearchInitiatedDelegate listener, string account, AccountDetailsMessageSerializer queue)
+        {
+            if (listener != null) queue.Deliver(() => listener(account));
+        }
+
+        public static void InvokeAccountRequesterResultDelegate(AccountRequesterResultDelegate listener, L2.Business.AccountManagement.AccountDetails account, AccountDetailsMessageSerializer queue)
+        {
+            if (listener != null) queue.Deliver(() => listener(account));
+        }
+
+        public static void InvokeRequesterFailedResultDelegate(AccountRequesterFailedResultDelegate listener, string account, AccountDetailsMessageSerializer queue)
+        {
+            if (listener != null) queue.Deliver(() => listener(account));
+        }
+    }
+}
+
+namespace L2.GeneralFunctionLibrary
+{
+    /// <summary>Saves an object to a file and reads it back (binary serialisation).</summary>
+    public static class SerializeToFromFile
+    {
+        public static void SaveObj<T>(T obj, string path)
+        {
+            using (var stream = System.IO.File.Create(path))
+            {
+                new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(stream, obj);
+            }
+        }
+
+        public static T RestoreObj<T>(string path)
+        {
+            using (var stream = System.IO.File.OpenRead(path))
+            {
+                return (T)new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(stream);
+            }
+        }
+    }
+
+    /// <summary>Holds a lock for a using block if it can be had within the wait.</summary>
+    public sealed class TimedAccessLock<T> : IDisposable where T : class
+    {
+        private readonly T _lock;
+
+        public TimedAccessLock(T lockObject, int millisecondsTimeout)
+        {
+            _lock = lockObject;
+            LockSuccessful = System.Threading.Monitor.TryEnter(_lock, millisecondsTimeout);
+        }
+
+        public bool LockSuccessful { get; private set; }
+
+        public void Dispose()
+        {
+            if (LockSuccessful) System.Threading.Monitor.Exit(_lock);
+            LockSuccessful = false;
+        }
+    }
+}
+
+namespace L2.Business.TradeInput.EventAggregator
+{
+    /// <summary>Tells the trade-input desk's parts of the instrument chosen.</summary>
+    public interface ITradeInputEventAggregator
+    {
+        event EventHandler InstrumentChanged;
+        InstrumentDefinitionClass InstrumentDefinition { get; }
+    }
+}
+
+namespace L2.Business
+{
+    /// <summary>The user's stored profiles, as the account pickers resolve them (ProfileManager).</summary>
+    public interface IProfileManager
+    {
     }
 }

@@ -1,6 +1,5 @@
-// Stand-in for the account-details service of L2.Business (AccountRequester, AccountDetails), the
-// bet-input identity coordinator (the client account the desk deals for) and the session's
-// current account (MainSessionView.SessionState), whose servers can't be had:
+// Stand-in for the account-details service of L2.Business (AccountRequester, AccountDetails) and
+// the session's current account (MainSessionView.SessionState), whose servers can't be had:
 // an account's details are found among the user's accounts in the stand-in data, and the
 // requester prints one line per request and answer.
 using System;
@@ -29,7 +28,7 @@ namespace L2.Business.AccountManagement
         /// <summary>The name of the account's client (the data's client on the account).</summary>
         public string ClientName
         {
-            get { return AccountAttribute("client"); }
+            get { return AccountAttribute("client") ?? ClientOfAccount(); }
         }
 
         public bool IsEmptyAccount
