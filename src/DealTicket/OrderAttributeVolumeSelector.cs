@@ -208,7 +208,8 @@ namespace L2.CommonControls.DealTicket
                     text = text.Substring(0, text.Length - separator.Length);
                 }
             }
-            ChangingText = true;
+            // An unchanged text raises no TextChanged to clear the flag, so only a change sets it.
+            ChangingText = Text != text;
             Text = text;
         }
 

@@ -51,8 +51,10 @@ namespace L2.CommonControls.TradeReport
             string separator = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
             if (!_showTrailingZeros && !ParsingTypedText && Text.Contains(separator))
             {
-                ChangingText = true;
-                Text = Text.TrimEnd('0').TrimEnd(separator.ToCharArray());
+                string text = Text.TrimEnd('0').TrimEnd(separator.ToCharArray());
+                // An unchanged text raises no TextChanged to clear the flag, so only a change sets it.
+                ChangingText = Text != text;
+                Text = text;
             }
         }
     }

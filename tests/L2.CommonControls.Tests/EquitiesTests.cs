@@ -91,6 +91,14 @@ namespace L2.CommonControls.Tests
                 SharesChargesForm charges = Find<DepositControl>(window, "depositControl").ChargesForm;
                 // commission 8.00 and stamp duty 0.5% of 100 x 72.05
                 Assert.Equal(44.02m, charges.ChargesGrid.TotalAmount);
+
+                // a new size is charged again once the user leaves it
+                var size = Find<OrderVolumeSelector>(window, "orderVolumeSelector");
+                size.Focus();
+                size.Value = 200;
+                Find<PriceSelector_WithLimit>(window, "orderLimitSelector").Focus();
+                Pump();
+                Assert.Equal(80.05m, charges.ChargesGrid.TotalAmount);
             }
         }
 

@@ -59,12 +59,17 @@ namespace L2.CommonControls.Tests
             using (var plugin = Open(order))
             {
                 Find<OTCPriceSelector>(plugin, "otcPriceSelector").Value = 8050;
+                // A size typed as one keystroke is taken.
+                var size = Find<OrderVolumeSelector>(plugin, "orderVolumeSelector");
+                size.Focus();
+                size.Text = "6";
                 Find<ConfirmButton>(plugin, "proceedButton").PerformClick();
                 var confirm = Application.OpenForms.OfType<DealConfirmForm>().Single();
                 WaitForAnswer(order, () => Find<Button>(confirm, "buttonAccept").PerformClick());
 
                 Assert.Equal("Accepted", Find<OrderReportControl>(plugin, "orderReportControl").SectionControl.TitleCenter);
                 Assert.Equal(8050, TradeBook.Instance.Repository.GetOrder("ORD901").Price);
+                Assert.Equal(6, TradeBook.Instance.Repository.GetOrder("ORD901").Quantity);
             }
         }
 

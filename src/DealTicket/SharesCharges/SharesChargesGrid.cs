@@ -89,7 +89,7 @@ namespace L2.CommonControls.DealTicket.SharesCharges
             if (instrument is null)
             {
                 InstrumentDefinitionService.Instance.GetInstrument(_instrument.SOR_Value, _instrument.Identifier.Type, out var bullOrCash);
-                instrument = bullOrCash.AltInstrument;
+                instrument = bullOrCash?.AltInstrument;
             }
 
             // If no instrument can be resolved, the error is logged and no estimate is requested,

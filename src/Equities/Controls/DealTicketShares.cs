@@ -47,8 +47,11 @@ namespace L2.CommonControls.Equities.Controls
         {
             InitializeComponent();
 
-            // Charges are recalculated whenever the limit price or the order type changes.
+            // Charges are recalculated whenever the limit price or the order type changes, and when
+            // the user leaves the size.
             orderLimitSelector.ValueChanged += InitialiseCharges;
+            orderVolumeSelector.LostFocus += InitialiseCharges;
+            orderVolumeSelector.MouseLeave += InitialiseCharges;
             orderTypeSelector.SelectedIndexChanged += InitialiseCharges;
             orderTypeSelector.SelectedValueChanged += OrderTypeSelectorOnSelectedValueChanged;
             timeInForceSelector.SelectedValueChanged += TimeInForceSelectorOnSelectedValueChanged;
