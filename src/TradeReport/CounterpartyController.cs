@@ -60,22 +60,26 @@ namespace L2.CommonControls.TradeReport
             get { return _counterpartyOld; }
             set
             {
-                // The selection is changed only when an item with the same PartyId is already
-                // listed. If none matches, both the selection and the stored old value stay
-                // unchanged.
+                // The value is kept, and the selection is changed only when an item with the same
+                // PartyId is already listed; a list that arrives later selects it then.
+                if (value != null) _counterpartyOld = value;
                 if (value != null && _comboBox.Enabled)
                 {
-                    foreach (var per in _comboBox.Items)
-                    {
-                        var p = per as IPartyDetails;
-                        if (p != null && p.PartyId == value.PartyId)
-                        {
-                            _comboBox.SelectedItem = per;
-                            _counterpartyOld = value;
-                            break;
-                        }
-                    }
+                    SelectCounterpartyOld();
+                }
+            }
+        }
 
+        /// <summary>Selects the listed item of the kept counterparty, if any.</summary>
+        private void SelectCounterpartyOld()
+        {
+            foreach (var per in _comboBox.Items)
+            {
+                var p = per as IPartyDetails;
+                if (p != null && _counterpartyOld != null && p.PartyId == _counterpartyOld.PartyId)
+                {
+                    _comboBox.SelectedItem = per;
+                    break;
                 }
             }
         }
@@ -182,8 +186,9 @@ namespace L2.CommonControls.TradeReport
             // is the last one, and it stops and disposes the timer.
             if (_writeIncrement++ >= 4)
             {
-                // Ensure the first element is the default.
+                // Ensure the first element is the default, unless a counterparty was given before.
                 _comboBox.SelectedIndex = 0;
+                SelectCounterpartyOld();
                 _writeTimer.Stop();
                 _writeTimer.Dispose();
             }
@@ -199,6 +204,7 @@ namespace L2.CommonControls.TradeReport
                 {
                     _comboBox.Items.Add(counterparty.Value);
                 }
+                SelectCounterpartyOld();
             };
             if (_comboBox.InvokeRequired)
             {

@@ -135,6 +135,10 @@ namespace L2.CommonControls.Tests
                 window.CreatePluginParams(new object[] { booked }, string.Empty);
                 window.Show();
                 Pump();
+                // The booked counterparty stays shown after the list arrives.
+                var counterparty = Find<ComboBox>(window, "counterpartyCombo");
+                PumpUntil(() => counterparty.Items.Count > L2.Business.PartyDetailsManagement.PartyDetailsRequester.Instance().CounterPartyIds.Count);
+                Assert.Equal("BARC", ((L2.Business.PartyDetailsManagement.IPartyDetails)counterparty.SelectedItem).PartyId);
                 var amend = Find<ConfirmButton>(window, "btnAmend");
                 Assert.False(amend.Enabled);
 
@@ -148,7 +152,7 @@ namespace L2.CommonControls.Tests
                 PumpUntil(() => TradeBook.Instance.Repository.GetOrder("TR801").currentOrderStatus == "5");
 
                 BaseOrder amended = TradeBook.Instance.Repository.GetOrder("TR801");
-                Assert.Equal(new object[] { 480.25m, 2000m, "BARC" }, new object[] { amended.Price, amended.Quantity, amended.Counterparty });
+                Assert.Equal(new object[] { 480.25m, 2000m, "BARC" }, new object[] { amended.Price, amended.Quantity, ((OrderType_InternalTradeReport)((L2Order_Fix)booked).Type).PartyDetails.PartyId });
             }
         }
     }
