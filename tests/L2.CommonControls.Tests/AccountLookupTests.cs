@@ -23,15 +23,6 @@ namespace L2.CommonControls.Tests
     /// </summary>
     public class AccountLookupTests
     {
-        private static void Pump()
-        {
-            for (int i = 0; i < 10; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
-
         private static ClientAccountsLookupForm Open()
         {
             var form = new ClientAccountsLookupForm();

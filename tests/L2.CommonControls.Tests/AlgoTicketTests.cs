@@ -28,15 +28,6 @@ namespace L2.CommonControls.Tests
             return window;
         }
 
-        private static void Pump()
-        {
-            for (int i = 0; i < 10; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
-
         /// <summary>Picks the side, types size and price, presses Proceed and accepts the confirmation.</summary>
         private static void Deal(Form window, string side, decimal size, decimal price)
         {

@@ -29,31 +29,7 @@ namespace L2.CommonControls.Tests
             return window;
         }
 
-        private static void Pump()
-        {
-            for (int i = 0; i < 10; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
-
-        private static void Until(Func<bool> done)
-        {
-            for (int i = 0; i < 250 && !done(); i++) Pump();
-        }
-
         /// <summary>Picks the side and the order type and types the size, as the user does.</summary>
-        private static void FillIn(Form window, TradeDirection side, string orderType, decimal size)
-        {
-            Find<OrderSideSelector>(window, "orderSideSelector").Side = side;
-            var types = Find<OrderTypeSelector>(window, "orderTypeSelector");
-            types.SelectedItem = types.Items.Cast<DisplayItem<string, string>>().Single(i => i.Display == orderType);
-            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(types, new object[] { EventArgs.Empty });
-            Find<OrderVolumeSelector>(window, "orderVolumeSelector").Value = size;
-            Pump();
-        }
-
         private static DataGridView StackerRows(Form stacker)
         {
             return Find<Control>(stacker, "gridControl1").Controls.OfType<DataGridView>().Single();

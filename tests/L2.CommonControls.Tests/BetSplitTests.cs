@@ -14,20 +14,6 @@ namespace L2.CommonControls.Tests
     /// <summary>The split of an open position (DP201: a long of 10, stop 8050 N, limit 8200) into parts.</summary>
     public class BetSplitTests
     {
-        private static void Pump()
-        {
-            for (int i = 0; i < 10; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
-
-        private static void Until(Func<bool> done)
-        {
-            for (int i = 0; i < 250 && !done(); i++) Pump();
-        }
-
         /// <summary>The form as another program opens it, on the store's position.</summary>
         private static BetSplitForm Open()
         {

@@ -31,31 +31,12 @@ namespace L2.CommonControls.Tests
             return plugin;
         }
 
-        private static void Pump()
-        {
-            for (int i = 0; i < 10; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
-
         private static MiniPositionsGridLine[] Positions(DordalixForm plugin)
         {
             return Find<MiniPositionsGridDevExpress>(plugin, "miniPositionsGridDevExpress1").DataSource.ToArray();
         }
 
         /// <summary>Picks the side and the order type and types the size, as the user does.</summary>
-        private static void FillIn(DordalixForm plugin, TradeDirection side, string orderType, decimal size)
-        {
-            Find<OrderSideSelector>(plugin, "orderSideSelector").Side = side;
-            var types = Find<OrderTypeSelector>(plugin, "orderTypeSelector");
-            types.SelectedItem = types.Items.Cast<DisplayItem<string, string>>().Single(i => i.Display == orderType);
-            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(types, new object[] { EventArgs.Empty });
-            Find<OrderVolumeSelector>(plugin, "orderVolumeSelector").Value = size;
-            Pump();
-        }
-
         /// <summary>Ticks the position's box in the grid; false when the grid refuses to edit it.</summary>
         private static bool Tick(DordalixForm plugin, string dealId)
         {

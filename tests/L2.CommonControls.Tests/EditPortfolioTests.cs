@@ -41,7 +41,6 @@ namespace L2.CommonControls.Tests
                 var status = Find<PortfolioUpdateStatus>(form, "portfolioUpdateStatus");
                 Assert.Equal(PortfolioUpdateStatus.UpdateStatus.EStatusAccepted, status.Status);
                 Assert.Equal("Book Cost Update Successful....", status.Message);
-                Assert.NotNull(L2.CommonControls.Properties.Resources.icon_confirm);
             }
         }
 

@@ -33,15 +33,6 @@ namespace L2.CommonControls.Tests
             return window;
         }
 
-        private static void Pump()
-        {
-            for (int i = 0; i < 10; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
-
         /// <summary>Runs the action and pumps the window until the order server's answer has reached the order.</summary>
         private static void WaitForAnswer(L2Order order, Action action)
         {
@@ -53,17 +44,6 @@ namespace L2.CommonControls.Tests
         }
 
         /// <summary>Picks the side and the order type and types the size and the limit, as the user does.</summary>
-        private static void FillIn(Form window, TradeDirection side, string orderType, decimal size, double limit)
-        {
-            Find<OrderSideSelector>(window, "orderSideSelector").Side = side;
-            var types = Find<OrderTypeSelector>(window, "orderTypeSelector");
-            types.SelectedItem = types.Items.Cast<DisplayItem<string, string>>().Single(i => i.Display == orderType);
-            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(types, new object[] { EventArgs.Empty });
-            Find<OrderVolumeSelector>(window, "orderVolumeSelector").Value = size;
-            Find<PriceSelector_WithLimit>(window, "orderLimitSelector").Value = limit;
-            Pump();
-        }
-
         [Fact]
         public void ADmaLimitOrderFromTheHostReachesTheServerWithTheTicketsValues()
         {

@@ -23,20 +23,6 @@ namespace L2.CommonControls.Tests
             AppDomain.CurrentDomain.ProcessExit += (sender, e) => Directory.Delete(folder, true);
         }
 
-        private static void Pump()
-        {
-            for (int i = 0; i < 10; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
-
-        private static void Until(Func<bool> done)
-        {
-            for (int i = 0; i < 250 && !done(); i++) Pump();
-        }
-
         /// <summary>Opens the blotter as the example does.</summary>
         private static ExposureHedgeViewDex Open()
         {

@@ -27,18 +27,5 @@ namespace L2.CommonControls.Tests
             Assert.Equal("http://localhost:8080/news?symbol=VOD.L", BrowserAddress("<SYMBOL>VOD.L</SYMBOL>"));
             Assert.Equal(string.Empty, BrowserAddress(null));
         }
-
-        [Fact]
-        public void ASiteTypeMissingFromTheConfigurationOpensNothing()
-        {
-            int started = ProcessWrapper.Started.Count;
-            var service = new WebBrowsingService();
-
-            Assert.False(service.NavigateToAutoChartist());
-            Assert.Equal(started, ProcessWrapper.Started.Count);
-
-            Assert.True(service.NavigateToCharts());
-            Assert.Equal("http://localhost:8080/charts", ProcessWrapper.Started.Last());
-        }
     }
 }

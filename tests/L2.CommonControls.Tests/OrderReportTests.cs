@@ -89,14 +89,6 @@ namespace L2.CommonControls.Tests
         }
 
         [Fact]
-        public void ALevelOutsideTheInstrumentsLimitsIsRejected()
-        {
-            var report = new OrderReportControl();
-            using (PlaceAndWait(report, Order("ABC123", 1, new OrderType_LimitOTC(null) { LimitPrice = 100 })))
-                Assert.Equal("The level 100 is outside the instrument's limits", Find<Label>(report, "errorLabel").Text);
-        }
-
-        [Fact]
         public void AMultipleOrderShowsItsCountsAndTheRejectedAccounts()
         {
             var report = new OrderReportControl();

@@ -28,15 +28,6 @@ namespace L2.CommonControls.Tests
     /// <summary>The account balances (streaming figures), the choice of figures shown, and margin details.</summary>
     public class StreamingFiguresTests
     {
-        private static void Pump()
-        {
-            for (int i = 0; i < 10; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
-
         /// <summary>The caller's balances panel: the figures shown, each figure's value and currency, the account.</summary>
         private class FiguresView : IStreamingFiguresView
         {

@@ -19,21 +19,6 @@ namespace L2.CommonControls.Tests
     /// <summary>The trade report plug-ins, opened as the launcher opens them.</summary>
     public class TradeReportTests
     {
-        private static void Pump()
-        {
-            for (int i = 0; i < 10; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
-
-        private static void PumpUntil(Func<bool> done)
-        {
-            for (int i = 0; i < 250 && !done(); i++) Pump();
-            Assert.True(done());
-        }
-
         /// <summary>Runs the test with the user's attribute set, as the data file would set it.</summary>
         private static void AsUser(string attribute, string value, Action test)
         {
@@ -68,7 +53,7 @@ namespace L2.CommonControls.Tests
             var proceed = Find<GraphicsButton>(confirm, "btnProceed");
             typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(proceed, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
-            PumpUntil(() => order.BaseOrder != null);
+            Assert.True(Until(() => order.BaseOrder != null));
             return TradeBook.Instance.Repository.GetOrder(((BaseOrder)order.BaseOrder).OrderId);
         }
 
@@ -86,7 +71,7 @@ namespace L2.CommonControls.Tests
                     Find<VolumeSelector>(window, "sizeSelector").Value = 1000;
                     Find<LadderPriceSelector>(window, "ladderPriceSelector").Value = 72.12;
                     var counterparty = Find<ComboBox>(window, "counterpartyCombo");
-                    PumpUntil(() => counterparty.Items.Count > 3);
+                    Assert.True(Until(() => counterparty.Items.Count > 3));
                     counterparty.SelectedItem = counterparty.Items.Cast<object>().Single(p => p.ToString().StartsWith("CITI"));
                     var conditions = Find<ListBox>(window, "conditionsBox");
                     conditions.SetSelected(0, true);
@@ -137,7 +122,7 @@ namespace L2.CommonControls.Tests
                 Pump();
                 // The booked counterparty stays shown after the list arrives.
                 var counterparty = Find<ComboBox>(window, "counterpartyCombo");
-                PumpUntil(() => counterparty.Items.Count > L2.Business.PartyDetailsManagement.PartyDetailsRequester.Instance().CounterPartyIds.Count);
+                Assert.True(Until(() => counterparty.Items.Count > L2.Business.PartyDetailsManagement.PartyDetailsRequester.Instance().CounterPartyIds.Count));
                 Assert.Equal("BARC", ((L2.Business.PartyDetailsManagement.IPartyDetails)counterparty.SelectedItem).PartyId);
                 var amend = Find<ConfirmButton>(window, "btnAmend");
                 Assert.False(amend.Enabled);
@@ -149,7 +134,7 @@ namespace L2.CommonControls.Tests
                 Form confirm = Application.OpenForms.Cast<Form>().Single(f => f is TRConfirmAmendForm);
                 typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(Find<GraphicsButton>(confirm, "btnProceed"), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
-                PumpUntil(() => TradeBook.Instance.Repository.GetOrder("TR801").currentOrderStatus == "5");
+                Assert.True(Until(() => TradeBook.Instance.Repository.GetOrder("TR801").currentOrderStatus == "5"));
 
                 BaseOrder amended = TradeBook.Instance.Repository.GetOrder("TR801");
                 Assert.Equal(new object[] { 480.25m, 2000m, "BARC" }, new object[] { amended.Price, amended.Quantity, ((OrderType_InternalTradeReport)((L2Order_Fix)booked).Type).PartyDetails.PartyId });
