@@ -208,9 +208,9 @@ namespace L2.CommonControls.BetSplits
             // lblSizeDirectionText
             // 
             this.lblSizeDirectionText.AutoSize = true;
-            this.lblSizeDirectionText.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.betSplitBindingSource, "DealSize", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
-            this.lblSizeDirectionText.DataBindings.Add(new System.Windows.Forms.Binding("BackColor", this.betSplitBindingSource, "DealSize", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
-            this.lblSizeDirectionText.DataBindings.Add(new System.Windows.Forms.Binding("ForeColor", this.betSplitBindingSource, "DealSize", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this.lblSizeDirectionText.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.betSplitBindingSource, "DealSize", true, System.Windows.Forms.DataSourceUpdateMode.Never));
+            this.lblSizeDirectionText.DataBindings.Add(new System.Windows.Forms.Binding("BackColor", this.betSplitBindingSource, "DealSize", true, System.Windows.Forms.DataSourceUpdateMode.Never));
+            this.lblSizeDirectionText.DataBindings.Add(new System.Windows.Forms.Binding("ForeColor", this.betSplitBindingSource, "DealSize", true, System.Windows.Forms.DataSourceUpdateMode.Never));
             this.lblSizeDirectionText.ForeColor = System.Drawing.Color.White;
             this.lblSizeDirectionText.Location = new System.Drawing.Point(477, 51);
             this.lblSizeDirectionText.Name = "lblSizeDirectionText";
