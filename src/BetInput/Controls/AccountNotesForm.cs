@@ -39,15 +39,19 @@ namespace L2.CommonControls.BetInput.Controls
             InitializeComponent();
 
             // Reading Handle forces each text box's window handle to be created now, before
-            // InitializeTextBoxes hooks events and hides the boxes.
-            _ = this.textBoxClientDetailsSection.Handle;
-            _ = this.textBoxTitleSection.Handle;
-            _ = this.textBoxBlackSection.Handle;
-            _ = this.textBoxRedSection.Handle;
-            _ = this.textBoxGreenSection.Handle;
-            _ = this.agreementsTextBox.Handle;
-            _ = this.textBoxAccountTradingestrictionsSection.Handle;
-            _ = this.textBoxClientTradingRestrictionsSection.Handle;
+            // InitializeTextBoxes hooks events and hides the boxes. Not under Mono: it leaves a box
+            // whose handle is made before the panel's out of the panel, so no section shows.
+            if (Type.GetType("Mono.Runtime") == null)
+            {
+                _ = this.textBoxClientDetailsSection.Handle;
+                _ = this.textBoxTitleSection.Handle;
+                _ = this.textBoxBlackSection.Handle;
+                _ = this.textBoxRedSection.Handle;
+                _ = this.textBoxGreenSection.Handle;
+                _ = this.agreementsTextBox.Handle;
+                _ = this.textBoxAccountTradingestrictionsSection.Handle;
+                _ = this.textBoxClientTradingRestrictionsSection.Handle;
+            }
             // The argument order here is the order the boxes are added to the top-down flow panel,
             // so it sets the order in which sections appear on screen.
             InitializeTextBoxes(this.textBoxClientDetailsSection, this.agreementsTextBox, this.textBoxTitleSection, this.textBoxBlackSection,
