@@ -168,6 +168,10 @@ namespace L2.CommonControls.MiniInstrument.Panels
         private void OtcTitlePanelLoad(object sender, EventArgs e)
         {
             PerformTranslations();
+            if (Instrument != null)
+            {
+                UpdateDefinition();
+            }
         }
 
         /// <summary>
