@@ -59,6 +59,19 @@ namespace L2.CommonControls.DealTicket.PriceDistanceRules
         {
             panelWithBorderDetails.BackColor = color;
         }
+        /// <summary>
+        /// Grows the form when its client area is smaller than the content, as under Mono, which
+        /// auto-sizes the form without most of its frame and so hid the Yes and No buttons.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            if (ClientSize.Height < flowLayoutPanel.Height)
+            {
+                AutoSize = false;
+                Size += flowLayoutPanel.Size - ClientSize;
+            }
+        }
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)
