@@ -99,6 +99,15 @@ namespace L2.CommonControls.TradeReport
             // 10.
             Size = new Size(this.Width, this.Height + tradeReportCtrl.InternalControl.MyHeight + 10);
             tradeReportCtrl.Size = new Size(tradeReportCtrl.Width, tradeReportCtrl.InternalControl.MyHeight + 10);
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                // Mono scales the ticket's controls past the room given above, which hid its
+                // buttons: the form and the ticket grow by what the controls need beyond it.
+                Size beyond = ((Control)tradeReportCtrl.InternalControl).PreferredSize - tradeReportCtrl.Size;
+                beyond = new Size(Math.Max(0, beyond.Width), Math.Max(0, beyond.Height));
+                Size += beyond;
+                tradeReportCtrl.Height += beyond.Height;
+            }
             this.Icon = Properties.Resources.L2ApplicationIcon;
             tradeReportSectionCtrl.ExpansionAllowed = false;
 

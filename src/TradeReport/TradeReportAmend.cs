@@ -149,6 +149,15 @@ namespace L2.CommonControls.TradeReport
             // the control becomes 210 px tall and the form grows by the same 210 px.
             Size = new Size(Width, Height + tradeReportCtrl.InternalControl.MyHeight+10);
             tradeReportCtrl.Size = new Size(tradeReportCtrl.Width, tradeReportCtrl.InternalControl.MyHeight+10);
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                // Mono scales the ticket's controls past the room given above, which hid its
+                // buttons: the form and the ticket grow by what the controls need beyond it.
+                Size beyond = ((Control)tradeReportCtrl.InternalControl).PreferredSize - tradeReportCtrl.Size;
+                beyond = new Size(Math.Max(0, beyond.Width), Math.Max(0, beyond.Height));
+                Size += beyond;
+                tradeReportCtrl.Height += beyond.Height;
+            }
 
             Icon = Resources.L2ApplicationIcon;
 
