@@ -1,5 +1,6 @@
 // The launcher's part, no more: Launcher.exe [--data FILE] PluginClass [argument]
-// It creates the plug-in, hands it what the real launcher would, shows it and ends on PluginClosed.
+// It creates the plug-in, hands it what the real launcher would, shows it and ends on PluginClosed
+// or when its window closes.
 // A library control that another program places is shown as that program would: in a plain
 // window, given the store's object for the argument; the run ends when the window closes.
 using System;
@@ -74,6 +75,8 @@ namespace Launcher
                     closed = true;
                     form.BeginInvoke(new MethodInvoker(() => { form.Dispose(); Application.ExitThread(); }));
                 };
+                // The launcher notices a plug-in's window closing too.
+                form.FormClosed += (sender, e) => Application.ExitThread();
                 form.Show();
                 Application.Run();
                 return 0;
