@@ -184,10 +184,13 @@ namespace Launcher
             }
             if (pluginType == typeof(L2.CommonControls.OTCWorkingAmend))
             {
-                // ORDERID names a working order of the trade book
-                var working = TradeBook.Instance.Repository.GetOrder(argument);
+                // ORDERID names a working order of the trade book; ORDERID:Delete opens it for deletion
+                string[] parts = argument.Split(':');
+                var working = TradeBook.Instance.Repository.GetOrder(parts[0]);
                 if (working == null) throw new ArgumentException("No working order " + argument);
-                return L2OrderManager.GetInstance(true).NewOrder(working);
+                var order = (L2Order_Fix)L2OrderManager.GetInstance(true).NewOrder(working);
+                if (parts.Length == 2 && parts[1] == "Delete") order.ActionMode = EActionModes.Delete;
+                return order;
             }
             if (pluginType == typeof(L2.CommonControls.TradeReport.TradeReportAmend))
             {
