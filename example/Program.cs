@@ -2,7 +2,8 @@
 // It creates the plug-in, hands it what the real launcher would, shows it and ends on PluginClosed
 // or when its window closes.
 // A library control that another program places is shown as that program would: in a plain
-// window, given the store's object for the argument; the run ends when the window closes.
+// window (a dialog modally), given the store's object for the argument; the run ends when the
+// window closes.
 using System;
 using System.IO;
 using System.Linq;
@@ -55,9 +56,19 @@ namespace Launcher
             try
             {
                 Control control = CreateControl(pluginClass, argument);
+                var dialog = control as Form;
+                if (dialog != null)
+                {
+                    // A library dialog is shown as its callers show it, modally; after OK they read its choice.
+                    var corporateActions = dialog as L2.CommonControls.DealTicket.CorporateActions.ICorporateActionsView;
+                    if (dialog.ShowDialog() == DialogResult.OK && corporateActions != null)
+                        Console.WriteLine("[Launcher] CurrentCorporateAction: " + (corporateActions.CurrentCorporateAction == null ? "none" : corporateActions.CurrentCorporateAction.DisplayName));
+                    dialog.Dispose();
+                    return 0;
+                }
                 if (control != null)
                 {
-                    Form window = control as Form ?? new Form { Text = pluginClass, Width = 440, AutoSize = true, Controls = { control } };
+                    var window = new Form { Text = pluginClass, Width = 440, AutoSize = true, Controls = { control } };
                     window.FormClosed += (sender, e) => Application.ExitThread();
                     window.Show();
                     Application.Run();
