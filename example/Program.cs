@@ -1,7 +1,9 @@
 // The launcher's part, no more: Launcher.exe [--data FILE] PluginClass [argument]
-// It creates the plug-in, hands it what the real launcher would, shows it and ends on PluginClosed.
+// It creates the plug-in, hands it what the real launcher would, shows it and ends on PluginClosed
+// or when its window closes.
 // A library control that another program places is shown as that program would: in a plain
-// window, given the store's object for the argument; the run ends when the window closes.
+// window (a dialog modally), given the store's object for the argument; the run ends when the
+// window closes.
 using System;
 using System.IO;
 using System.Linq;
@@ -54,9 +56,19 @@ namespace Launcher
             try
             {
                 Control control = CreateControl(pluginClass, argument);
+                var dialog = control as Form;
+                if (dialog != null)
+                {
+                    // A library dialog is shown as its callers show it, modally; after OK they read its choice.
+                    var corporateActions = dialog as L2.CommonControls.DealTicket.CorporateActions.ICorporateActionsView;
+                    if (dialog.ShowDialog() == DialogResult.OK && corporateActions != null)
+                        Console.WriteLine("[Launcher] CurrentCorporateAction: " + (corporateActions.CurrentCorporateAction == null ? "none" : corporateActions.CurrentCorporateAction.DisplayName));
+                    dialog.Dispose();
+                    return 0;
+                }
                 if (control != null)
                 {
-                    Form window = control as Form ?? new Form { Text = pluginClass, Width = 440, AutoSize = true, Controls = { control } };
+                    var window = new Form { Text = pluginClass, Width = 440, AutoSize = true, Controls = { control } };
                     window.FormClosed += (sender, e) => Application.ExitThread();
                     window.Show();
                     Application.Run();
@@ -74,6 +86,8 @@ namespace Launcher
                     closed = true;
                     form.BeginInvoke(new MethodInvoker(() => { form.Dispose(); Application.ExitThread(); }));
                 };
+                // The launcher notices a plug-in's window closing too.
+                form.FormClosed += (sender, e) => Application.ExitThread();
                 form.Show();
                 Application.Run();
                 return 0;
@@ -181,10 +195,13 @@ namespace Launcher
             }
             if (pluginType == typeof(L2.CommonControls.OTCWorkingAmend))
             {
-                // ORDERID names a working order of the trade book
-                var working = TradeBook.Instance.Repository.GetOrder(argument);
+                // ORDERID names a working order of the trade book; ORDERID:Delete opens it for deletion
+                string[] parts = argument.Split(':');
+                var working = TradeBook.Instance.Repository.GetOrder(parts[0]);
                 if (working == null) throw new ArgumentException("No working order " + argument);
-                return L2OrderManager.GetInstance(true).NewOrder(working);
+                var order = (L2Order_Fix)L2OrderManager.GetInstance(true).NewOrder(working);
+                if (parts.Length == 2 && parts[1] == "Delete") order.ActionMode = EActionModes.Delete;
+                return order;
             }
             if (pluginType == typeof(L2.CommonControls.TradeReport.TradeReportAmend))
             {
