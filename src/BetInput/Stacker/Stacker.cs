@@ -614,8 +614,9 @@ namespace L2.CommonControls.BetInput.Stacker
                 if (_confirmCapCheck2 == null)
                 {
                     _confirmCapCheck2 = new StackerConfirmCapCheck2();
-                    // Owned by the current Stacker, which may be null if none exists yet.
-                    _confirmCapCheck2.Owner = _stacker;
+                    // Owned by the current Stacker, which may be null if none exists yet. Not under
+                    // Mono, which hides an owned form's window once its owner goes (on Proceed).
+                    if (Type.GetType("Mono.Runtime") == null) _confirmCapCheck2.Owner = _stacker;
                     _confirmCapCheck2.BtnProceedClick += _confirmCapCheck2_BtnProceedClick;
                     _confirmCapCheck2.Disposed += _confirmCapCheck2_Disposed;
                 }

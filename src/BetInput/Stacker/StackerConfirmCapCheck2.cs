@@ -42,11 +42,6 @@ namespace L2.CommonControls.BetInput.Stacker
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            // Mono loads the form again when OnParentChanged gives it a new handle.
-            if (gridOrders.DataSource != null)
-            {
-                return;
-            }
             foreach (L2Order_BetInput order in _ordersHandler.GetOrders())
             {
                 new StackedOrdersRowBuilder(_orders, order).AddStackedOrdersRow();
@@ -71,24 +66,6 @@ namespace L2.CommonControls.BetInput.Stacker
         private void BtnCancelOnClick(object sender, EventArgs e)
         {
             Close();
-        }
-
-        /// <summary>
-        /// Mono moves a shown form into a hidden window when its owner is dropped (the Stacker goes
-        /// on Proceed) and raises ParentChanged: a new handle shows it again where it was, and the
-        /// grid, bound anew, hides the index again. .NET raises no ParentChanged for a top-level
-        /// form. Not while the form is disposed (the handler is released first).
-        /// </summary>
-        protected override void OnParentChanged(EventArgs e)
-        {
-            base.OnParentChanged(e);
-            if (IsHandleCreated && _ordersHandler != null)
-            {
-                var location = Location;
-                RecreateHandle();
-                Location = location;
-                gridOrders.Columns[_orders.IndexNumColumn.ColumnName].Visible = false;
-            }
         }
 
         #region OrdersHandler events processing
