@@ -30,6 +30,9 @@ namespace L2.CommonControls
         public NumericSelector(bool useWheel)
         {
             _useWheel = useWheel;
+            // Mono docks the text box over the whole field, under the spin buttons, which hid a
+            // right-aligned value: brought to the front, it docks last, beside the buttons.
+            if (Type.GetType("Mono.Runtime") != null) Controls[1].BringToFront();
         }
 
         #endregion
