@@ -51,7 +51,7 @@ namespace L2.CommonControls.AccountControls
             get
             {
                 var accountFundingRestrictions = string.Empty;
-                if (this.AccountFundingRestrictionsMode)
+                if (this.AccountFundingRestrictionsMode && this._object != null)
                 {
                     if (!string.IsNullOrEmpty(this._object.AccountFundingRestrictions))
                     {
@@ -59,8 +59,7 @@ namespace L2.CommonControls.AccountControls
                     }
                 }
 
-                // The null check on _object comes after _object has already been dereferenced when
-                // restrictions mode is on.
+                // An empty string is returned when no account is set.
                 return _object == null ? string.Empty : _object.Account + " - " + _object.AccountID + accountFundingRestrictions;
             }
         }
@@ -68,7 +67,7 @@ namespace L2.CommonControls.AccountControls
         public override string ToString()
         {
             var accountFundingRestrictions = string.Empty;
-            if (this.AccountFundingRestrictionsMode)
+            if (this.AccountFundingRestrictionsMode && this._object != null)
             {
                 if (!string.IsNullOrEmpty(this._object.AccountFundingRestrictions))
                 {
