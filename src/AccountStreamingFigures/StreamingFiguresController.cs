@@ -217,7 +217,7 @@ namespace L2.CommonControls.AccountStreamingFigures
                 // Recorded before BeginSubscribe so updates for this account pass the filter as
                 // soon as the subscription starts.
                 _accStreamFigs = accountDetails.Account;
-                _streamingFiguresService.BeginSubscribe(accountDetails.Account, StreamingFiguresServiceOnSubscribeComplete, null);
+                _streamingFiguresService.BeginSubscribe(accountDetails.Account, StreamingFiguresServiceOnSubscribeComplete, accountDetails.Account);
                 // Setting ActiveView raises ActiveViewChanged, which rebuilds the figure list for
                 // the chosen account type.
                 _streamingFiguresViewStateFacade.ActiveView = accountDetails.IsPhysicalAccount ? StreamingFigureViewType.PhysicalView : StreamingFigureViewType.DefaultView;
@@ -544,6 +544,12 @@ namespace L2.CommonControls.AccountStreamingFigures
             {
                 var streamingFiguresSubscription = _streamingFiguresService.EndSubscribe(ar);
 
+                if (_isDisposed || (ar.AsyncState as string) != _accStreamFigs)
+                {
+                    streamingFiguresSubscription.Unsubscribe();
+                    return;
+                }
+
                 _streamingFiguresSubscription.Unsubscribe();
                 _streamingFiguresSubscription.StreamingFiguresUpdate -= StreamingFiguresSubscriptionOnStreamingFiguresUpdate;
 
@@ -667,7 +673,7 @@ namespace L2.CommonControls.AccountStreamingFigures
         }
 
         /// <summary>
-        /// Nothing is released here; the flag only makes repeated calls harmless.
+        /// Detaches event handlers and ends the subscription; the flag makes repeated calls harmless.
         /// </summary>
         private void Dispose(bool disposing)
         {
@@ -676,6 +682,11 @@ namespace L2.CommonControls.AccountStreamingFigures
 
             if (disposing)
             {
+                _identityCoordinator.AccountIdentifierChanged -= IdentityCoordinatorOnAccountIdentifierChanged;
+                _streamingFiguresViewStateFacade.ActiveViewChanged -= StreamingFiguresViewStateFacadeOnActiveViewChanged;
+                _streamingFiguresViewStateFacade.StreamingFigureVisibleChanged -= StreamingFiguresViewStateFacadeOnStreamingFigureVisibleChanged;
+                _streamingFiguresSubscription.Unsubscribe();
+                _streamingFiguresSubscription.StreamingFiguresUpdate -= StreamingFiguresSubscriptionOnStreamingFiguresUpdate;
             }
 
             _isDisposed = true;
