@@ -35,6 +35,8 @@ namespace L2.CommonControls.Algos.AlgoPriceSelector
             // Seeds the model from the current values, as change events only report later changes.
             _algorithmicPriceSelectorModel.Direction = _algorithmicEventAggregator.Direction;
             _algorithmicPriceSelectorModel.Instrument = _algorithmicEventAggregator.Instrument;
+            _algorithmicPriceSelectorModel.Bid = _algorithmicEventAggregator.Bid;
+            _algorithmicPriceSelectorModel.Ask = _algorithmicEventAggregator.Ask;
         }
 
         private void AlgorithmicEventAggregatorOnDirectionChanged(object sender, EventArgs eventArgs)
