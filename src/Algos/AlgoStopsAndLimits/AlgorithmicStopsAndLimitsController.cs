@@ -105,8 +105,8 @@ namespace L2.CommonControls.Algos.AlgoStopsAndLimits
         }
 
         /// <summary>
-        /// Runs only once; later calls return at once. Only InstrumentChanged is detached here, so
-        /// DealTicketReset still reaches this controller after disposal.
+        /// Runs only once; later calls return at once. Both InstrumentChanged and DealTicketReset are
+        /// detached here, so neither reaches this controller after disposal.
         /// </summary>
         private void Dispose(bool disposing)
         {
@@ -115,6 +115,7 @@ namespace L2.CommonControls.Algos.AlgoStopsAndLimits
             if (disposing)
             {
                 _algorithmicEventAggregator.InstrumentChanged -= AlgorithmicEventAggregatorOnInstrumentChanged;
+                _algorithmicEventAggregator.DealTicketReset -= AlgorithmicEventAggregatorOnDealTicketReset;
             }
 
             _isDisposed = true;
