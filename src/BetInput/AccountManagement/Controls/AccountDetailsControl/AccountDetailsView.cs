@@ -111,7 +111,7 @@ namespace L2.CommonControls.BetInput.AccountManagement.Controls.AccountDetailsCo
         }
 
         /// <summary>
-        /// Draws a 3px line along the bottom edge of the clip rectangle, as wide as the measured
+        /// Draws a 3px line along the bottom edge of the label's client area, as wide as the measured
         /// name. Nothing is drawn when the name is empty or the tier has no colour (Color.Empty).
         /// </summary>
         private void LabelAccountNameOnPaint(object sender, PaintEventArgs e)
@@ -122,8 +122,9 @@ namespace L2.CommonControls.BetInput.AccountManagement.Controls.AccountDetailsCo
             if (accTypeForeColor == Color.Empty) return;
             Pen linePen = new Pen(accTypeForeColor, 3.0f);
             var stringSize = e.Graphics.MeasureString(accountType, labelAccountName.Font);
-            PointF start = new PointF(e.ClipRectangle.X, e.ClipRectangle.Y + e.ClipRectangle.Height);
-            PointF end = new PointF(e.ClipRectangle.X + stringSize.Width, e.ClipRectangle.Y + e.ClipRectangle.Height);
+            Rectangle bounds = labelAccountName.ClientRectangle;
+            PointF start = new PointF(bounds.X, bounds.Y + bounds.Height);
+            PointF end = new PointF(bounds.X + stringSize.Width, bounds.Y + bounds.Height);
             e.Graphics.DrawLine(linePen, start, end);
         }
     }
