@@ -488,6 +488,10 @@ namespace L2.CommonControls.BetInput.AccountManagement.Panels.AccountInfo
                 if ((queriedClientDetails.IdentifierType == ClientIdentifierType.BetAccount || queriedClientDetails.IdentifierType == ClientIdentifierType.SubAccount) && queriedClientDetails.HasAssociatedClient == true)
                 {
                     var accountIdentifier = accountIdentifierService.GetIdentifier(queriedClientDetails.QueriedClientIdentifier);
+                    if (accountIdentifier == null)
+                    {
+                        return;
+                    }
 
                     // Account details are fetched synchronously only when the identifier has not
                     // been loaded yet, so an account that was selected before is not fetched
