@@ -129,9 +129,9 @@ namespace L2.CommonControls.BetInput.AccountManagement.Panels.PowerOfAttorney
                     ShowMetaTraderAccountWarning();
                 }
 
-                // This assumes a non-null identifier always carries Details; unlike the initial
-                // configuration path, there is no null check here.
-                LinkedCollateralAccount = e.Identifier.Details.LinkedCollateralAccount;
+                // An identifier whose details are not yet loaded clears the collateral account
+                // until its details arrive.
+                LinkedCollateralAccount = e.Identifier.Details != null ? e.Identifier.Details.LinkedCollateralAccount : null;
             }
         }
 
