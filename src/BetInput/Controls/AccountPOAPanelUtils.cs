@@ -73,7 +73,17 @@ namespace L2.CommonControls.BetInput.Controls
 
         private static void UnsignedAgreementsCallBack(IAsyncResult res)
         {
-             AgreementsResponse response = _agreementsService.EndAgreements(res);
+             bool? hasUnsignedAgreements;
+             try
+             {
+                 AgreementsResponse response = _agreementsService.EndAgreements(res);
+                 hasUnsignedAgreements = response.HasUnsignedAgreements;
+             }
+             catch (Exception)
+             {
+                 // No answer shows the agreements service error in the notes.
+                 hasUnsignedAgreements = null;
+             }
 
              var state = res.AsyncState as List<object>;
              var client = state[0] as IClientDetails;
@@ -83,7 +93,7 @@ namespace L2.CommonControls.BetInput.Controls
             //show notes if window handle is created. Best practice
             if (control.IsHandleCreated)
             {
-                control.BeginInvoke(new MethodInvoker(() => AccountNotesForm.CreateForm(client, account, response.HasUnsignedAgreements)));
+                control.BeginInvoke(new MethodInvoker(() => AccountNotesForm.CreateForm(client, account, hasUnsignedAgreements)));
             }
         }
 
