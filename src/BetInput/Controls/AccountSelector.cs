@@ -55,6 +55,10 @@ namespace L2.CommonControls.BetInput.Controls
             catch (Exception e)
             {
                 Logger.LogCritical("Error in BetInput AccountSelector, user probably wont have any accounts: " + e.Message);
+                if (_dataList == null)
+                {
+                    _dataList = new AccountComboDataList();
+                }
             }
             finally
             {
@@ -297,10 +301,12 @@ namespace L2.CommonControls.BetInput.Controls
             if (_updateFromOtherScreenDel != null)
             {
                 _updateFromOtherScreenDel();
+                _updateFromOtherScreenDel = null;
             }
             if(_updateFromOtherPOADel != null)
             {
                 _updateFromOtherPOADel();
+                _updateFromOtherPOADel = null;
             }
         }
 
