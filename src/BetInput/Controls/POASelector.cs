@@ -375,7 +375,9 @@ namespace L2.CommonControls.BetInput.Controls
                     if (theDeets.Account == ActiveAccountNumber && _POADeets == null)
                     {
                         // The "fault" here was that we had another AccountSelector in the mix that we needed to preclude.
-                        AccountLookupComplete(accountDetails);
+                        AccountRequesterResultDelegate completeHandler = AccountLookupComplete;
+                        if (completeHandler != null)
+                            completeHandler(accountDetails);
                         AccountChangeNotifier.Instance.BroadcastChange(accountDetails, null, this);
                     }
                 };
