@@ -389,7 +389,7 @@ namespace L2.CommonControls.BetSplits.Grid
                 // Stop type is added as an unbound field so it can be served by QueryValue and
                 // SaveValue.
                 var unboundField = new FieldDescriptor(table.StopTypeColumn.ColumnName); //added field
-                unboundField.ReadOnly = true;
+                unboundField.ReadOnly = false;
                 _grid.TableDescriptor.UnboundFields.Add(unboundField);
 
                 InitializeGridColumnOrderAndVisibility();
