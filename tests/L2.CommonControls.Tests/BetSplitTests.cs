@@ -101,6 +101,19 @@ namespace L2.CommonControls.Tests
         }
 
         [Fact]
+        public void FractionalSizesThatSumToTheQuantityAllowTheSplit()
+        {
+            using (BetSplitForm form = Open())
+            {
+                Type(form, 1, "Size", "0.1");
+                Type(form, 2, "Size", "9.7");
+                Type(form, 3, "Size", "0.2");
+                Assert.True(SplitEnabled(form));
+                Assert.Equal("0", Find<Label>(form, "lblRemaining").Text);
+            }
+        }
+
+        [Fact]
         public void ASplitWithItsStopOnTheWrongSideIsRejectedWithTheServersReason()
         {
             using (BetSplitForm form = Open())

@@ -210,8 +210,8 @@ namespace L2.CommonControls.BetSplits.Grid
         /// <returns></returns>
         private bool IsValid(double total, double qty)
         {
-            // Sizes are compared exactly and at least two splits are needed. Quantity 10 split
-            // into 4 and 6 is valid; a single split of 10 is not.
+            // The rounded total must equal the quantity and at least two splits are needed.
+            // Quantity 10 split into 4 and 6 is valid; a single split of 10 is not.
             return qty == total && qty > 0 && _splits.Count > 1;
         }
 
@@ -226,7 +226,8 @@ namespace L2.CommonControls.BetSplits.Grid
             {
                 total += s.Size;
             }
-            return total;
+            // Rounded, so that sizes such as 0.1, 9.7 and 0.2 add up to exactly 10.
+            return System.Math.Round(total, 10);
         }
 
         /// <summary>
