@@ -28,6 +28,7 @@ namespace L2.CommonControls.BetSplits
         public TradeStatus()
         {
             InitializeComponent();
+            _timerDisplayPeriod.Interval = _timeoutPeriod;
             
             // reset the form status display
             ClearStatus();
