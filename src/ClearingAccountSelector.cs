@@ -178,12 +178,6 @@ namespace L2.CommonControls
         /// </summary>
         public new void Dispose()
         {
-            if (_taxbucketservice != null)
-            {
-                _taxbucketservice.OnUpdateStatus -= _taxbucketservice_OnUpdateStatus;
-                _taxbucketservice.Dispose();
-            }
-
             base.Dispose();
         }
 
@@ -199,6 +193,12 @@ namespace L2.CommonControls
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (disposing && _taxbucketservice != null)
+            {
+                _taxbucketservice.OnUpdateStatus -= _taxbucketservice_OnUpdateStatus;
+                _taxbucketservice.Dispose();
+                _taxbucketservice = null;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
