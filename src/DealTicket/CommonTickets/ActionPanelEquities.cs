@@ -135,9 +135,8 @@ namespace L2.CommonControls.DealTicket.CommonTickets
         /// </summary>
         internal void DeactivateSubmitButtonTemporary()
         {
-            // Permanent with the tooltip hidden: the button stays off until AccountChanged or
-            // EnableProceedButton clears the flag.
-            DeactivateSubmitButton(true, true);
+            // Temporary: the timeout timer re-enables the button after the configured delay.
+            DeactivateSubmitButton(false, true);
         }
 
         /// <summary>
