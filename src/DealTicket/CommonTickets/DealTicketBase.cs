@@ -459,6 +459,7 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             if (IsHandleCreated && InvokeRequired)
             {
                 Invoke(new SingleParamDelegate<decimal>(LadderItemSelected), selectedValue);
+                return;
             }
             // The base CurrentPrice setter throws. Derived tickets that can show a ladder must
             // override it.
