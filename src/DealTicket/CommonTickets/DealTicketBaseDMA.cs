@@ -517,7 +517,7 @@ namespace L2.CommonControls.DealTicket.CommonTickets
 
         private void UpdateWaveSize()
         {
-            if (L2OrderFix.ActionMode == EActionModes.NewChildWave)
+            if (L2OrderFix.ActionMode == EActionModes.NewChildWave && L2OrderFix.ParentOrder != null)
             {
                 var childSize = Utils.GetCumulativeChildOrderSize(L2OrderFix.ParentOrder.ClientOrderId);
                 // Recomputed whenever the base order updates, so the ceiling tracks children
@@ -548,7 +548,7 @@ namespace L2.CommonControls.DealTicket.CommonTickets
 
         private void ConfigurePeggedState()
         {
-            var isPegged = L2OrderFix.Type is OrderType_Pegged;
+            var isPegged = L2OrderFix?.Type is OrderType_Pegged;
             orderPegSelector.Visible = isPegged;
             lblPegged.Visible = isPegged;
             lblStopPrice.Visible = !isPegged;
