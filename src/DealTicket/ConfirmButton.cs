@@ -361,7 +361,7 @@ namespace L2.CommonControls.DealTicket
             // validity is checked.
             foreach (Control c in _validatableControls)
             {
-                if (!(c as IValidatable).IsValid)
+                if (c is IValidatable && !((IValidatable)c).IsValid)
                 {
                     Enabled = false;
                     Logger.Log(LogLevel.Information, string.Format("***  ConfirmButton Enabled set to False - {0} control is not valid.", c.Name));
