@@ -87,11 +87,10 @@ namespace L2.CommonControls.DealTicket
                     else 
                     {
                         RemoveInterestInOrder();
-                        // A non-OTC order becomes null here, and the next line would then fail on
-                        // m_order.Instrument.
+                        // A non-OTC order becomes null here, and then no instrument is used.
                         m_order = value as L2Order_OTC;
                         AddInterestInOrder(m_order);
-                        InstrumentOTC = m_order.Instrument as InstrumentDefinitionOTC;
+                        InstrumentOTC = m_order != null ? m_order.Instrument as InstrumentDefinitionOTC : null;
                         TrySetCurrencyBasedOnSearchExpression();
                     }
 				}
@@ -170,8 +169,8 @@ namespace L2.CommonControls.DealTicket
 				if (m_instrument.SourcePosition == null)
 				{
 					// If the order's currency is not in the list, the first item is selected. On
-					// an empty list this would set SelectedIndex to 0.
-					this.SelectedIndex = Math.Max(0, selectedIndex);
+					// an empty list nothing is selected.
+					this.SelectedIndex = Items.Count > 0 ? Math.Max(0, selectedIndex) : -1;
 				}
 				else
 				{
