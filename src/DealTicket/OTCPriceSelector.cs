@@ -125,16 +125,16 @@ namespace L2.CommonControls.DealTicket
                     return 0;
 
                 double price;
-                if (orderType is IOrderType_StopPrice)
+                if (orderType is IOrderType_LimitPrice)
                 {
                     // The price is returned unscaled, as the order stores it; the display multiplies
-                    // by the instrument ScaleFactor, e.g. 1.2345 with factor 10000 shows 12345. Stop
-                    // is tested before limit, so a type with both shows its stop.
-                    price = ((IOrderType_StopPrice) orderType).StopPrice;
-                }
-                else if (orderType is IOrderType_LimitPrice)
-                {
+                    // by the instrument ScaleFactor, e.g. 1.2345 with factor 10000 shows 12345. Limit
+                    // is tested before stop, as in the setter and the range checks.
                     price = ((IOrderType_LimitPrice)orderType).LimitPrice;
+                }
+                else if (orderType is IOrderType_StopPrice)
+                {
+                    price = ((IOrderType_StopPrice) orderType).StopPrice;
                 }
                 else
                 {
@@ -161,7 +161,7 @@ namespace L2.CommonControls.DealTicket
                     price = double.NaN;
                 }
 
-                // Limit is tested before stop here, the reverse of the getter. The cast uses
+                // Limit is tested before stop here, as in the getter. The cast uses
                 // L2OrderFix.Type, not the group type the check used.
                 if (orderType is IOrderType_LimitPrice)
                 {
