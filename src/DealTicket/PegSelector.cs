@@ -67,7 +67,7 @@ namespace L2.CommonControls.DealTicket
 
         public override void DownButton()
         {
-            if (L2OrderFix == null || L2OrderFix.Instrument == null)
+            if (L2OrderFix == null || L2OrderFix.Instrument == null || L2OrderFix.Instrument.TickMatrix == null)
             {
                 base.DownButton();
             }
