@@ -234,9 +234,8 @@ namespace L2.CommonControls.DepthYellowStrip {
             continue;
           }
 
-          // Once a MaxValue ask is picked the scan stops. An earlier lower ask found before it is
-          // kept only if it came first.
-          if (double.IsNaN(bestAsk) || (item.AskPx < bestAsk && !bestAsk.Equals(double.MaxValue))) {
+          // A MaxValue ask wins at once and stops the scan, mirroring the bid side.
+          if (double.IsNaN(bestAsk) || item.AskPx < bestAsk || item.AskPx.Equals(double.MaxValue)) {
             bestAsk = item.AskPx;
             if (bestAsk.Equals(double.MaxValue)) {
               break;
@@ -356,9 +355,11 @@ namespace L2.CommonControls.DepthYellowStrip {
           _priceHandler = null;
         }
 
-        _bidMarketMakers = null;
-        _askMarketMakers = null;
-        _level2Dictionary = null;
+        lock (_dictionaryLock) {
+          _bidMarketMakers = null;
+          _askMarketMakers = null;
+          _level2Dictionary = null;
+        }
       }
 
       base.Dispose(disposing);
