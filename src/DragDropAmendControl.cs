@@ -107,8 +107,8 @@ namespace L2.CommonControls
         /// <value>The ask.</value>
         public double Ask
         {
-            // This returns 0 until the first price update arrives. Bid behaves the same way.
-            get { return (_ud != null) ? _ud.L1.BestAsk : 0; }
+            // This returns 0 until a price update with L1 data arrives. Bid behaves the same way.
+            get { var ud = _ud; return (ud != null && ud.L1 != null) ? ud.L1.BestAsk : 0; }
         }
 
         /// <summary>
@@ -117,7 +117,7 @@ namespace L2.CommonControls
         /// <value>The bid.</value>
         public double Bid
         {
-            get { return (_ud != null) ? _ud.L1.BestBid : 0; }
+            get { var ud = _ud; return (ud != null && ud.L1 != null) ? ud.L1.BestBid : 0; }
         }
 
         /// <summary>
