@@ -80,6 +80,7 @@ namespace L2.CommonControls.Equities.Controls
                 // against the new one.
                 lblMatchingPrice.Visible = lblMatchingPriceTitle.Visible = false;
                 lblSurplusTitle.Visible = lblSurplus.Visible = false;
+                lblAuctionTitle.Visible = lblAuction.Visible = false;
 
                 // This must run before the new value is assigned, because Unsubscribe removes
                 // interest using Instrument.Symbol, which must still be the old instrument's
