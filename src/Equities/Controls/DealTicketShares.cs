@@ -253,8 +253,8 @@ namespace L2.CommonControls.Equities.Controls
                 if (considerationCtl.Consideration != null)
                 {
                     // Text that does not parse, and zero or negative amounts, request no estimate.
-                    // Parsing uses the current culture.
-                    if (double.TryParse(considerationCtl.Consideration, out consideration) && consideration > 0)
+                    // The text is invariant, and so is its parsing.
+                    if (double.TryParse(considerationCtl.Consideration, NumberStyles.Float, CultureInfo.InvariantCulture, out consideration) && consideration > 0)
                     {
                         // The estimate uses the symbol of the looked-up instrument's
                         // AltInstrument. If the lookup yields nothing, the null access throws, and
