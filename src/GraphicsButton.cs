@@ -357,8 +357,9 @@ namespace L2.CommonControls
 
                 if ((ContainsFocus == true) && (m_DrawFocusRectangle == true))
                 {
-                    Bitmap focusBorder = Resources.submit_button_focus_border;
-                    Bitmap focusBorder2 = Resources.submit_button_focus_border_short;
+                    using (Bitmap focusBorder = Resources.submit_button_focus_border)
+                    using (Bitmap focusBorder2 = Resources.submit_button_focus_border_short)
+                    {
                     int fbOffset = System.Math.Abs(focusBorder.Width - this.Width);
                     int fb2Offset = System.Math.Abs(focusBorder2.Width - this.Width);
                     // Picks whichever focus border bitmap is closer in width to the button, to
@@ -366,6 +367,7 @@ namespace L2.CommonControls
                     Bitmap focusRect = fb2Offset < fbOffset ? focusBorder2 : focusBorder;
                     focusRect.MakeTransparent(Color.Black);
                     g.DrawImage(focusRect, this.ClientRectangle);
+                    }
                 }
 
                 if (_drawDropDownArrow)
