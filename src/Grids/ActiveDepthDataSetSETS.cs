@@ -129,7 +129,7 @@ namespace L2.CommonControls.Grids
                 string priceMatch = $"Price = '{price}'";
                 // The price is matched through its string form, so a level is found only when the
                 // double formats and parses back to the same value.
-                DataRow[] priceRowsDepth = depthTable.Select(priceMatch);
+                DataRow[] priceRowsDepth = depthTable.Select(priceMatch, "Time ASC, Seqn ASC");
                 DataRow[] priceRowsAgg = aggTable.Select(priceMatch);
 
                 // Remove any rows from our aggregate table with this matching price.
