@@ -267,7 +267,10 @@ namespace L2.CommonControls.Grids
             int baseCount = base.GetRowFooterCount(rowHandle, rowVisibleIndex, isExpanded);
             int virtualCount = baseCount;
             int handle = rowHandle;
-            // Walks from the row up through its parents, one level per footer, in the same order
+            // A data row takes its footers from the parent group, as in CalcRowFooterInfo.
+            if (!View.IsGroupRow(handle))
+                handle = View.GetParentRowHandle(handle);
+            // Walks from that group up through its parents, one level per footer, in the same order
             // as CalcRowFooterInfo.
             for (int i = 0; i < baseCount; i++)
             {
