@@ -126,11 +126,11 @@ namespace L2.CommonControls.Grids
 		{
 			// Returns 0 for non-price cells or when no instrument is set. Otherwise it returns the
 			// matching order count, and TBrow is filled only when exactly one order matches.
-			if (!(style.TableCellIdentity.Column.Name != Common.ASK_PRICE_COL_NAME
+			if ((style.TableCellIdentity.Column.Name != Common.ASK_PRICE_COL_NAME
 			      && style.TableCellIdentity.Column.Name != Common.BID_PRICE_COL_NAME)
 			    || this.InstrumentDefinition == null) return 0; // if this isn't a price column!
 
-			String price = Convert.ToString((double)record.GetValue(style.TableCellIdentity.Column.Name));
+			String price = Convert.ToString(record.GetValue(style.TableCellIdentity.Column.Name));
 			if (price != null
 			    && price.Length > 0)
 			{
