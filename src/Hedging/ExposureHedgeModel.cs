@@ -183,6 +183,8 @@ namespace L2.CommonControls.Hedging
             {
                 foreach (HedgingFromExposureDataSet.HedgingFromExposureFieldsRow row in _dataSet.HedgingFromExposureFields.Rows)
                 {
+                    if (row.RowState == DataRowState.Deleted)
+                        continue;
                     var data = GetRowData(row.ExposureId);
                     yield return data;
                 }
