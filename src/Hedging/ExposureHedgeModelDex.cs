@@ -165,6 +165,7 @@ namespace L2.CommonControls.Hedging
                     HedgingFromExposureDataSet.HedgingFromExposureFieldsRow row in
                         _dataSet.HedgingFromExposureFields.Rows)
                 {
+                    if (row.RowState == DataRowState.Deleted) continue;
                     ExposureHedgeDataRowUpdate data = GetRowData(row.ExposureId);
                     yield return data;
                 }
