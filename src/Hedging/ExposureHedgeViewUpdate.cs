@@ -26,7 +26,12 @@ namespace L2.CommonControls.Hedging
 			// Invoke needs a window handle, so the worker thread waits until the form has one; if
 			// the handle is never created, this loop never ends.
 			while (!_form.IsHandleCreated)
+			{
+				// A disposed form never gets a handle again, so its batch is dropped.
+				if (_form.IsDisposed || _form.Disposing)
+					return true;
 				System.Threading.Thread.Sleep(100);
+			}
 
 			// The whole batch goes in a single blocking Invoke, so the UI thread switches once per
 			// batch rather than once per item.
