@@ -439,6 +439,8 @@ namespace L2.CommonControls
 			this.priceBarSideBuy.TopGradientColour = System.Drawing.Color.FromArgb(153, 178, 255);
 			this.priceBarSideBuy.DoubleClick += new System.EventHandler(this.priceBarSideBuy_DoubleClick);
 			this.priceBarSideBuy.Click += new System.EventHandler(this.priceBarSideBuy_Click);
+			this.priceBarSideBuy.MouseEnter += new System.EventHandler(this.labelRightAmount_MouseEnter);
+			this.priceBarSideBuy.MouseLeave += new System.EventHandler(this.labelRightAmount_MouseLeave);
 			// 
 			// priceBarSideSell
 			// 
@@ -481,6 +483,8 @@ namespace L2.CommonControls
 			this.priceBarSideSell.TopGradientColour = System.Drawing.Color.FromArgb(255, 128, 128);
 			this.priceBarSideSell.DoubleClick += new System.EventHandler(this.priceBarSideSell_DoubleClick);
 			this.priceBarSideSell.Click += new System.EventHandler(this.priceBarSideSell_Click);
+			this.priceBarSideSell.MouseEnter += new System.EventHandler(this.labelLeftAmount_MouseEnter);
+			this.priceBarSideSell.MouseLeave += new System.EventHandler(this.labelLeftAmount_MouseLeave);
 			// 
 			// _tooltip
 			// 
