@@ -98,6 +98,7 @@ namespace L2.CommonControls.MarginDetails
 
 			if (data.TryGetMarginDetails(_model.DealID, out var marginSnapshot))
 			{
+				_model.ErrorMessage = null;
 				_model.MarginAmount = marginSnapshot.Deposit;
 			}
 			else
