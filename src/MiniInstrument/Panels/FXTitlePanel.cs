@@ -241,11 +241,11 @@ namespace L2.CommonControls.MiniInstrument.Panels
                 return true;
             else
             {
-                // A hedge definition counts only when its instrument's exchange is tradable,
-                // whatever the instrument type.
+                // A hedge definition counts only when its instrument is forex and its exchange
+                // is tradable.
                 var d = o as ExposureHedgeDefinition;
                 if (d != null)
-                    return d.InstrumentDefinition.Exchange.Tradable;
+                    return d.InstrumentDefinition is InstrumentDefinitionForex && d.InstrumentDefinition.Exchange.Tradable;
                 else
                 {
                     var order = o as Business.BaseOrder;
