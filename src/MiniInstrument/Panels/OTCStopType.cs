@@ -292,7 +292,7 @@ namespace L2.CommonControls.MiniInstrument.Panels
                     pictureBoxLRInfo.Visible = true;
                     // Distance rules are requested once and cached by the callback. Until the
                     // response arrives, the info popup is built with a null rule.
-                    if (_instrumentDistanceRules == null)
+                    if (_instrumentDistanceRules == null && L2OrderFix != null)
                     {
                         InstrumentDistanceRuleRespDelegate instrumentDistanceRuleRespDelegate =
                             (InstrumentDistanceRule rule) => { _instrumentDistanceRules = rule; };
@@ -358,7 +358,7 @@ namespace L2.CommonControls.MiniInstrument.Panels
         /// </summary>
         public virtual string GetCorrectedOrderPrice(double currentValue, PriceThresholds type)
         {
-            double orderPriceProperty = GetSelectedPrice();
+            double orderPriceProperty = L2OrderFix == null ? double.NaN : GetSelectedPrice();
 
             if (double.IsNaN(currentValue) || MathsHelper.DoublesEqual(currentValue, 0d))
                 return string.Empty;
