@@ -140,7 +140,7 @@ namespace L2.CommonControls.MiniInstrument.PricingWrappers
                         _latestUpdate = _PricingL1.AddInterest(_instrument.Symbol, _instrument.SymbolSfx);
                         m_bValid = false;
 
-                        if (_parent.IsHandleCreated)
+                        if (_parent != null && _parent.IsHandleCreated)
                         {
                             _parent.BeginInvoke(new MethodInvoker(UpdateLevel1));
                         }
