@@ -58,13 +58,13 @@ namespace L2.CommonControls.MiniPositions
             string isShare = tableElements["IsShare"];
             string symbol = tableElements["Symbol"];
             string symbolSfx = tableElements["SymbolSFX"];
-            row["OpeningLevel"] = string.IsNullOrEmpty(openingLevel) && isShare != "S" ? 0 : scaleFactorService.GetScaledValueForInstrument(symbol, symbolSfx, Convert.ToDouble(openingLevel), isShare == "S");
+            row["OpeningLevel"] = string.IsNullOrEmpty(openingLevel) ? 0 : scaleFactorService.GetScaledValueForInstrument(symbol, symbolSfx, Convert.ToDouble(openingLevel), isShare == "S");
 
             string stop = tableElements["Stop"];
-            row["Stop"] = string.IsNullOrEmpty(stop) && isShare != "S" ? 0 : scaleFactorService.GetScaledValueForInstrument(symbol, symbolSfx, Convert.ToDouble(stop), isShare == "S");
+            row["Stop"] = string.IsNullOrEmpty(stop) ? 0 : scaleFactorService.GetScaledValueForInstrument(symbol, symbolSfx, Convert.ToDouble(stop), isShare == "S");
 
             string limit = tableElements["Limit"];
-            row["Limit"] = string.IsNullOrEmpty(limit) && isShare != "S" ? 0 : scaleFactorService.GetScaledValueForInstrument(symbol, symbolSfx, Convert.ToDouble(limit), isShare == "S");
+            row["Limit"] = string.IsNullOrEmpty(limit) ? 0 : scaleFactorService.GetScaledValueForInstrument(symbol, symbolSfx, Convert.ToDouble(limit), isShare == "S");
 
             row["Direction"] = direction;
             row["Symbol"] = symbol;
