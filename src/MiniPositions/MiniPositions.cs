@@ -239,8 +239,12 @@ namespace L2.CommonControls.MiniPositions
                     Unsubscribe(_account);
                 DisplayGrid(false, "Explicit closes are prohibited for this exchange", lblNoPositions, noProfilesTrades);
             }                
-            else           
-                DisplayGrid();            
+            else
+            {
+                if (_orderFix != null)
+                    UpdatePositionsSubscription(_orderFix.AccountProfile as AccountDefinition, _orderFix.SubAccountProfile as AccountDefinition);
+                DisplayGrid();
+            }
         }
 
         /// <summary>
@@ -476,10 +480,7 @@ namespace L2.CommonControls.MiniPositions
             // the at-quote bet input state is applied here for the initial order.
             if (L2OrderFix != null)
             {
-                if (_orderFix is L2Order_BetInput && L2OrderFix.Type is OrderManager.OrderType_AtQuote)
-                {
-                    _gridModel.UnlockBetInput = true;
-                }
+                _gridModel.UnlockBetInput = _orderFix is L2Order_BetInput && L2OrderFix.Type is OrderManager.OrderType_AtQuote;
             }
         }
 
