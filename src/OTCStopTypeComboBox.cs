@@ -146,8 +146,8 @@ namespace L2.CommonControls
 
             base.OnSelectedIndexChanged(e);
 
-            // SelectedItem may be null here if the selection was cleared, and ToString on it would
-            // then throw.
+            // SelectedItem may be null here if the selection was cleared; no stop type is then
+            // applied.
             UpdateOrderFromDisplayStopType();
         }
 
@@ -218,7 +218,7 @@ namespace L2.CommonControls
         }
         private void UpdateOrderFromDisplayStopType()
         {
-            switch (SelectedItem.ToString())
+            switch (SelectedItem?.ToString())
             {
                 // Trailing keeps the existing TrailingStep; the other two types clear it to NaN.
                 case StopType_T:
