@@ -66,6 +66,16 @@ namespace L2.CommonControls.Tests
         }
 
         [Fact]
+        public void CancelWithNoBookCostClosesTheWindow()
+        {
+            var form = new EditPortfolio();
+            form.Show();
+            Application.DoEvents();
+            Find<GraphicsButton>(form, "btnCancel").PerformClick();
+            Assert.True(form.IsDisposed);
+        }
+
+        [Fact]
         public void NegativeCostKeepsProceedDisabled()
         {
             using (EditPortfolio form = Open("XYZ789:Tesco PLC (TSCO.L)"))

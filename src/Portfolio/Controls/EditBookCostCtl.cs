@@ -57,9 +57,10 @@ namespace L2.CommonControls.Portfolio.Controls
 		{
 			if (ParentForm != null)
 			{
-				// This needs both _injector and _bookCostUpdate to be set already: Load must have
-				// run with a parent form, and UpdateBookCost must have been called.
-				_injector.CancelSubscription(_bookCostUpdate.Account);
+				// The subscription is only cancelled once UpdateBookCost has supplied _bookCostUpdate;
+				// _injector must have been set by Load running with a parent form.
+				if (_bookCostUpdate != null)
+					_injector.CancelSubscription(_bookCostUpdate.Account);
 				ParentForm.Close();
 			}
 		}
@@ -86,7 +87,7 @@ namespace L2.CommonControls.Portfolio.Controls
 		private void InjectorBroadcastUpdateEvent(string account, string newBookCost)
 		{
 			double vNBC;
-			if (double.TryParse(newBookCost, out vNBC))
+			if (double.TryParse(newBookCost, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out vNBC))
 			{
 				// Parseable values are shown with thousands separators and two decimals, for
 				// example 1234567.891 becomes "1,234,567.89". Text that does not parse is shown as
@@ -191,7 +192,7 @@ namespace L2.CommonControls.Portfolio.Controls
 			double bc;
 			// If PreviousBookCost does not parse, the value is shown as 0.00. It is rounded to 2
 			// places to match the 2 decimal places of the input field.
-			double.TryParse(bookCostUpdate.PreviousBookCost, out bc);
+			double.TryParse(bookCostUpdate.PreviousBookCost, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out bc);
 			bc = Math.Round(bc, 2);
 			lblCurrentBookCostValue.Text = string.Format("{0:#,0.00}", bc);
 			// The text is appended to the existing label, so calling this twice repeats the
