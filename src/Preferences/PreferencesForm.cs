@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Reflection;
 using System.Windows.Forms;
@@ -21,6 +22,7 @@ namespace L2.CommonControls.Preferences
         private PluginParameters _parameters = null;
         
         private int _currentSelection = -1;
+        private HashSet<object> _changedPages = new HashSet<object>();
         private Translator translator = Translator.Instance;
         private string ctrlToSelect;
 
@@ -181,12 +183,21 @@ namespace L2.CommonControls.Preferences
         }
 
         /// <summary>
-        /// Each page reports true when it has pending changes. The most recent report decides the
-        /// button state for the whole form.
+        /// Each page reports true when it has pending changes. The form shows pending changes while
+        /// any page's most recent report is true.
         /// </summary>
         private void OnSettingsChanged(object sender, bool e)
         {
             if (e)
+            {
+                this._changedPages.Add(sender);
+            }
+            else
+            {
+                this._changedPages.Remove(sender);
+            }
+
+            if (this._changedPages.Count > 0)
             {
                 this.SettingsChanged();
             }
@@ -197,7 +208,7 @@ namespace L2.CommonControls.Preferences
         }
 
         /// <summary>
-        /// The Apply button's Enabled state is the form's only record of pending changes, and
+        /// The Apply button's Enabled state shows whether changes are pending, and
         /// btnCancel_Click reads it.
         /// </summary>
         private void SettingsChanged()
@@ -354,7 +365,7 @@ namespace L2.CommonControls.Preferences
 
         /// <summary>
         /// Saves every page in the list, not just the visible one. Apply is disabled afterwards
-        /// whether or not a save failed.
+        /// only if every save succeeded.
         /// </summary>
         private void btnApply_Click(object sender, System.EventArgs e)
         {
@@ -366,10 +377,13 @@ namespace L2.CommonControls.Preferences
                 {
                     if (!ipc.SavePreferences())
                         aContainerFailed = true;
+                    else
+                        this._changedPages.Remove(c);
                 }
             }
 
-            this.SettingsNotChanged();
+            if (!aContainerFailed)
+                this.SettingsNotChanged();
         }
 
         /// <summary>
