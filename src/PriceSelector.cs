@@ -217,9 +217,10 @@ namespace L2.CommonControls
                             ? DefaultValue.ToDecimal()
                             : Value.ToDecimal();
             value = _instrument.TickMatrix.Increment(value);
-            if (value > Maximum)
+            decimal sFtoApply = ScaleFactorToApply(Instrument, DoNotScaleOTC);
+            if (value > Maximum / sFtoApply)
             {
-                value = Maximum;
+                value = Maximum / sFtoApply;
             }
             Value = Convert.ToDouble(value);
             UpdateDecimalPlaces();
@@ -237,9 +238,10 @@ namespace L2.CommonControls
                                 ? DefaultValue.ToDecimal()
                                 : Value.ToDecimal();
             value = _instrument.TickMatrix.Decrement(value);
-            if (value < Minimum)
+            decimal sFtoApply = ScaleFactorToApply(Instrument, DoNotScaleOTC);
+            if (value * sFtoApply < Minimum)
             {
-                value = Minimum;
+                value = Minimum / sFtoApply;
             }
 
             Value = Convert.ToDouble(value);
