@@ -46,8 +46,8 @@ namespace L2.CommonControls.RSP
                 {
                     _priceHandler.RemoveInterest(_instrument.Symbol);
                 }
-                InternalClearGrid();
                 _instrument = value;
+                InternalClearGrid();
                 if (_instrument != null)
                 {
                     _priceHandler.AddInterest(_instrument.Symbol, _instrument.SymbolSfx);
@@ -123,6 +123,10 @@ namespace L2.CommonControls.RSP
 
             lock (_dictionaryLock)
             {
+                if (_disposed)
+                {
+                    return;
+                }
                 // update ask side
                 foreach (PriceDepthItemUpdate priceUpdate in isInstrumetSet ? update.AsksAlt : update.Asks)
                 {
@@ -206,6 +210,10 @@ namespace L2.CommonControls.RSP
         {
             lock (_dictionaryLock)
             {
+                if (_disposed)
+                {
+                    return;
+                }
                 // The left column gets the extra row on an odd count: 5 entries give half = 3, so
                 // 3 go left and 2 right.
                 int half = (1 + _level2Dictionary.Count) / 2;
@@ -251,19 +259,22 @@ namespace L2.CommonControls.RSP
                     _priceHandler = null;
                 }
 
-                if (_bindingListLeft != null)
+                lock (_dictionaryLock)
                 {
-                    _bindingListLeft = null;
-                }
-                
-                if (_bindingListRight != null)
-                {
-                    _bindingListRight = null;
-                }
-                
-                if (_level2Dictionary != null)
-                {
-                    _level2Dictionary = null;
+                    if (_bindingListLeft != null)
+                    {
+                        _bindingListLeft = null;
+                    }
+
+                    if (_bindingListRight != null)
+                    {
+                        _bindingListRight = null;
+                    }
+
+                    if (_level2Dictionary != null)
+                    {
+                        _level2Dictionary = null;
+                    }
                 }
             }
         }
