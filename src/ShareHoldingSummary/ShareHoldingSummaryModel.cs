@@ -75,6 +75,10 @@ namespace L2.CommonControls.ShareHoldingSummary
                 case "OrderCurrency":
                     OnPropertyChanged("Currency");
                     break;
+                case "OpenSize":
+                case "OpenSizeDecimal":
+                    OnPropertyChanged("Quantity");
+                    break;
                 default:
                     OnPropertyChanged(e.PropertyName);
                     break;
