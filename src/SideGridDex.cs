@@ -358,7 +358,7 @@ namespace L2.CommonControls
 		private void SideGridOnQueryContinueDrag(object sender, QueryContinueDragEventArgs e)
 		{
 			// Cancel the drag if the mouse moves off the form.
-			var screenPoint = this.PointToScreen(new Point(this.Location.X, this.Location.Y));
+			var screenPoint = this.PointToScreen(Point.Empty);
 
 			// The drag is cancelled when the cursor passes the left edge, or comes within 5 px of
 			// the right or bottom edge. The top edge is not tested.
@@ -557,11 +557,14 @@ namespace L2.CommonControls
 				sideToAggCol.Add("Bid", Common.BID_AGGVOL_COL_NAME);
 
 				e.DisplayText = "";
-				// For a blank row, the current cell value is written into the volume, price and
-				// aggregate volume columns of that side, and the display text is cleared.
-				gridView.SetRowCellValue(e.RowHandle, VolumeColLookup[side], e.CellValue);
-				gridView.SetRowCellValue(e.RowHandle, PriceColLookup[side], e.CellValue);
-				gridView.SetRowCellValue(e.RowHandle, sideToAggCol[side], e.CellValue);
+				// For a blank row, the marker in that side's volume cell is written into the volume,
+				// price and aggregate volume columns of that side, and the display text is cleared.
+				if (string.Compare(e.Column.FieldName, VolumeColLookup[side]) == 0)
+				{
+					gridView.SetRowCellValue(e.RowHandle, VolumeColLookup[side], e.CellValue);
+					gridView.SetRowCellValue(e.RowHandle, PriceColLookup[side], e.CellValue);
+					gridView.SetRowCellValue(e.RowHandle, sideToAggCol[side], e.CellValue);
+				}
 				check = true;
 			}
 			return check;
