@@ -84,7 +84,8 @@ namespace L2.CommonControls.TabControls
             {
                 // The name goes through the collection first, so a duplicate "Orders" becomes
                 // "Orders 2".
-                _innerTab.Text = _parentCollection.GenerateUniqueName(value);
+                if (_innerTab.Text != value)
+                    _innerTab.Text = _parentCollection.GenerateUniqueName(value);
             }
         }
 
