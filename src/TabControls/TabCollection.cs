@@ -57,9 +57,9 @@ namespace L2.CommonControls.TabControls
         {
             int index = Add(name, controlToHost, createSelected, -1);
 
-            if (loadNewTabControl)
+            if (loadNewTabControl && index != -1)
             {
-                _parentControl.SelectedTabIndex = index;
+                _parentControl.SelectedTabIndex = _tabs.Count - 1;
             }
 
             return index;
@@ -72,7 +72,7 @@ namespace L2.CommonControls.TabControls
             name = GenerateUniqueName(name);
             XtraTabPage _newTabPage = _parentControl.AddTab(name, createSelected, index);
             Tab newTab = new Tab(_newTabPage, this, tag);
-            _tabs.Insert(index == _tabs.Count || _tabs.Count <= -1 ? (_tabs.Count == -1 ? 0 : index) : _tabs.Count, newTab);
+            _tabs.Insert(index < 0 || index > _tabs.Count ? _tabs.Count : index, newTab);
 
             if (createSelected)
             {
