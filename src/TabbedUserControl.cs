@@ -50,7 +50,7 @@ namespace L2.CommonControls
         {
             get { return _innerTab.Text; }
             // A rename that clashes with another tab gets a numeric suffix.
-            set { _innerTab.Text = _parentCollection.GenerateUniqueName(value); }
+            set { if (value != _innerTab.Text) _innerTab.Text = _parentCollection.GenerateUniqueName(value); }
         }
 
         public object Tag
@@ -111,9 +111,9 @@ namespace L2.CommonControls
         public int Add(string name, Control controlToHost, bool createSelected, bool loadNewTabControl)
         {
             int index = Add(name, controlToHost, createSelected, -1);
-            if (loadNewTabControl)
+            if (loadNewTabControl && index != -1)
             {
-                _parentControl.SelectedTabIndex = index;
+                _parentControl.SelectedTabIndex = _tabs.Count - 1;
             }
 
             return index;
@@ -128,8 +128,8 @@ namespace L2.CommonControls
             Xceed.SmartUI.Controls.TabStrip.Tab tabInStrip = _parentControl.AddTab(name, createSelected, index);
 
             Tab tab = new Tab(tabInStrip, this, tag);
-            // Whatever index is passed, this insert in practice always appends at the end.
-            _tabs.Insert(index != _tabs.Count && _tabs.Count > -1 ? _tabs.Count : _tabs.Count == -1 ? 0 : index, tab);
+            // A negative or out-of-range index appends; otherwise the list is kept in the same order as the strip.
+            _tabs.Insert(index < 0 || index > _tabs.Count ? _tabs.Count : index, tab);
             if (createSelected)
             {
                 tab.Select();
