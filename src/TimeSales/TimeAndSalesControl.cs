@@ -372,9 +372,8 @@ namespace L2.CommonControls.TimeSales
         /// <param name="e">The event params passed.</param>
         public void SymbolDeetsGot(object sender, DictionaryEntryRetrieverEventArgs e)
         {
-            // This subscribes again without unsubscribing an existing feed. Callers clear the old
-            // feed before starting the lookup.
-            SubscribeTAndS();
+            // Any existing feed is unsubscribed and the grid cleared before subscribing again.
+            RerequestData();
             instrumentSearch1.Instrument = e.Data;
             refreshButton.Enabled = true;
         }
@@ -547,6 +546,7 @@ namespace L2.CommonControls.TimeSales
                 // compares target and method.
                 timeAndSalesDataFeed.UpdateEvent -= new Delegates.SingleParamDelegate<ISubscriptionDetails>(timeAndSalesDataFeed_UpdateEvent);
                 timeAndSalesDataFeed.Dispose();
+                timeAndSalesDataFeed = null;
             }
         }
 
