@@ -182,11 +182,16 @@ namespace L2.CommonControls
                     lock (_myList)
                     {
                         this.SelectedIndexChanged -= ToolStripAccountComboBox_SelectedIndexChanged;
+                        object previousItem = this.SelectedItem;
                         ComboBox.DataSource = null;
                         _myList.Add(new AccountComboBoxItem(account, Man.IGUser));
                         _myList.Sort();
                         ComboBox.DataSource = _myList;
                         ComboBox.DisplayMember = "DisplayName";
+                        if (previousItem != null)
+                        {
+                            this.SelectedItem = previousItem;
+                        }
                         this.SelectedIndexChanged += ToolStripAccountComboBox_SelectedIndexChanged;
 
                         // Only the stored default is recomputed here; the current selection is
