@@ -444,9 +444,9 @@ namespace L2.CommonControls.TradeReport
         private void datePicker_ValueChanged(object sender, EventArgs e)
         {
             // SetupOrder builds an OrderType_InternalTradeReport, so the trade date is only
-            // written here if that type derives from OrderType_TradeReport. L2OrderFix is read
-            // without a null check.
-            OrderType_TradeReport orderType = L2OrderFix.Type as OrderType_TradeReport;
+            // written here if that type derives from OrderType_TradeReport. Nothing is written
+            // while no order exists.
+            OrderType_TradeReport orderType = L2OrderFix == null ? null : L2OrderFix.Type as OrderType_TradeReport;
             if (orderType != null)
             {
                 orderType.TradeDate = datePicker.Value;
