@@ -130,7 +130,7 @@ namespace L2.CommonControls.TradeReport
         {
             CheckVisibility();
             // A hidden label keeps its old currency and text until an instrument is set again.
-            if (!Visible) return;
+            if (Instrument == null) return;
             InstrumentDefinitionFields fields = Instrument;
             if (fields.Currency != Currency)
             {
