@@ -532,7 +532,7 @@ namespace L2.CommonControls.TradeReport
         {
             // The trade date is written only when the order type is OrderType_TradeReport; the
             // settlement label is refreshed after every date change.
-            var order = L2OrderFix.Type as OrderType_TradeReport;
+            var order = L2OrderFix == null ? null : L2OrderFix.Type as OrderType_TradeReport;
             if (order != null)
             {
                 order.TradeDate = datePicker.Value;
@@ -859,13 +859,30 @@ namespace L2.CommonControls.TradeReport
         private async Task ProcessOrderAmendment()
         {
             // A new trade capture service is created for each amend.
-            var isSucess = await L2OrderFix.TryAmendOrderAsync(TradeReportServiceFactory.CreateTradeCaptureRestService());
-            // The local trade book is updated only when the service reports success; on failure
-            // nothing local changes.
-            if (isSucess)
+            try
             {
-                L2.Business.TradeBook.TradeBook.Instance.Repository.LocalUpdateTradeReport(L2OrderFix.BaseOrder as BaseOrder);
+                var isSucess = await L2OrderFix.TryAmendOrderAsync(TradeReportServiceFactory.CreateTradeCaptureRestService());
+                // The local trade book is updated only when the service reports success; on failure
+                // nothing local changes.
+                if (isSucess)
+                {
+                    L2.Business.TradeBook.TradeBook.Instance.Repository.LocalUpdateTradeReport(L2OrderFix.BaseOrder as BaseOrder);
+                }
             }
+            catch (Exception ex)
+            {
+                ShowAmendFailure(ex.Message);
+            }
+        }
+
+        private void ShowAmendFailure(string detail)
+        {
+            string text = "The order amendment failed." + (string.IsNullOrEmpty(detail) ? "" : Environment.NewLine + detail);
+            MethodInvoker show = () => MessageBox.Show(text, "Amend", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            if (IsHandleCreated && !IsDisposed)
+                BeginInvoke(show);
+            else
+                show();
         }
 
 		private string GetBookingType()
