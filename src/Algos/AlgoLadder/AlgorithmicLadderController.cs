@@ -43,9 +43,9 @@ namespace L2.CommonControls.Algos.AlgoLadder
 
             // Grab initial default values.
             _algorithmicLadderModel.Direction = _algorithmicEventAggregator.Direction;
-            // Bid and Ask are not seeded; the view gets them only after the first BidChanged or
-            // AskChanged.
             _algorithmicLadderModel.Instrument = _algorithmicEventAggregator.Instrument;
+            _algorithmicLadderModel.Bid = _algorithmicEventAggregator.Bid;
+            _algorithmicLadderModel.Ask = _algorithmicEventAggregator.Ask;
         }
         #endregion
 
