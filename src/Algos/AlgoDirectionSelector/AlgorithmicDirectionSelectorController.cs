@@ -78,9 +78,8 @@ namespace L2.CommonControls.Algos.AlgoDirectionSelector
             if (_isDisposed) return;
             if (disposing)
             {
-                // Only DirectionChanged is unsubscribed here; DealTicketReset stays attached to
-                // the aggregator after disposal.
                 _algorithmicEventAggregator.DirectionChanged -= AlgorithmicEventAggregatorOnDirectionChanged;
+                _algorithmicEventAggregator.DealTicketReset -= AlgorithmicEventAggregatorOnDealTicketReset;
             }
             _isDisposed = true;
         }
