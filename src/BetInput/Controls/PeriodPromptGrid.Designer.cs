@@ -15,6 +15,10 @@ namespace L2.CommonControls.BetInput.Controls
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                L2.Business.AccountManagement.Coordination.BetInputIdentityCoordinator.Instance.AccountIdentifierChanged -= InstanceOnAccountIdentifierChanged;
+            }
             base.Dispose(disposing);
         }
 
