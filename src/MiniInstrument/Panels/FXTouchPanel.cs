@@ -261,11 +261,11 @@ namespace L2.CommonControls.MiniInstrument.Panels
 
         internal static bool IsSupported(object o)
         {
-            // Exposure hedges are supported only when their exchange is tradable; plain forex
-            // instruments are accepted either way.
+            // Exposure hedges are supported only when their instrument is forex and its exchange
+            // is tradable; plain forex instruments are accepted either way.
             if (o is InstrumentDefinitionForex) return true;
             else if (o is ExposureHedgeDefinition)
-                return ((ExposureHedgeDefinition) o).InstrumentDefinition.Exchange.Tradable;
+                return ((ExposureHedgeDefinition) o).InstrumentDefinition is InstrumentDefinitionForex && ((ExposureHedgeDefinition) o).InstrumentDefinition.Exchange.Tradable;
             else if (o is BaseOrder && ((BaseOrder)o).IsFX) return true;
             else return false;
         }
