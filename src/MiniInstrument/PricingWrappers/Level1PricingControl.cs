@@ -65,7 +65,7 @@ namespace L2.CommonControls.MiniInstrument.PricingWrappers
 
             try
             {
-                if (_parent.IsHandleCreated)
+                if (_parent != null && _parent.IsHandleCreated)
                 {
                     _parent.BeginInvoke(new MethodInvoker(UpdateLevel1));
                 }
