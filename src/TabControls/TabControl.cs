@@ -391,7 +391,8 @@ namespace L2.CommonControls.TabControls
                 if (!String.IsNullOrEmpty(args.NewName))
                     newTabName = args.NewName;
             }
-            tab.Text = _tabs.GenerateUniqueName(newTabName);
+            if (newTabName != tab.Text)
+                tab.Text = _tabs.GenerateUniqueName(newTabName);
         }
 
         private void OnRemoveTabClick(object sender, EventArgs e)
