@@ -464,6 +464,7 @@ namespace L2.CommonControls.TradeInput.ClientAccountPanel
 					{
 						///Client details were found for this account. Find the associated account id and proceed
 						IAbstractIdentifier<IAccountDetails> queryIdentifier = accountIdentifierService.GetIdentifier(queriedClientDetails.QueriedClientIdentifier);
+						if (queryIdentifier == null) return;
 						// Synchronous lookup while the coordination token is still held. Already
 						// loaded details are reused, not fetched again.
 						if (!queryIdentifier.IsLoaded) queryIdentifier.Details = _accountDetailsService.AccountLookup(queryIdentifier.Identifier);
@@ -527,6 +528,7 @@ namespace L2.CommonControls.TradeInput.ClientAccountPanel
 			{
 				///Client details were found for this account. Find the associated account id and proceed
 				IAbstractIdentifier<IAccountDetails> queryIdentifier = accountIdentifierService.GetIdentifier(queriedClientDetails.QueriedClientIdentifier);
+				if (queryIdentifier == null) return;
 				if (!queryIdentifier.IsLoaded) queryIdentifier.Details = _accountDetailsService.AccountLookup(queryIdentifier.Identifier);
 				accountIdentifierService.UpdateIdentifier(queryIdentifier);
 			}
