@@ -827,7 +827,15 @@ namespace L2.CommonControls.TradeReport
         /// <summary>Books the report through the trade capture service; the order report shows its answer.</summary>
         private async Task PlaceOrderRest()
         {
-            await L2OrderFix.TryPlaceOrderAsync(L2.Business.Rest.Comms.TradeReportServiceFactory.CreateTradeCaptureRestService());
+            try
+            {
+                await L2OrderFix.TryPlaceOrderAsync(L2.Business.Rest.Comms.TradeReportServiceFactory.CreateTradeCaptureRestService());
+            }
+            catch (Exception ex)
+            {
+                // The task is not observed, so a failure is shown here or not at all.
+                BeginInvoke(new MethodInvoker(() => MessageBox.Show(ex.Message)));
+            }
         }
 
         private string GetBookingType()
