@@ -112,8 +112,8 @@ namespace L2.CommonControls
                 InstrumentDefinition == null)
                 return 0;
 
-            string orderID = (string)record.GetValue((style.TableCellIdentity.Column.Name == Common.ASK_PRICE_COL_NAME ?
-                                Common.ASK_ORDERID_COL_NAME : Common.BID_ORDERID_COL_NAME));
+            string orderID = record.GetValue((style.TableCellIdentity.Column.Name == Common.ASK_PRICE_COL_NAME ?
+                                Common.ASK_ORDERID_COL_NAME : Common.BID_ORDERID_COL_NAME)) as string;
 
             if (orderID != null && orderID.Length > 0)
             {
