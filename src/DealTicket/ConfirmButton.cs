@@ -258,7 +258,7 @@ namespace L2.CommonControls.DealTicket
                         // A disabled button keeps its grey images; the side colour is applied when
                         // it is enabled again via UpdateEnableState.
                         if (!Enabled) return;
-                        UpdateDisabledLook(value);
+                        UpdateEnabledLook(value);
                         Invalidate();
                     })
 
@@ -266,7 +266,7 @@ namespace L2.CommonControls.DealTicket
             }
         }
 
-        private void UpdateDisabledLook(TradeDirection side)
+        private void UpdateEnabledLook(TradeDirection side)
         {
             switch(side)
             {
@@ -428,7 +428,7 @@ namespace L2.CommonControls.DealTicket
             // An enabled button takes its side colour; a disabled one is always grey.
             if (Enabled)
             {
-                UpdateDisabledLook(Side);
+                UpdateEnabledLook(Side);
             }
             else
             {

@@ -299,13 +299,13 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             }
         }
 
-        private void ActionPanelBetInputMouseEnter(object sender, EventArgs e)
+        private void ActionPanelEquitiesMouseEnter(object sender, EventArgs e)
         {
             ShowSizeErrorForPhysicalOrder(proceedButton);
         }
 
         bool _isShown;
-        private void ActionPanelBetInputMouseMove(object sender, MouseEventArgs e)
+        private void ActionPanelEquitiesMouseMove(object sender, MouseEventArgs e)
         {
             // Reports the size error once per entry onto the buttons; moving over empty panel area
             // resets the flag so the next entry reports again.
@@ -423,8 +423,8 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             this.MinimumSize = new System.Drawing.Size(0, 0);
             this.Name = "ActionPanelEquities";
             this.Size = new System.Drawing.Size(508, 41);
-            this.MouseEnter += new System.EventHandler(this.ActionPanelBetInputMouseEnter);
-            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ActionPanelBetInputMouseMove);
+            this.MouseEnter += new System.EventHandler(this.ActionPanelEquitiesMouseEnter);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ActionPanelEquitiesMouseMove);
             this.Controls.SetChildIndex(this.proceedButton, 0);
             this.Controls.SetChildIndex(this.cancelButton, 0);
             this.Controls.SetChildIndex(this.checkSOR, 0);

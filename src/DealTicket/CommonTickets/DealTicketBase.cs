@@ -1372,17 +1372,17 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             }
             // Side, account and expiry can only be edited when filling out a new or inserted
             // order. For existing orders the account always counts as valid.
-            var isFillOutModeForExisingOrder = L2OrderFix.ActionMode == EActionModes.New || L2OrderFix.ActionMode == EActionModes.Insert;
+            var isNewOrInsertedOrder = L2OrderFix.ActionMode == EActionModes.New || L2OrderFix.ActionMode == EActionModes.Insert;
 
-            orderSideSelector.Enabled = isFillOutModeForExisingOrder;
-            orderAccountSelector.AlwaysValid = !isFillOutModeForExisingOrder;
+            orderSideSelector.Enabled = isNewOrInsertedOrder;
+            orderAccountSelector.AlwaysValid = !isNewOrInsertedOrder;
             // The account also stays locked while the host has an exposure hedge.
-            orderAccountSelector.Enabled = isFillOutModeForExisingOrder && HostControl.ExposureHedge == null;
+            orderAccountSelector.Enabled = isNewOrInsertedOrder && HostControl.ExposureHedge == null;
             // Order type and time in force are enabled for new, insert, amend and view modes, and
             // disabled for copy and cancel.
-            orderTypeSelector.Enabled = !(!isFillOutModeForExisingOrder && L2OrderFix.ActionMode != EActionModes.Amend) || L2OrderFix.ActionMode == EActionModes.View;
-            expirySelector.DisableControl = !isFillOutModeForExisingOrder;
-            timeInForceSelector.Enabled = !(!isFillOutModeForExisingOrder && L2OrderFix.ActionMode != EActionModes.View) || L2OrderFix.ActionMode == EActionModes.Amend;
+            orderTypeSelector.Enabled = !(!isNewOrInsertedOrder && L2OrderFix.ActionMode != EActionModes.Amend) || L2OrderFix.ActionMode == EActionModes.View;
+            expirySelector.DisableControl = !isNewOrInsertedOrder;
+            timeInForceSelector.Enabled = !(!isNewOrInsertedOrder && L2OrderFix.ActionMode != EActionModes.View) || L2OrderFix.ActionMode == EActionModes.Amend;
             // Existing orders lift the upper volume limit to Int32.MaxValue.
             orderVolumeSelector.LimitHigh = Int32.MaxValue;
 

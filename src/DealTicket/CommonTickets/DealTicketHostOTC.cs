@@ -65,7 +65,7 @@ namespace L2.CommonControls.DealTicket.CommonTickets
 
                // A change of trade direction clears any message left on the stops and limits
                // panel, since it may refer to the old side.
-               dealTicketOTC.DirectionChangeEvent += new SingleParamDelegate<TradeDirection>(DealTicketEquitiesDirectionChangeEvent);
+               dealTicketOTC.DirectionChangeEvent += new SingleParamDelegate<TradeDirection>(DealTicketOTCDirectionChangeEvent);
           }
 
           #endregion
@@ -101,7 +101,7 @@ namespace L2.CommonControls.DealTicket.CommonTickets
           }
 
 
-          void DealTicketEquitiesDirectionChangeEvent(TradeDirection param)
+          void DealTicketOTCDirectionChangeEvent(TradeDirection param)
           {
                // The message panel may not exist yet, so it is checked before hiding.
                if (stopsAndLimitsPanelOTC.MessagePanel != null)

@@ -226,11 +226,11 @@ namespace L2.CommonControls.DealTicket.PriceDistanceRules
             // MarketPrice must be set before validation, because CheckPriceValid reads the market
             // price back from the rules object.
             distanceRulesInstance.MarketPrice = marketPrice;
-            if (PriceDistanceInRange(distanceRulesInstance, warningText, out userWasPrompted, instrument, order, hostForm, ticketControls)) return true;
+            if (PriceDistanceDeclined(distanceRulesInstance, warningText, out userWasPrompted, instrument, order, hostForm, ticketControls)) return true;
             return false;
         }
 
-        private bool PriceDistanceInRange(IPriceDistanceRules distanceRules, string warningTextbody, out bool userWasPrompted, InstrumentDefinitionClass instrument, L2Order_Fix order, Form hostForm, List<ICommonDealTicketControl> ticketControls)
+        private bool PriceDistanceDeclined(IPriceDistanceRules distanceRules, string warningTextbody, out bool userWasPrompted, InstrumentDefinitionClass instrument, L2Order_Fix order, Form hostForm, List<ICommonDealTicketControl> ticketControls)
         {
             string returnText = CheckPriceValid(distanceRules, order, instrument, ticketControls);
             if (returnText != string.Empty)
