@@ -868,8 +868,7 @@ namespace L2.CommonControls.DealTicket
             protected virtual string GetMarketItem2()
             {
                 // Shows the SOR value when there is one, and the display symbol otherwise.
-                string quoteSize = string.IsNullOrEmpty(_order.Instrument.SOR_Value) ? _order.Instrument.DisplaySymbol : _order.Instrument.SOR_Value;
-                return quoteSize;
+                return string.IsNullOrEmpty(_order.Instrument.SOR_Value) ? _order.Instrument.DisplaySymbol : _order.Instrument.SOR_Value;
             }
             public virtual ListViewItem BuildPrompt()
             {

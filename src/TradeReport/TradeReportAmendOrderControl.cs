@@ -207,11 +207,11 @@ namespace L2.CommonControls.TradeReport
 
 		private void InputExistingData(L2Order_Fix order_Fix)
 		{
-			// The order type must be OrderType_InternalTradeReport; the casts below throw for any
+			// The order type must be OrderType_InternalTradeReport; the reads below throw for any
 			// other type.
 			BaseOrder baseOrder = order_Fix.BaseOrder as BaseOrder;
 
-			OrderPrice = (double)(double)baseOrder.Price;
+			OrderPrice = (double)baseOrder.Price;
 			OrderSize = (int)baseOrder.SizeTotal;
 			OrderSide = baseOrder.Side.Direction;
 			OrderDateTime = baseOrder.OrderDateTime;
@@ -220,10 +220,10 @@ namespace L2.CommonControls.TradeReport
             var ttOrder = order_Fix.Type as OrderType_InternalTradeReport;
 			// Booked bargain conditions, trade type and counterparty are handed over as the old
 			// values so the controllers can show what was booked.
-			Settlement = ((OrderType_InternalTradeReport)ttOrder).SettlementOffsetDays.ConvertTo<int>();
-			_bargainConditionsController.OldListBargainConditions = ((OrderType_InternalTradeReport)ttOrder).BargainConditions;
-			_tradeTypeController.TradeTypeOld = ((OrderType_InternalTradeReport)ttOrder).TradeType;
-			_counterpartyController.CounterpartyOld = ((OrderType_InternalTradeReport)ttOrder).PartyDetails;
+			Settlement = ttOrder.SettlementOffsetDays.ConvertTo<int>();
+			_bargainConditionsController.OldListBargainConditions = ttOrder.BargainConditions;
+			_tradeTypeController.TradeTypeOld = ttOrder.TradeType;
+			_counterpartyController.CounterpartyOld = ttOrder.PartyDetails;
 			_accountSelector.SetSelection(order_Fix.BaseOrder.Account, order_Fix.AccountProfile);
 		}
 
@@ -562,7 +562,7 @@ namespace L2.CommonControls.TradeReport
             sizeSelector.Enabled = true;
             sizeSelector.LimitHigh = int.MaxValue;
             ladderPriceSelector.Enabled = true;
-            ladderPriceSelector.LimitHigh = 2147483647;
+            ladderPriceSelector.LimitHigh = int.MaxValue;
             ladderPriceSelector.Minimum = 0;
         }
 

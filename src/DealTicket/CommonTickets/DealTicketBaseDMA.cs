@@ -304,7 +304,7 @@ namespace L2.CommonControls.DealTicket.CommonTickets
                 {
                     case EActionModes.AmendChild:
                         {
-                            var totalSize = (decimal)Utils.GetCumulativeChildOrderSize(L2OrderFix.ParentOrder.ClientOrderId);
+                            var totalSize = Utils.GetCumulativeChildOrderSize(L2OrderFix.ParentOrder.ClientOrderId);
                             var baseOrder = L2OrderFix.BaseOrder as BaseOrder;
                             // Child amend: the child's own current size is added back, so its new
                             // volume may use the remaining target plus what it already holds.
@@ -321,7 +321,7 @@ namespace L2.CommonControls.DealTicket.CommonTickets
                         {
                             if (L2OrderFix.ParentOrder != null)
                             {
-                                var totalSize = (decimal)Utils.GetCumulativeChildOrderSize(L2OrderFix.ParentOrder.ClientOrderId);
+                                var totalSize = Utils.GetCumulativeChildOrderSize(L2OrderFix.ParentOrder.ClientOrderId);
                                 // New child of a wave: the volume ceiling is whatever the target
                                 // has left. Example: target 1000 with 700 already in children
                                 // gives 300.
