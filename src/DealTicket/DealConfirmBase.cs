@@ -817,7 +817,7 @@ namespace L2.CommonControls.DealTicket
             }
             protected virtual string GetPriceItem2()
             {
-                double valueOrderType = ((OrderType_AtQuote)(this._order.Type)).OptionalPrice;
+                double optionalPrice = ((OrderType_AtQuote)(this._order.Type)).OptionalPrice;
                 InstrumentDefinitionClass pricingInstrument = _pricingInstrument ?? _order.Instrument;
                 L2Order_BetInput bi = _order as L2Order_BetInput;
                 // For bet-input orders, a non-empty knockout price difference is shown in place of
@@ -825,7 +825,7 @@ namespace L2.CommonControls.DealTicket
                 if (bi != null && !string.IsNullOrEmpty(bi.KnockoutPriceDiff))
                     return bi.KnockoutPriceDiff;
 
-                return pricingInstrument.FormatPriceAsString(valueOrderType);
+                return pricingInstrument.FormatPriceAsString(optionalPrice);
             }
             public virtual ListViewItem BuildAccount()
             {
@@ -1030,7 +1030,7 @@ namespace L2.CommonControls.DealTicket
 
             protected override string GetPriceItem2()
             {
-                double valueOrderType = ((OrderType_AtQuote)(this._order.Type)).OptionalPrice;
+                double optionalPrice = ((OrderType_AtQuote)(this._order.Type)).OptionalPrice;
                 // For controlled risk without an override, both the buy and sell branches format
                 // the optional price with the order's instrument and skip the knockout text. Any
                 // other direction falls through to the base method.
@@ -1038,13 +1038,13 @@ namespace L2.CommonControls.DealTicket
                 {
                     if (_order.Side.Direction == TradeDirection.Buy)
                     {
-                        string buyingPrice = _order.Instrument.FormatPriceAsString(valueOrderType);
+                        string buyingPrice = _order.Instrument.FormatPriceAsString(optionalPrice);
                         return buyingPrice;
                     }
 
                     if (_order.Side.Direction == TradeDirection.Sell)
                     {
-                        string sellingPrice = _order.Instrument.FormatPriceAsString(valueOrderType);
+                        string sellingPrice = _order.Instrument.FormatPriceAsString(optionalPrice);
                         return sellingPrice;
                     }
                 }

@@ -278,7 +278,7 @@ namespace L2.CommonControls.TradeReport
         {
             // Every input control routes to InputChanged, so the Proceed button and clearing
             // display are recomputed on any edit.
-            DefaultAccountChanged += TradeReportClientControl_DefaultAccountChanged;
+            DefaultAccountChanged += OnDefaultAccountChanged;
             EnabledChanged += enableSelectors;
             InstrumentChanged += PublishInstrument;
             OrderChanged += PublishOrder;
@@ -426,7 +426,7 @@ namespace L2.CommonControls.TradeReport
             orderSideSelector.Side = TradeDirection.Buy;
         }
 
-        private void TradeReportClientControl_DefaultAccountChanged()
+        private void OnDefaultAccountChanged()
         {
             // Without a handle there is nothing to marshal to, so the default account is not
             // applied. Reset calls this directly, so it is subject to the same check.
@@ -434,7 +434,7 @@ namespace L2.CommonControls.TradeReport
 
             if (InvokeRequired)
             {
-                Invoke(new MethodInvoker(TradeReportClientControl_DefaultAccountChanged));
+                Invoke(new MethodInvoker(OnDefaultAccountChanged));
                 return;
             }
 
@@ -633,7 +633,7 @@ namespace L2.CommonControls.TradeReport
             
             // Reapplies the default account, because a reset may have left another account
             // selected.
-            TradeReportClientControl_DefaultAccountChanged();
+            OnDefaultAccountChanged();
         }
 
         public void Nullify()

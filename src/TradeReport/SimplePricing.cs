@@ -79,7 +79,7 @@ namespace L2.CommonControls.TradeReport
         {
             get
             {
-                return _ud;
+                return _lastPriceUpdate;
             }
         }
 
@@ -87,7 +87,7 @@ namespace L2.CommonControls.TradeReport
         public event MethodInvoker OrderPricesUpdated;
 
         private IPriceHandlerL1 _priceHandler = null;
-        private IPriceUpdateL1 _ud = null;
+        private IPriceUpdateL1 _lastPriceUpdate = null;
 
         private readonly string LOG_PREFIX = "SimplePricing: ";
 
@@ -150,7 +150,7 @@ namespace L2.CommonControls.TradeReport
         {
             this._ask = update.L1.BestAsk;
             this._bid = update.L1.BestBid;
-            _ud = update;
+            _lastPriceUpdate = update;
             OrderPricesUpdated?.Invoke();
         }
 

@@ -365,7 +365,7 @@ namespace L2.CommonControls.TradeReport
 
         private void SetupEventHandlers()
         {
-            DefaultAccountChanged += TradeReportClientControl_DefaultAccountChanged;
+            DefaultAccountChanged += OnDefaultAccountChanged;
             EnabledChanged += enableSelectors;
             InstrumentChanged += PublishInstrument;
             OrderChanged += PublishOrder;
@@ -514,7 +514,7 @@ namespace L2.CommonControls.TradeReport
             orderSideSelector.Side = TradeDirection.Buy;
         }
 
-        private void TradeReportClientControl_DefaultAccountChanged()
+        private void OnDefaultAccountChanged()
         {
             // Before the handle exists there is nothing to update and Invoke would throw; once
             // created, calls from other threads are sent to the UI thread.
@@ -522,7 +522,7 @@ namespace L2.CommonControls.TradeReport
                 return;
             if (InvokeRequired)
             {
-                Invoke(new MethodInvoker(TradeReportClientControl_DefaultAccountChanged));
+                Invoke(new MethodInvoker(OnDefaultAccountChanged));
             }
             else
                 _accountSelector.DefaultAccountNumber = DefaultAccount;
@@ -681,7 +681,7 @@ namespace L2.CommonControls.TradeReport
             if (checkBoxBedAndIsa.Visible) checkBoxBedAndIsa.Checked = false;
             if (chkBookSwap.Visible) chkBookSwap.Checked = false;
             // Reapplies the default account to the selector after the reset.
-            TradeReportClientControl_DefaultAccountChanged();
+            OnDefaultAccountChanged();
         }
         public void Nullify()
         {

@@ -71,10 +71,10 @@ namespace L2.CommonControls.DealTicket.PriceDistanceRules
             if (hostControl is DealTicketHostEquities && isMarket.HasValue && !isMarket.Value && (isAuction || (bestBid > bestAsk)))
             {
                 var distanceRulesObj = new EquityPriceDistanceRules(DistanceRulesValues.AuctionPeriodValues);
-                var temp = l1Data.MidPrice;
+                var midPrice = l1Data.MidPrice;
                 // Zero and NaN both count as unset. The check uses the mid price and falls back to
                 // the closing price. If both are unset, it logs and returns false.
-                var marketPrice = !double.IsNaN(temp) && !(Math.Abs(temp - 0.0) < double.Epsilon) ? temp : l1Data.ClosingPrice; // If the LTP (Mid) is unset (most likely due to a flat/new market), we should instead use the closing price, rather than be unable to display a price distance rule
+                var marketPrice = !double.IsNaN(midPrice) && !(Math.Abs(midPrice - 0.0) < double.Epsilon) ? midPrice : l1Data.ClosingPrice; // If the LTP (Mid) is unset (most likely due to a flat/new market), we should instead use the closing price, rather than be unable to display a price distance rule
                 if (double.IsNaN(marketPrice) || Math.Abs(marketPrice - 0.0) < double.Epsilon)
                 {
                     Logger.LogError("Unable to perform price distance check when last trade price is zero or not a number.");
@@ -88,7 +88,7 @@ namespace L2.CommonControls.DealTicket.PriceDistanceRules
                     // UserAuthorisedTrade is true when the check returned false, meaning the user
                     // pressed Yes. LastTradePrice records the mid value from before any
                     // closing-price fallback.
-                    string logString = $"{"User was prompted with a price check. The price was greater than 40% away from the last trade price."} IsAuction={isAuction} Bid={bestBid} Offer={bestAsk} SelectedPrice={SelectedPrice(hostControl.TicketControls)} LastTradePrice={temp} UserAuthorisedTrade={priceCheckResult == false}";
+                    string logString = $"{"User was prompted with a price check. The price was greater than 40% away from the last trade price."} IsAuction={isAuction} Bid={bestBid} Offer={bestAsk} SelectedPrice={SelectedPrice(hostControl.TicketControls)} LastTradePrice={midPrice} UserAuthorisedTrade={priceCheckResult == false}";
                     RemoteLogging.RemoteLogger.Instance.Log(AccountManager.Instance.Account, logString, RemoteLogging.MessageType.Information, GetType(), null);
                 }
 
