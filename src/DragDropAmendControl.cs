@@ -528,12 +528,12 @@ namespace L2.CommonControls
         {
             // Prices arrive on the price handler's thread. OnBidAskChanged fires once per entry,
             // and _ud is left as the last entry in the list.
-            foreach (var priceList in prices)
+            foreach (var priceUpdate in prices)
             {
-                _ud = priceList;
-                if (priceList.SubscriptionDetails.Status == SubscriptionStatus.Failed)
+                _ud = priceUpdate;
+                if (priceUpdate.SubscriptionDetails.Status == SubscriptionStatus.Failed)
                 {
-                    L2.GeneralFunctionLibrary.Logger.Logger.LogError("DragDropAmend: price sub failed for : " + (priceList.Symbol == null ? "null" : priceList.Symbol));
+                    L2.GeneralFunctionLibrary.Logger.Logger.LogError("DragDropAmend: price sub failed for : " + (priceUpdate.Symbol == null ? "null" : priceUpdate.Symbol));
                 }
 
                 // Entries without L1 data update _ud but raise no event. This includes failed

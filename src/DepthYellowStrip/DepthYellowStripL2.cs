@@ -74,9 +74,9 @@ namespace L2.CommonControls.DepthYellowStrip {
             // The entry is created with the side given here. An order id seen first as an ask and
             // later as a bid reuses the same entry.
             if (entry == null) {
-              var update1 = new Level2Entry(priceDepthItemUpdate.Item, RSP.Side.Sell);
-              _level2Dictionary.Add(update1.OrderID, update1);
-              AddToAskSide(update1);
+              var newEntry = new Level2Entry(priceDepthItemUpdate.Item, RSP.Side.Sell);
+              _level2Dictionary.Add(newEntry.OrderID, newEntry);
+              AddToAskSide(newEntry);
             } else {
               var t = _level2Dictionary[priceDepthItemUpdate.Item.OrderId];
               t.UpdateAskEntries(priceDepthItemUpdate.Item);
@@ -101,9 +101,9 @@ namespace L2.CommonControls.DepthYellowStrip {
             }
           } else {
             if (entry == null) {
-              var up2 = new Level2Entry(priceDepthItemUpdate.Item, RSP.Side.Buy);
-              _level2Dictionary.Add(up2.OrderID, up2);
-              AddToBidSide(up2);
+              var newEntry = new Level2Entry(priceDepthItemUpdate.Item, RSP.Side.Buy);
+              _level2Dictionary.Add(newEntry.OrderID, newEntry);
+              AddToBidSide(newEntry);
             } else {
               var s = _level2Dictionary[priceDepthItemUpdate.Item.OrderId];
               s.UpdateBidEntries(priceDepthItemUpdate.Item);

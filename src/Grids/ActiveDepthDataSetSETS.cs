@@ -571,17 +571,17 @@ namespace L2.CommonControls.Grids
             // Quotes are doubled so an id containing an apostrophe does not break the Select
             // expression.
             string filterString = "OrderID = '" + orderID.Replace("'", "''") + "'";
-            DataTable dataTableRelm;
+            DataTable sideTable;
             // Any side other than exactly "SELL" is treated as a buy.
             if (string.Compare(buyOrSell, "SELL") == 0)
             {
                 //THIS IS A SELL
-                dataTableRelm = Asks;
+                sideTable = Asks;
             }
             else
             {
                 //we are a buy
-                dataTableRelm = Bids;
+                sideTable = Bids;
             }
 
             //see if we have an order of this id...
@@ -590,10 +590,10 @@ namespace L2.CommonControls.Grids
             // are rebuilt from a consistent state.
             lock (Padlock)
             {
-                DataRow[] foundRows = dataTableRelm.Select(filterString);
+                DataRow[] foundRows = sideTable.Select(filterString);
                 if (foundRows.Length != 0)
                 {
-                    dataTableRelm.BeginLoadData();
+                    sideTable.BeginLoadData();
                     //yes we do, change the status to partially filled
                     foreach (DataRow foundRow in foundRows)
                     {
@@ -602,13 +602,13 @@ namespace L2.CommonControls.Grids
                         if (status == "PARTIAL FILL" || status == "WORKING")
                         {
                             //need to make sure my order is highlighted (will happen if it has been changed)
-                            if (string.Compare((string)foundRow["Highlight"], dataTableRelm == Asks ? "R" : "B") != 0)
+                            if (string.Compare((string)foundRow["Highlight"], sideTable == Asks ? "R" : "B") != 0)
                             {
                                 // Rows are edited only when the highlight actually changes, so no
                                 // rebuild or merge happens when nothing changes.
                                 filter = true;
                                 foundRow.BeginEdit();
-                                foundRow["Highlight"] = dataTableRelm == Asks ? "R" : "B";
+                                foundRow["Highlight"] = sideTable == Asks ? "R" : "B";
                                 foundRow.EndEdit();
                             }
                         }
@@ -625,7 +625,7 @@ namespace L2.CommonControls.Grids
                         }
 
                         //throw in our columns data to the appropriate table so we can filter it later
-                        if (dataTableRelm == Asks)
+                        if (sideTable == Asks)
                         {
                             if (!_askInterestingPrices.ContainsKey((double)foundRow["Price"]))
                             {
@@ -641,8 +641,8 @@ namespace L2.CommonControls.Grids
                         }
                     }
 
-                    dataTableRelm.EndLoadData();
-                    dataTableRelm.AcceptChanges(); //this flushes our entire row state flags and great for performance and avoiding repetitive refreshes
+                    sideTable.EndLoadData();
+                    sideTable.AcceptChanges(); //this flushes our entire row state flags and great for performance and avoiding repetitive refreshes
                 }
                 if (filter)
                 {

@@ -511,7 +511,7 @@ namespace L2.CommonControls.Profiles
             }
         }
 
-        private void ParentOrderForFormClosing(object sender, FormClosingEventArgs e)
+        private void ProfilesFormDex_FormClosing(object sender, FormClosingEventArgs e)
         {
             // The flag lets a second FormClosing pass straight through without asking again.
             // Cancel keeps the form open.
@@ -783,7 +783,7 @@ namespace L2.CommonControls.Profiles
             this.MinimumSize = new System.Drawing.Size(732, 38);
             this.Name = "ProfilesForm";
             this.Text = "Profile Manager";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ParentOrderForFormClosing);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ProfilesFormDex_FormClosing);
             this.Load += new System.EventHandler(this.Form1_Load);
             this.Shown += new System.EventHandler(this.ProfilesForm_Shown);
             this.contextMenuProfiles.ResumeLayout(false);

@@ -556,12 +556,12 @@ namespace L2.CommonControls.TimeSales
 		{
 			if (_instrument != null)
 			{
-				bool lsecrap = _instrument is InstrumentDefinitionLSE;
+				bool isLseInstrument = _instrument is InstrumentDefinitionLSE;
 				bool hybrid = _instrument.Hybrid;
 
 				// The ID column is shown only for InstrumentDefinitionLSE instruments, and Venue
 				// only for hybrid ones. With no instrument, the previous visibility is kept.
-				gridView1.Columns[_textColID].Visible = lsecrap;
+				gridView1.Columns[_textColID].Visible = isLseInstrument;
 				gridView1.Columns[_textColVenue].Visible = hybrid;
 			}
 		}

@@ -114,24 +114,24 @@ namespace L2.CommonControls.BetSplits.Grid
         /// <param name="size"></param>
         public void SplitChanged(int index, string size, string stop, string stopType, string limit)
         {
-            var result1 = 0.0;
-            var result2 = 0.0;
-            var result3 = 0.0;
+            var sizeValue = 0.0;
+            var stopValue = 0.0;
+            var limitValue = 0.0;
             // TryParse leaves 0 on failure, so blank or non-numeric size, stop or limit text
             // counts as zero.
-            double.TryParse(size, out result1);
-            double.TryParse(stop, out result2);
-            double.TryParse(limit, out result3);
+            double.TryParse(size, out sizeValue);
+            double.TryParse(stop, out stopValue);
+            double.TryParse(limit, out limitValue);
 
             // A zero size deletes the split. A negative size matches neither branch, so any
             // existing entry for that index stays as it was.
-            if (result1 == 0 && _splits.ContainsKey(index))
+            if (sizeValue == 0 && _splits.ContainsKey(index))
             {
                 _splits.Remove(index);
             }
-            else if (result1 > 0)
+            else if (sizeValue > 0)
             {
-                var sd = new SplitDetails(index, result1, result2, stopType, result3);
+                var sd = new SplitDetails(index, sizeValue, stopValue, stopType, limitValue);
 
                 if (_splits.ContainsKey(index))
                 {

@@ -909,18 +909,17 @@ namespace L2.CommonControls.MiniInstrument.Panels
             }
             else
             {
-                string p = configOptionValue;
-                bool found;
-                // An unparsable or empty value leaves found false, so anything but "True"/"False"
-                // text clears the menu tick.
-                bool.TryParse(p, out found);
+                bool ladderInvert;
+                // An unparsable or empty value leaves ladderInvert false, so anything but
+                // "True"/"False" text clears the menu tick.
+                bool.TryParse(configOptionValue, out ladderInvert);
 
-                _cm_ocd_Reverse.Checked = found;
+                _cm_ocd_Reverse.Checked = ladderInvert;
                 _cm_ocd_Reverse.Image = (_cm_ocd_Reverse.Checked) ? Resources.Check_Box_Selected : Resources.Check_Box;
                 
                 // The strip's ReverseLadder is set to the opposite of the stored LadderInvert
                 // value; the menu tick and the strip flag are always inverses of each other.
-                _bidAskStrip.ReverseLadder = !found;
+                _bidAskStrip.ReverseLadder = !ladderInvert;
 
                 
             }

@@ -67,7 +67,7 @@ namespace L2.CommonControls.MiniInstrument.Panels
 		private bool _contentsResizable = false;
 		private bool _bResize = true;
 		private bool m_grouped = false;
-		private string m_theCType = ""; 
+		private string m_componentType = ""; 
 		#endregion
 		private L2.GeneralFunctionLibrary.Launcher.IL2LocalConfigRepositoryPluginHandle m_pluginConfig = new PluginConfigOptions();
 
@@ -922,11 +922,11 @@ namespace L2.CommonControls.MiniInstrument.Panels
 		{
 			get
 			{
-				return m_theCType;
+				return m_componentType;
 			}
 			set
 			{
-				m_theCType = value;
+				m_componentType = value;
 			}
 		}
 

@@ -285,14 +285,14 @@ namespace L2.CommonControls.BetInput.AccountManagement.Panels.PowerOfAttorney
         {
             string text = comboBoxAccountIdentifier.Text;
 
-            int valid = IsValidIdentifier(text);
+            int index = FindIdentifierIndex(text);
             // Text that matches no entry turns the box red and leaves the selection unchanged. A
             // match restores the normal colour and selects that entry.
-            if (valid >= 0)
+            if (index >= 0)
             {
                 comboBoxAccountIdentifier.BackColor = SystemColors.Window;
 
-                comboBoxAccountIdentifier.SelectedIndex = valid;
+                comboBoxAccountIdentifier.SelectedIndex = index;
                 var id = comboBoxAccountIdentifier.SelectedItem as IAbstractIdentifier<IAccountDetails>;
                 // Setting SelectedIndex raises SelectedIndexChanged, which calls this handler
                 // again. Comparing against _lastSelectedId by Identifier string means
@@ -413,7 +413,7 @@ namespace L2.CommonControls.BetInput.AccountManagement.Panels.PowerOfAttorney
         /// "ab12" matches an entry "AB12". Client accounts are matched on AccountId and
         /// sub-accounts on Identifier.
         /// </summary>
-        private int IsValidIdentifier(string id)
+        private int FindIdentifierIndex(string id)
         {
             int pos = 0;
             id = id.ToUpper();
@@ -483,7 +483,7 @@ namespace L2.CommonControls.BetInput.AccountManagement.Panels.PowerOfAttorney
                         }
                         comboBoxAccountIdentifier.Items.Add(identifier);
                         // The auto-complete entry uses the id-only text, which is also what the
-                        // combo box shows and what IsValidIdentifier compares against. Accepting a
+                        // combo box shows and what FindIdentifierIndex compares against. Accepting a
                         // suggestion therefore turns the box back to the normal colour and selects
                         // the entry. Removal uses the same text so the two lists stay in step.
                         comboBoxAccountIdentifier.AutoCompleteCustomSource.Add(GetItemText(identifier, true));
