@@ -230,8 +230,7 @@ namespace L2.CommonControls
 		}
 
 		/// <summary>
-		/// The sentinel price that marks a bid market order. Render compares against the same
-		/// literal.
+		/// The sentinel price that marks a bid market order. Render compares against it.
 		/// </summary>
 		private const decimal BidMarketOrderValue = 999999m;
 
@@ -309,8 +308,6 @@ namespace L2.CommonControls
 				{
 					if (e.Data.GetDataPresent(typeof(double)))
 					{
-						var actionName = e.Data.GetData(typeof(double));
-
 						// A drop acts only while the amend control is visible. Its mode picks a
 						// delete, a ladder or an amend at its current value.
 						if (m_amendControl != null && m_amendControl.Visible)
@@ -508,7 +505,7 @@ namespace L2.CommonControls
 				// A price of 0 or 999999 (AskMarketOrderValue and BidMarketOrderValue) is a market
 				// order and shows "MO". A value that fails to parse also leaves 0, so it also
 				// shows "MO".
-				if (cellValAsDec == decimal.Zero || cellValAsDec == 999999m)
+				if (cellValAsDec == AskMarketOrderValue || cellValAsDec == BidMarketOrderValue)
 				{
 					e.DisplayText = "MO";
 				}
@@ -573,7 +570,7 @@ namespace L2.CommonControls
 		protected virtual bool RowIsSetAsBlank(DataRowView row, string side)
 		{
 			// A volume of exactly "-5" marks a row that holds no real order and is drawn blank.
-			return string.Equals(row[VolumeColLookup[side]].ToString(), "-5");
+			return string.Equals(row[VolumeColLookup[side]].ToString(), PriceDepthRow.EmptyRowStrVal);
 		}
 
 		/// <summary>

@@ -107,7 +107,7 @@ namespace L2.CommonControls
         /// </summary>
         protected override bool CustomBlankLine(DataRowView row, RowCellCustomDrawEventArgs e, string side)
         {
-            if (row[string.Format("{0}Volume", side)].ToString() == "-5")
+            if (row[string.Format("{0}Volume", side)].ToString() == Grids.PriceDepthRow.EmptyRowStrVal)
             {
                 e.CellValue = "";
                 gridView.SetRowCellValue(e.RowHandle, VolumeColLookup[side], e.CellValue);

@@ -60,7 +60,7 @@ namespace L2.CommonControls
 
             // Only a volume of exactly "-5" marks a blank row; an empty or any other value leaves
             // the row drawn normally.
-            if (string.IsNullOrEmpty(rowValue.ToString()) || row[volCol].ToString() != "-5")
+            if (string.IsNullOrEmpty(rowValue.ToString()) || row[volCol].ToString() != Grids.PriceDepthRow.EmptyRowStrVal)
             {
                 return false;
             }

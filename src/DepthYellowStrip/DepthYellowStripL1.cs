@@ -32,9 +32,7 @@ public class DepthYellowStripL1 : DepthYellowStripBase
     {
         get
         {
-            var isLabel = base.RedStrip;
-            isLabel |= _redStrip;
-            return isLabel;
+            return base.RedStrip || _redStrip;
         }
     }
 

@@ -265,7 +265,7 @@ namespace L2.CommonControls.Grids
         /// </summary>
         protected override bool RowIsSetAsBlank(decimal theVol)
         {
-            if (theVol != -5)
+            if (theVol != PriceDepthRow.EmptyRowNumVal)
                 return false;
             else
                 return true;

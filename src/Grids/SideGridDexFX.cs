@@ -47,7 +47,7 @@ namespace L2.CommonControls.Grids
         protected override bool RowIsSetAsBlank(DataRowView row, string side)
         {
             // A volume of -5 marks a row that is shown blank.
-            return (String.Equals(row[VolumeColLookup[side]].ToString(), "-5"));
+            return (String.Equals(row[VolumeColLookup[side]].ToString(), PriceDepthRow.EmptyRowStrVal));
         }
 
         protected override string FormatPrice(object cellVal)

@@ -40,7 +40,7 @@ namespace L2.CommonControls.PluginParams
 
             if (def != null)
             {
-                _strSymbol = ((InstrumentDefinitionClass)def).Symbol;
+                _strSymbol = def.Symbol;
 
                 // Instrument is whatever the handler returns for the symbol, not def itself.
                 Instrument = _handler.AddInstrument(_strSymbol);

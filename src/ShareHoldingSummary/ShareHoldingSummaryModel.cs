@@ -50,8 +50,7 @@ namespace L2.CommonControls.ShareHoldingSummary
         {
             // Shares the same underlying position and adds a second subscription; the clone must
             // be disposed separately.
-            var p = new ShareHoldingSummaryModel(_portfolioDefinition);
-            return p;
+            return new ShareHoldingSummaryModel(_portfolioDefinition);
         }
 
         protected void HandleBaseElementPropertyChanged(object sender, PropertyChangedEventArgs e)

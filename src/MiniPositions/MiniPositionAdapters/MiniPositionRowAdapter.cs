@@ -233,8 +233,7 @@ namespace L2.CommonControls.MiniPositions.MiniPositionAdapters
         {
             get 
             {
-                string retVal = _baseElement.LockingDMAOrder;
-                return retVal;
+                return _baseElement.LockingDMAOrder;
             }
         }
 
