@@ -459,9 +459,9 @@ namespace L2.CommonControls.TimeSales
 			gridView1.CustomColumnDisplayText += delegate(object sender, DevExpress.XtraGrid.Views.Base.CustomColumnDisplayTextEventArgs e)
 			{
 				// Matching is by the grid column Name ("colDate"/"colTime"), not by the translated
-				// field name. A non-DateTime value, such as DBNull from a failed date, would make
-				// the cast throw.
-				if (e.Column != null && string.Compare(e.Column.Name, "colDate") == 0)
+				// field name. A non-DateTime value, such as DBNull from a failed date, keeps its
+				// own (empty) text.
+				if (e.Column != null && string.Compare(e.Column.Name, "colDate") == 0 && e.Value is DateTime)
 				{
 					DateTime dt = (DateTime)e.Value;
 
@@ -477,7 +477,7 @@ namespace L2.CommonControls.TimeSales
 					}
 				}
 
-				if (e.Column != null && string.Compare(e.Column.Name, "colTime") == 0)
+				if (e.Column != null && string.Compare(e.Column.Name, "colTime") == 0 && e.Value is DateTime)
 				{
 					DateTime dt = (DateTime)e.Value;
 

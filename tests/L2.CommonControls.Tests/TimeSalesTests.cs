@@ -47,6 +47,21 @@ namespace L2.CommonControls.Tests
         }
 
         [Fact]
+        public void ATradeWithAnImpossibleDateIsListedWithABlankDate()
+        {
+            using (TimeAndSalesForm form = Open("VOD.CHI"))
+            {
+                TradeFeed.AddTrade("VOD.CHI", new Trade { Date = "20261232", Time = "08:03:00", Price = 72.2, Volume = 100, Type = "AT", TradeId = "C2002", Venue = "CHIX" });
+                Application.DoEvents();
+
+                Assert.Equal("C2002", TradeIds(form)[0]);
+                DataGridView rows = form.Controls.Find("gridControl1", true).Single().Controls.OfType<DataGridView>().Single();
+                DataGridViewCell date = rows.Rows[0].Cells.Cast<DataGridViewCell>().Single(c => c.OwningColumn.DataPropertyName == "Date");
+                Assert.Equal("", date.FormattedValue);
+            }
+        }
+
+        [Fact]
         public void ChoosingAnotherInstrumentInTheSearchBoxSwitchesTheList()
         {
             using (TimeAndSalesForm form = Open("VOD.L"))
