@@ -327,7 +327,8 @@ namespace L2.CommonControls.MiniPositions
                     }
                 }
 
-                CopyPositionsDataRowInToGridRow(row, _dataSourceFromPositions[e.NewIndex]);
+                // A position with no row (the rows were cleared by a reset) has nothing to refresh.
+                if (row != null) CopyPositionsDataRowInToGridRow(row, _dataSourceFromPositions[e.NewIndex]);
             }
             else if (e.ListChangedType == ListChangedType.Reset)
             {
