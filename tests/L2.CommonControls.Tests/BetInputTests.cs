@@ -122,6 +122,9 @@ namespace L2.CommonControls.Tests
             var order = (L2Order_Fix)L2OrderManager.GetInstance(false).NewOrder(InstrumentDefinitionService.Instance.GetInstrument("FFI.Z26"));
             using (Form window = Open(new DealTicketHostFutures(), order))
             {
+                // The sample user is no internal user, so a new order is a client trade.
+                Assert.True(Find<CheckBox>(window, "checkClientTrade").Checked);
+                Assert.True(((L2Order_Future)order).ClientTrade);
                 FillIn(window, TradeDirection.Buy, "Limit", 3);
                 Find<PriceSelector_WithLimit>(window, "orderLimitSelector").Value = 8130;
                 Pump();

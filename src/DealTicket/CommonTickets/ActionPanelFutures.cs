@@ -133,6 +133,8 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             // is not a MasterAccountDefinition.
             bool enabled = (L2OrderFix.ActionMode == EActionModes.New || L2OrderFix.ActionMode == EActionModes.Amend) &&
               !(L2OrderFix.AccountProfile is MasterAccountDefinition);
+            bool clientTrade = IsClientTrade;
+            SetOrderClientTrade(clientTrade);
 
             // BeginInvoke queues the update without blocking, so the caller may be on any thread,
             // provided the handle exists.
@@ -140,6 +142,9 @@ namespace L2.CommonControls.DealTicket.CommonTickets
             {
                 //--Update client trade
                 checkClientTrade.Enabled = enabled;
+                _internalSet = true;
+                checkClientTrade.Checked = clientTrade;
+                _internalSet = false;
             }));
         }
 
