@@ -222,8 +222,8 @@ namespace L2.CommonControls
         #region Methods
 
         /// <summary>
-        /// BeginInvoke returns at once, so handlers may still run after the click and cannot rely
-        /// on the button's current state.
+        /// BeginInvoke returns at once, so handlers run later on the UI thread and cannot rely on
+        /// the button's current state.
         /// </summary>
         private void GraphicsButton_Click(object sender, System.EventArgs e)
         {
@@ -231,7 +231,7 @@ namespace L2.CommonControls
             {
                 foreach (System.EventHandler thisEvent in GBClick.GetInvocationList())
                 {
-                    thisEvent.BeginInvoke(sender, e, null, thisEvent);
+                    BeginInvoke(thisEvent, sender, e);
                 }
             }
         }
