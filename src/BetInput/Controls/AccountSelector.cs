@@ -155,6 +155,7 @@ namespace L2.CommonControls.BetInput.Controls
             if (Assembly.GetEntryAssembly() != null)
             {
                 AccountChangeNotifier.Instance.UnsubscribeToAccountChanges(DetailsUpdateFromOtherScreen);
+                AccountChangeNotifier.Instance.UnsubscribeToPOAChanges(DetailsUpdateFromOtherPoa);
             }
 
             AccountLookupComplete = null;
