@@ -71,6 +71,7 @@ namespace L2.CommonControls.Tests
                 SharesChargesForm charges = Find<DepositControl>(window, "depositControl").ChargesForm;
                 // commission 8.00 and stamp duty 0.5% of 100 x 72.05
                 Assert.Equal(44.02m, charges.ChargesGrid.TotalAmount);
+                Label firstCharge = charges.ChargesGrid.Controls.Find("flowLayoutPanel", true).Single().Controls.OfType<Label>().First();
 
                 // a new size is charged again once the user leaves it
                 var size = Find<OrderVolumeSelector>(window, "orderVolumeSelector");
@@ -79,6 +80,7 @@ namespace L2.CommonControls.Tests
                 Find<PriceSelector_WithLimit>(window, "orderLimitSelector").Focus();
                 Pump();
                 Assert.Equal(80.05m, charges.ChargesGrid.TotalAmount);
+                Assert.True(firstCharge.IsDisposed);
             }
         }
 

@@ -310,8 +310,11 @@ namespace L2.CommonControls.DealTicket.SharesCharges
             if (flowLayoutPanel == null)
                 return;
 
-            // Removed labels are not disposed here.
+            // The removed labels are disposed, so their window handles are freed.
+            var removedLabels = new Control[flowLayoutPanel.Controls.Count];
+            flowLayoutPanel.Controls.CopyTo(removedLabels, 0);
             flowLayoutPanel.Controls.Clear();
+            foreach (Control label in removedLabels) label.Dispose();
         }
 
         /// <summary>
