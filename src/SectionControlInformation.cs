@@ -329,7 +329,7 @@ namespace L2.CommonControls
                 {
                     lblToggleNetChg.Location = new Point(lblBetInput.Left - lblToggleNetChg.Width, (Height - lblToggleNetChg.Height)/2);
                 }
-                else if (lblTickChart != null && lblTickChart.Visible)
+                else if (lblTickChart != null && lblTickChart.Visible && !lblNews.Visible)
                 {
                     lblToggleNetChg.Location = new Point(lblTickChart.Left - lblToggleNetChg.Width, (Height - lblToggleNetChg.Height) / 2);
                 }

@@ -76,6 +76,8 @@ namespace L2.CommonControls.Tests
             using (Host(header))
             {
                 header.Instrument = InstrumentDefinitionService.Instance.GetInstrument("VOD.L");
+                // the net-change label sits left of the news icon, the leftmost one shown
+                Assert.True(Find<Control>(header, "lblToggleNetChg").Right <= Find<Label>(header, "lblNews").Left);
                 Raise(Find<Label>(header, "lblInfo"), "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
                 Application.DoEvents();
 
