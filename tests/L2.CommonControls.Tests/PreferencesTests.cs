@@ -44,6 +44,27 @@ namespace L2.CommonControls.Tests
         }
 
         [Fact]
+        public void AnAppliedTradebookSettingIsShownWhenPreferencesOpenAgain()
+        {
+            using (PreferencesForm form = Open("ctrlTradebook"))
+            {
+                Find<CheckBox>(form, "heatmapCheckBox").Checked = true;
+                Find<GraphicsButton>(form, "btnApply").PerformClick();
+            }
+            try
+            {
+                using (PreferencesForm form = Open("ctrlTradebook"))
+                {
+                    Assert.True(Find<CheckBox>(form, "heatmapCheckBox").Checked);
+                }
+            }
+            finally
+            {
+                new L2.GeneralFunctionLibrary.Launcher.PluginConfigOptions().InformLauncherOfConfigChange("TradebookDiffFromTouch", "False");
+            }
+        }
+
+        [Fact]
         public void WithoutMifid2ComplianceLadderDealingStaysOff()
         {
             var user = StandInData.Document.Root.Element("User");
