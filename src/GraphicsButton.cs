@@ -22,8 +22,8 @@ namespace L2.CommonControls
 
         #region Events
         /// <summary>
-        /// Public delegate field rather than an event; handlers are invoked asynchronously on
-        /// thread-pool threads, so they must marshal back before touching controls.
+        /// Public delegate field rather than an event; handlers are invoked asynchronously, queued
+        /// to the UI thread after the click.
         /// </summary>
         public System.EventHandler GBClick;
         #endregion
