@@ -65,10 +65,8 @@ namespace L2.CommonControls.Preferences
             _pluginConfigOptions.AddConfigOption("TradebookHideHFT", "false");
 
             L2.GeneralFunctionLibrary.L2Application.RegisterPluginDirect(this);
-            // The stored blink interval and difference-from-touch setting are shown, so a later
-            // Apply does not write the defaults over them.
-            blinkTimeoutNumericUpDown.Value = Decimal.Parse(_pluginConfigOptions.GetOption("TradebookBlinkInterval"));
-            heatmapCheckBox.Checked = _pluginConfigOptions.GetOption("TradebookDiffFromTouch") == "True";
+            // The stored values are shown, so a later Apply does not write the defaults over them.
+            ResetToDefaultValues();
             // Hide HFT is read from the central repository rather than from these options. When it
             // is missing or empty, the default comes from the account's IGUser flag.
             string hideHFT = GeneralFunctionLibrary.CentralConfigOptionRepository.Instance.GetOption("TradebookHideHFT");

@@ -71,7 +71,7 @@ namespace L2.CommonControls.Tests
                 SharesChargesForm charges = Find<DepositControl>(window, "depositControl").ChargesForm;
                 // commission 8.00 and stamp duty 0.5% of 100 x 72.05
                 Assert.Equal(44.02m, charges.ChargesGrid.TotalAmount);
-                Label firstCharge = charges.ChargesGrid.Controls.Find("flowLayoutPanel", true).Single().Controls.OfType<Label>().First();
+                Label firstCharge = Find<FlowLayoutPanel>(charges.ChargesGrid, "flowLayoutPanel").Controls.OfType<Label>().First();
 
                 // a new size is charged again once the user leaves it
                 var size = Find<OrderVolumeSelector>(window, "orderVolumeSelector");
